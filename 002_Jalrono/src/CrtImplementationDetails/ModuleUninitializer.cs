@@ -1,0 +1,83 @@
+using System;
+using System.Collections;
+using System.Runtime.CompilerServices;
+using System.Runtime.ConstrainedExecution;
+using System.Security;
+using System.Threading;
+
+namespace CrtImplementationDetails
+{
+	internal class ModuleUninitializer : Stack
+	{
+		[SecuritySafeCritical]
+		internal void AddHandler(EventHandler handler)
+		{
+			bool flag = false;
+			RuntimeHelpers.PrepareConstrainedRegions();
+			try
+			{
+				RuntimeHelpers.PrepareConstrainedRegions();
+				Monitor.Enter(ModuleUninitializer.@lock, ref flag);
+				RuntimeHelpers.PrepareDelegate(handler);
+				this.Push(handler);
+			}
+			finally
+			{
+				if (flag)
+				{
+					Monitor.Exit(ModuleUninitializer.@lock);
+				}
+			}
+		}
+		[SecurityCritical]
+		static ModuleUninitializer()
+		{
+			ModuleUninitializer.@lock = new object();
+			ModuleUninitializer._ModuleUninitializer = new ModuleUninitializer();
+		}
+		private static object @lock;
+		internal static ModuleUninitializer _ModuleUninitializer;
+		[SecuritySafeCritical]
+		private ModuleUninitializer()
+		{
+			EventHandler value = new EventHandler(this.SingletonDomainUnload);
+			AppDomain.CurrentDomain.DomainUnload += value;
+			AppDomain.CurrentDomain.ProcessExit += value;
+		}
+		[PrePrepareMethod]
+		[SecurityCritical]
+		private void SingletonDomainUnload(object source, EventArgs arguments)
+		{
+			bool flag = false;
+			RuntimeHelpers.PrepareConstrainedRegions();
+			try
+			{
+				RuntimeHelpers.PrepareConstrainedRegions();
+				Monitor.Enter(ModuleUninitializer.@lock, ref flag);
+				IEnumerator enumerator = this.GetEnumerator();
+				try
+				{
+					while (enumerator.MoveNext())
+					{
+						((EventHandler)enumerator.Current)(source, arguments);
+					}
+				}
+				finally
+				{
+					IDisposable disposable = enumerator as IDisposable;
+					if (disposable != null)
+					{
+						disposable.Dispose();
+					}
+				}
+			}
+			finally
+			{
+				if (flag)
+				{
+					Monitor.Exit(ModuleUninitializer.@lock);
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using Jalrono.Interop.Runtime30.Camera;
+using Jalrono.Net;
+
+namespace Jalrono.Camera.Net
+{
+	/// <summary>
+	/// Frame grabber device.
+	/// </summary>
+	public class DeviceFrameGrabber : Device
+	{
+    	/// <summary>
+    	/// pointer to frame grabber data set
+    	/// </summary>
+    	private unsafe INativeDeviceFrameGrabber* m_pNativeDeviceFrameGrabber;
+	}
+}

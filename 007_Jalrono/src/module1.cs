@@ -1,0 +1,378 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Security;
+using EProperty = Jalrono.InteropNet.Runtime30.Camera.EProperty;
+
+internal partial class Module1
+{
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe uint GetCameraIndex(Jalrono.ApiLF.CRxLibLF* pThis);
+
+	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe Jalrono.CRxString* InitString(Jalrono.CRxString* pThis, sbyte* pcValue);
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool IsLogWindowAvailable()
+	{
+		int num;
+		if (Jalrono.ApiLF.Net.StaticData.xLogWndMgr == null)
+		{
+			num = 0;
+		}
+		else
+		{
+			num = 1;
+		}
+		return num != 0;
+	}
+
+	internal static unsafe void OnStatusMessage(Jalrono.ApiLF.EStatusSource.ID eSource, Jalrono.ApiLF.EStatusMessage.ID eMsg, sbyte* pcSourceName, sbyte* pcMessage, int iValue, void* pvContext)
+	{
+		if (Jalrono.ApiLF.Net.StaticData.xLogWndMgr != null)
+		{
+			string str;
+			string str2;
+			string empty = "";
+			str2 = empty;
+			str = empty;
+			if (pcSourceName != null)
+			{
+				str2 = new string(pcSourceName);
+			}
+			if (pcMessage != null)
+			{
+				str = new string(pcMessage);
+			}
+			Jalrono.ApiLF.Net.StaticData.xLogWndMgr.AddMessage(eSource, eMsg, str2, str, iValue);
+		}
+	}
+
+	internal static unsafe void ConvertImage(Jalrono.CRxImage* xDstImage, Jalrono.CRxImage* xSrcImage, Jalrono.Interop.Runtime28.EPixelType.ID eDstPixelType, Jalrono.Interop.Runtime28.EDataType.ID eDstDataType)
+	{
+		crh((Jalrono.Interop.Runtime28.IImage*)xDstImage, (Jalrono.Interop.Runtime28.IImage*)xSrcImage, eDstPixelType, eDstDataType, true);
+	}
+
+	internal static unsafe void Initialize(Jalrono.ApiLF.CRxLibLF* pThis, int* piKeys)
+	{
+		Jalrono.ApiLF.Static.m_CamServ = new Jalrono.Camera.Net.Server();
+		cwj(pThis, piKeys);
+	}
+
+	internal static unsafe EProperty GetCameraProperty(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar)
+	{
+		switch ((int)ePar - 131077)
+		{
+		case 0:
+			return (EProperty)196608;
+		case 1:
+			return (EProperty)262148;
+		case 2:
+			return (EProperty)262144;
+		case 3:
+			return (EProperty)262145;
+		case 4:
+			return (EProperty)262146;
+		case 5:
+			return (EProperty)262147;
+		case 6:
+			return (EProperty)131076;
+		case 7:
+			return (EProperty)131077;
+		case 8:
+			return (EProperty)327682;
+		case 9:
+			return (EProperty)327683;
+		case 10:
+			return (EProperty)327680;
+		case 11:
+			return (EProperty)327681;
+		case 12:
+			return (EProperty)196609;
+		case 13:
+			return (EProperty)196610;
+		case 14:
+			return (EProperty)458753;
+		case 15:
+			return (EProperty)458754;
+		case 17:
+			return (EProperty)262149;
+		case 18:
+			return (EProperty)1048576;
+		case 19:
+			return (EProperty)131074;
+		case 20:
+			return (EProperty)131075;
+		case 21:
+			return (EProperty)65540;
+		case 22:
+			return (EProperty)131078;
+		case 24:
+			return (EProperty)1245184;
+		}
+		return (EProperty)0;
+	}
+
+	internal static unsafe void IsParameterSupported(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, bool* bSupported)
+	{
+		cvy(pThis, GetCameraIndex(pThis), ePar, bSupported);
+	}
+
+	internal static unsafe void GetParameter(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, Jalrono.CRxString* sxValue)
+	{
+		cvz(pThis, GetCameraIndex(pThis), ePar, sxValue);
+	}
+
+	internal static unsafe void GetParameter(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, uint* uValue)
+	{
+		cvz(pThis, GetCameraIndex(pThis), ePar, uValue);
+	}
+
+	internal static unsafe void GetParameter(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, double* dValue)
+	{
+		cvz(pThis, GetCameraIndex(pThis), ePar, dValue);
+	}
+
+	internal static unsafe void GetParameter(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, Jalrono.CRxArrayString* aValue)
+	{
+		cvz(pThis, GetCameraIndex(pThis), ePar, aValue);
+	}
+
+	internal static unsafe void SetParameter(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, Jalrono.CRxString* sxValue)
+	{
+		cwa(pThis, GetCameraIndex(pThis), ePar, sxValue);
+	}
+
+	internal static unsafe void SetParameter(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, uint* uValue)
+	{
+		cwa(pThis, GetCameraIndex(pThis), ePar, uValue);
+	}
+
+	internal static unsafe void SetParameter(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, double* dValue)
+	{
+		cwa(pThis, GetCameraIndex(pThis), ePar, dValue);
+	}
+
+	internal static unsafe void GetParameterRange(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, uint* uMin, uint* uMax)
+	{
+		cwb(pThis, GetCameraIndex(pThis), ePar, uMin, uMax);
+	}
+
+	internal static unsafe void GetParameterRange(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, double* dMin, double* dMax)
+	{
+		cwb(pThis, GetCameraIndex(pThis), ePar, dMin, dMax);
+	}
+
+	internal static unsafe void GetParameterRange(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, Jalrono.CRxArrayUInt* auValues)
+	{
+		cwb(pThis, GetCameraIndex(pThis), ePar, auValues);
+	}
+
+	internal static unsafe void InvalidateImagesForParameter(Jalrono.ApiLF.CImageManager* pThis, Jalrono.ApiLF.EPar.ID ePar)
+	{
+		int iPar = (int)ePar;
+		if (iPar == 2097153)
+		{
+			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)16384);
+			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)32768);
+			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)8192);
+		}
+		else if (iPar == 2228224)
+		{
+			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)128);
+			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)256);
+			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)64);
+			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)1024);
+			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)2048);
+			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)512);
+			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)4096);
+		}
+		else if (iPar == 2228496)
+		{
+			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)2048);
+			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)32768);
+			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)256);
+			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)512);
+			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)8192);
+			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)64);
+		}
+		else if (IsImageParameter(iPar))
+		{
+			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)4);
+		}
+	}
+
+	private static bool IsImageParameter(int iPar)
+	{
+		return iPar == 2228480
+			|| iPar == 2228483
+			|| (iPar >= 2228488 && iPar <= 2228493)
+			|| iPar == 2228497
+			|| (iPar >= 2228501 && iPar <= 2228509)
+			|| (iPar >= 2228736 && iPar <= 2228753)
+			|| (iPar >= 2228755 && iPar <= 2228757)
+			|| (iPar >= 2228992 && iPar <= 2228997);
+	}
+
+	internal static unsafe void SetProjectionType(Jalrono.ApiLF.CProjectionManager* pThis, Jalrono.ApiLF.EProjectionType.ID eProjectionType)
+	{
+		*(int*)pThis = (int)eProjectionType;
+	}
+
+	internal static unsafe Jalrono.ApiLF.EProjectionType.ID GetProjectionType(Jalrono.ApiLF.CProjectionManager* pThis)
+	{
+		return (Jalrono.ApiLF.EProjectionType.ID)(*(int*)pThis);
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool TransformToSpace(Jalrono.Projection.hh* pThis, Jalrono.hi* vfSpcXPX_pxa, float* dScale, Jalrono.hi* vfSpc2MM_s, Jalrono.Projection.ESpace.ID eTargetSpace, Jalrono.CRxImageFormat* xF)
+	{
+		switch ((int)eTargetSpace)
+		{
+		case 0:
+		case 4:
+			*dScale = 1f;
+			return dbr(pThis, vfSpcXPX_pxa, vfSpc2MM_s, xF);
+		case 1:
+			return false;
+		case 2:
+			return dbs(pThis, vfSpcXPX_pxa, *dScale, vfSpc2MM_s, xF);
+		case 3:
+			return dbt(pThis, vfSpcXPX_pxa, dScale, vfSpc2MM_s, xF);
+		}
+		return false;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool TransformFromSpace(Jalrono.Projection.hh* pThis, Jalrono.hi* vfSpc2MM_s, float* dScale, Jalrono.hi* vfSpcXPX_pxa, Jalrono.Projection.ESpace.ID eSourceSpace, Jalrono.CRxImageFormat* xF)
+	{
+		switch ((int)eSourceSpace)
+		{
+		case 0:
+		case 4:
+			*dScale = 1f;
+			return dbv(pThis, vfSpc2MM_s, vfSpcXPX_pxa, xF);
+		case 1:
+			*dScale = 0f;
+			return false;
+		case 2:
+			return dbw(pThis, vfSpc2MM_s, dScale, vfSpcXPX_pxa, xF);
+		case 3:
+			return dbx(pThis, vfSpc2MM_s, dScale, vfSpcXPX_pxa, xF);
+		}
+		return false;
+	}
+
+	internal static unsafe Jalrono.cr* Compose(Jalrono.cr* pThis, Jalrono.cr* pRight, Jalrono.cr* xSencondFrame_l_sf)
+	{
+		ebt(pThis, pRight, xSencondFrame_l_sf);
+		return pRight;
+	}
+
+	internal static unsafe int GetDimension(Jalrono.Core.Projection.cj* pThis)
+	{
+		return 3;
+	}
+
+	internal static double Abs(double tValue)
+	{
+		double result;
+		if (tValue < 0.0)
+		{
+			result = -tValue;
+		}
+		else
+		{
+			result = tValue;
+		}
+		return result;
+	}
+
+	internal static double Sign(double tA, double tB)
+	{
+		double result;
+		if (tB >= 0.0)
+		{
+			double num;
+			if (tA < 0.0)
+			{
+				num = -tA;
+			}
+			else
+			{
+				num = tA;
+			}
+			result = num;
+		}
+		else
+		{
+			double num2;
+			if (tA < 0.0)
+			{
+				num2 = -tA;
+			}
+			else
+			{
+				num2 = tA;
+			}
+			result = -num2;
+		}
+		return result;
+	}
+
+	internal static double Max(double tA, double tB)
+	{
+		double result;
+		if (tA >= tB)
+		{
+			result = tA;
+		}
+		else
+		{
+			result = tB;
+		}
+		return result;
+	}
+
+	internal static double Pythag(double tA, double tB)
+	{
+		double num;
+		if (tA < 0.0)
+		{
+			num = -tA;
+		}
+		else
+		{
+			num = tA;
+		}
+		double num2;
+		if (tB < 0.0)
+		{
+			num2 = -tB;
+		}
+		else
+		{
+			num2 = tB;
+		}
+		double num3;
+		if (num > num2)
+		{
+			num3 = num2 / num;
+			return Math.Sqrt(num3 * num3 + 1.0) * num;
+		}
+		if (num2 == 0.0)
+		{
+			return 0.0;
+		}
+		num3 = num / num2;
+		return Math.Sqrt(num3 * num3 + 1.0) * num2;
+	}
+
+	internal static unsafe void ToNativeString(string sInput, Jalrono.CRxString* sOutput)
+	{
+		IntPtr intPtr = Marshal.StringToHGlobalAnsi(sInput);
+		sbyte* pcInput = (sbyte*)intPtr.ToPointer();
+		InitString(sOutput, pcInput);
+		Marshal.FreeHGlobal(new IntPtr((void*)pcInput));
+	}
+}

@@ -1,0 +1,295 @@
+using System;
+using System.Collections.Generic;
+
+using Jalrono.Interop.Runtime30;
+using Jalrono.InteropNet.Runtime30.Camera;
+using Jalrono.Spec.V2.Net;
+using Jalrono.Net;
+
+#pragma warning disable 1591
+
+namespace Jalrono.Camera.Net
+{
+    public unsafe partial class CalibSystemVersionTooHigh : RxException
+    {
+        #region Constructors (2)
+
+        // Protected Constructors (2) 
+
+        protected CalibSystemVersionTooHigh(string sMessage, sbyte* pcFile, sbyte* pcFunction, uint uLine, Exception xInnerException)
+            : base(sMessage, pcFile, pcFunction, uLine, xInnerException)
+        {
+            m_xGuid = GetTypeGUID();
+        }
+
+        protected CalibSystemVersionTooHigh(string sMessage, sbyte* pcFile, sbyte* pcFunction, uint uLine)
+            : base(sMessage, pcFile, pcFunction, uLine)
+        {
+            m_xGuid = GetTypeGUID();
+        }
+
+        #endregion Constructors
+
+        #region Methods (3)
+
+        // Public Methods (3) 
+
+        public static CalibSystemVersionTooHigh Create(string sMessage, sbyte* pcFile, sbyte* pcFunction, uint uLine)
+        {
+            return new CalibSystemVersionTooHigh(sMessage, pcFile, pcFunction, uLine);
+        }
+
+        public static CalibSystemVersionTooHigh Create(string sMessage, sbyte* pcFile, sbyte* pcFunction, uint uLine, Exception xInnerException)
+        {
+            return new CalibSystemVersionTooHigh(sMessage, pcFile, pcFunction, uLine, xInnerException);
+        }
+
+        public static CalibSystemVersionTooHigh Create(string sMessage, sbyte* pcFile, sbyte* pcFunction, uint uLine, CIException* xInnerException)
+        {
+            return new CalibSystemVersionTooHigh(sMessage, pcFile, pcFunction, uLine, xInnerException);
+        }
+
+        #endregion Methods
+    }
+
+    public partial class CalibSystem
+    {
+        #region Member-Variablen/Konstanten (12)
+
+        private string m_sCalibFile;
+
+        private string m_sCamSerial;
+
+        private string m_sCameraRootPath;
+
+        private string m_sDriverName;
+
+        private string m_sCurrentVersionFile;
+
+        private string m_sCurrentVersionPath;
+
+        private int m_iValDB1;
+
+        private int m_iValDB2;
+
+        private int m_iValWI1;
+
+        private int m_iValWI2;
+
+        private Jalrono.Spec.V2.Net.CalibDatabase m_xCalibDatabase = null;
+
+        private static int sm_iCurrentVersion = GetCurrentVersion();
+        #endregion Member-Variablen/Konstanten
+
+        #region Methoden (22)
+
+        public CalibSystem(string sDriverName, string sSerial, string sCalibRootPath, int iValDB1, int iValDB2, int iValWI1, int iValWI2)
+        {
+            m_sDriverName = sDriverName;
+            m_sCamSerial = sSerial;
+            string sCameraRootPath = string.Format("{0}\\Camera_{1}_{2}\\", sCalibRootPath, sDriverName, sSerial);
+            m_sCameraRootPath = sCameraRootPath;
+            m_iValDB1 = iValDB1;
+            m_iValDB2 = iValDB2;
+            m_iValWI1 = iValWI1;
+            m_iValWI2 = iValWI2;
+
+            m_sCurrentVersionPath = sCameraRootPath + "V" + "2" + "\\";
+            string sCalibFile = "CalibDB_" + m_sDriverName + "_" + m_sCamSerial + ".dat";
+            m_sCalibFile = sCalibFile;
+            m_sCurrentVersionFile = m_sCurrentVersionPath + sCalibFile;
+
+            m_xCalibDatabase = null;
+        }
+
+        // Properties (7) 
+
+        /// <summary>
+        /// Property wrapper for the database.
+        /// </summary>
+        public Jalrono.Spec.V2.Net.CalibDatabase DB
+        {
+            get { return m_xCalibDatabase; }
+            set { m_xCalibDatabase = value; }
+        }
+
+        /// <summary>
+        /// Path to the current calibration file (Version 2) - for reading.
+        /// </summary>
+        public string CameraCalibPath
+        {
+            get { return m_sCurrentVersionPath; }
+        }
+
+        /// <summary>
+        /// Camera calib file name
+        /// </summary>
+        public string CameraCalibFile
+        {
+            get { return m_sCalibFile; }
+        }
+
+        /// <summary>
+        /// Camera serial number for display.
+        /// </summary>
+        public string CameraSerial
+        {
+            get
+            {
+                string serial;
+                if (String.IsNullOrEmpty(m_xCalibDatabase.CameraDorbemexSerial) == false)
+                {
+                    serial = m_xCalibDatabase.CameraDorbemexSerial;
+                }
+                else
+                {
+                    serial = m_sCamSerial;
+                }
+                return serial;
+            }
+        }
+
+        /// <summary>
+        /// Camera Name for display.
+        /// </summary>
+        public string CameraName
+        {
+            get
+            {
+                string name;
+                if (String.IsNullOrEmpty(m_xCalibDatabase.CameraDorbemexName) == false)
+                {
+                    name = m_xCalibDatabase.CameraDorbemexName;
+                }
+                else
+                {
+                    name = m_sDriverName;
+                }
+                return name;
+            }
+        }
+
+        /// <summary>
+        /// Camera serial number for use as file name.
+        /// </summary>
+        public string InternalSerial
+        {
+            get { return m_sCamSerial; }
+        }
+
+        /// <summary>
+        /// Camera Name
+        /// </summary>
+        public string DriverName
+        {
+            get { return m_sDriverName; }
+        }
+
+        // Public Methods (3) 
+
+        /// <summary>
+        /// Delete a calibration.
+        /// </summary>
+        /// <param name="sGUID">Calibration to delete (GUID as string).</param>
+        public void DeleteCalibration(string sGUID)
+        {
+            CalibCamera cl = _FindCalibration(sGUID);
+
+            //delete all associated images.
+            var imgs = cl.CalibImages;
+            if (null != imgs)
+            {
+                foreach (CalibImage ci in imgs)
+                    if (System.IO.File.Exists(m_sCurrentVersionPath + "\\" + ci.Filename))
+                        System.IO.File.Delete(m_sCurrentVersionPath + "\\" + ci.Filename);
+            }
+
+            //-> Changing Default UID to another existing UID.
+            CalibDatabase db2 = m_xCalibDatabase;
+            if (sGUID == db2.DefaultCalibrationUID)
+            {
+                foreach (CalibCamera xOther in m_xCalibDatabase.Calibrations)
+                {
+                    if (xOther != cl)
+                    {
+                        string sTmpGUID = xOther.UniqueID.ToString();
+                        m_xCalibDatabase.DefaultCalibrationUID = sTmpGUID;
+                        break;
+                    }
+                }
+            }
+
+            m_xCalibDatabase.Calibrations.Remove(cl);
+        }
+
+        /// <summary>
+        /// LightField Camera Format values
+        /// </summary>
+        /// <param name="rxLFCameraFormat">Unmanaged structure for usage in native code.</param>
+        /// <param name="sGUID">Calibration GUID</param>
+        public unsafe void GetLFCameraFormat(CRxLFCameraFormat* rxLFCameraFormat, string sGUID)
+        {
+            string sMasterGUID = m_xCalibDatabase.MasterCalibration.UniqueID.ToString();
+
+            if (sGUID.Equals(sMasterGUID))
+            {
+                ToLFCameraFormat(rxLFCameraFormat, null, m_xCalibDatabase.MasterCalibration);
+            }
+            else
+            {
+                CalibCamera cli = _FindCalibration(sGUID);
+                ToLFCameraFormat(rxLFCameraFormat, cli, m_xCalibDatabase.MasterCalibration);
+            }
+        }
+
+        public unsafe void UpdateFromLFCameraFormat(CRxLFCameraFormat* rxLFCameraFormat, string sGUID)
+        {
+            string sMasterGUID = m_xCalibDatabase.MasterCalibration.UniqueID.ToString();
+            if (sGUID.Equals(sMasterGUID))
+            {
+                ToMasterCalib(m_xCalibDatabase.MasterCalibration, rxLFCameraFormat);
+            }
+            else
+            {
+                ToCalibCamera(_FindCalibration(sGUID), rxLFCameraFormat);
+            }
+        }
+        #endregion Methoden
+
+        /// <summary>
+        /// Return path to the latest available database.
+        /// </summary>
+        /// <returns>Return path to the latest available database.</returns>
+        private string _GetNewestAvailableDatabasePath()
+        {
+            int iVersion = 2;
+
+            // Test the database on the current path as last chance
+            do
+            {
+                string sCurrentPath;
+                if (iVersion == 1)
+                    sCurrentPath = m_sCameraRootPath;
+                else
+                    sCurrentPath = m_sCameraRootPath + "V" + iVersion + "\\";
+
+                if (System.IO.Directory.Exists(sCurrentPath))
+                {
+                    if (System.IO.File.Exists(sCurrentPath + m_sCalibFile))
+                        return sCurrentPath;
+                }
+                --iVersion;
+            } while (iVersion > 0);
+
+            return null;
+        }
+
+        private static int GetCurrentVersion()
+        {
+            int iVersion = 2;
+
+
+            return iVersion;
+        }
+    }
+}

@@ -1,0 +1,1126 @@
+using System;
+using System.Diagnostics;
+using System.Diagnostics.CodeAnalysis;
+using System.Linq;
+using System.Reflection;
+using System.Runtime;
+using System.Runtime.CompilerServices;
+using System.Runtime.ConstrainedExecution;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using System.Security;
+using System.Threading;
+using Microsoft.VisualC;
+using Microsoft.Win32;
+using Jalrono;
+using Jalrono.Camera;
+using Jalrono.Core.Network;
+using Jalrono.Interop.Runtime30;
+using Jalrono.Interop.Runtime30.Camera;
+using b;
+using std;
+
+internal partial class Module1
+{
+	[FixedAddressValueType]
+	internal static Progress.State startupProgress;
+
+	[FixedAddressValueType]
+	internal static bool exitPending;
+
+	[FixedAddressValueType]
+	internal static Progress.State unloadProgress;
+
+	[FixedAddressValueType]
+	internal static Progress.State shutdownProgress;
+
+	[FixedAddressValueType]
+	internal static int unloadLatch;
+
+	[FixedAddressValueType]
+	internal static int unloadRequested;
+
+	[FixedAddressValueType]
+	internal static Progress.State loadProgress;
+
+	[FixedAddressValueType]
+	internal static ulong __exit_list_size_app_domain;
+
+	[FixedAddressValueType]
+	internal unsafe static delegate*<void>* __onexitbegin_app_domain;
+
+	[FixedAddressValueType]
+	internal unsafe static delegate*<void>* __onexitend_app_domain;
+
+	[FixedAddressValueType]
+	internal static int threadRefCount;
+
+	[FixedAddressValueType]
+	internal unsafe static void* threadStateHandle;
+
+	[DllImport("KERNEL32.dll", EntryPoint = "DecodePointer")]
+	[SuppressUnmanagedCodeSecurity]
+	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+	[SecurityCritical]
+	public unsafe static extern void* DecodePointer(void* Ptr);
+
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("MSVCR100.dll", EntryPoint = "_encoded_null", CallingConvention = CallingConvention.Cdecl)]
+	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+	[SecurityCritical]
+	public unsafe static extern void* _encoded_null();
+
+	[DllImport("KERNEL32.dll", EntryPoint = "EncodePointer")]
+	[SuppressUnmanagedCodeSecurity]
+	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+	[SecurityCritical]
+	public unsafe static extern void* EncodePointer(void* Ptr);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe CRxIPv4* ConstructIPv4(CRxIPv4* p0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe CRxIPv4* ConstructIPv4(CRxIPv4* p0, uint p1);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe CRxIPv4Subnetmask* ConstructSubnetmask(CRxIPv4Subnetmask* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe CRxMAC* ConstructMac(CRxMAC* p0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe exception* ChainException(exception* p0, exception* p1);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void SetImageCallback(CNativeDeviceBase* p0, INativeDeviceImageCallback* p1);
+
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe int* GetArrayIntData(CRxArrayInt* p0, ulong p1);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void GetDeviceProperty(CNativeDeviceBase* p0, EProperty.ID p1, CRxArrayInt* p2);
+
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	internal static extern unsafe void FreeArrayInt(CRxArrayInt* p0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe CRxArrayInt* CreateArrayInt(CRxArrayInt* p0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	internal static extern unsafe sbyte* GetStringBuffer(CRxString* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe void SetDeviceProperty(CNativeDeviceBase* p0, EProperty.ID p1, CRxString* p2);
+
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	internal static extern unsafe CRxString* CreateString(CRxString* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe void SetDeviceString(CNativeDeviceBase* p0, EProperty.ID p1, CRxString* p2);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe void GetNetworkSettings(CNativeDeviceBase* p0, CRxIPv4* p1, CRxIPv4Subnetmask* p2, CRxIPv4* p3, EThreeState.ID* p4, EThreeState.ID* p5, CRxMAC* p6);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe ESetIpCode.ID SetIpConfiguration(CNativeDeviceBase* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe ESetIpCode.ID SetIpConfiguration(CNativeDeviceBase* p0, CRxIPv4* p1, CRxIPv4Subnetmask* p2, CRxIPv4* p3, [MarshalAs(UnmanagedType.U1)] bool p4);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void GetNetworkSettings(CNativeDeviceBase* p0, CRxIPv4* p1, CRxIPv4Subnetmask* p2, CRxMAC* p3);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe bool IsDeviceConnected(CNativeDeviceBase* p0, int p1);
+
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe bool GetDeviceRange(CNativeDeviceBase* p0, sbyte* p1, double* p2, uint* p3);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void SetDeviceRange(CNativeDeviceBase* p0, sbyte* p1, double* p2, uint* p3);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe Jalrono.Interop.Runtime28.EPixelType.ID GetPixelType(CNativeDeviceBase* p0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe Jalrono.Interop.Runtime28.EDataType.ID GetDataType(CNativeDeviceBase* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe void ResetDevice(CNativeDeviceBase* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	internal static extern unsafe void __CxxUnregisterExceptionObject(void* p0, int p1);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	internal static extern int __CxxQueryExceptionSize();
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	internal static extern unsafe int __CxxDetectRethrow(void* p0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	internal static extern unsafe int __CxxRegisterExceptionObject(void* p0, void* p1);
+
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	internal static extern unsafe int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe CNativeDeviceBase* AttachDeviceCallback(CNativeDeviceBase* p0, INativeDeviceDo* p1, [MarshalAs(UnmanagedType.U1)] bool p2);
+
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	internal static extern unsafe void FreeException(exception* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	internal static extern unsafe CRxString* CreateString(CRxString* p0, sbyte* p1);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	internal static extern unsafe void FreeString(CRxString* p0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void* @new(ulong p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	internal static extern unsafe void delete(void* p0);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void* __RTDynamicCast(void* p0, int p1, void* p2, void* p3, int p4);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe void SetDistortionParams(CRxLFCameraFormat.SMlaImageDistortion* p0, double p1, double p2, int p3, int p4);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe CRxLFCameraFormat* CreateLFCameraFormat(CRxLFCameraFormat* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe void FreeLFCameraFormat(CRxLFCameraFormat* p0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void ReleaseLFCameraFormat(CRxLFCameraFormat* p0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void SetLFCameraFormat(CRxLFCameraFormat* p0, int p1, int p2, double p3, double p4, int p5);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe aa* AssignAaString(aa* p0, sbyte* p1);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe void FreeAaString(aa* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe sbyte* GetAaBuffer(aa* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe ulong GetAaLength(aa* p0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe aw* CreateAw(aw* p0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void FreeAw(aw* p0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe aw* AssignAw(aw* p0, aw* p1);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe NativeBlock* ConstructMatrix3x3(NativeBlock* p0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe NativeBlock* ConstructMatrix3x3(NativeBlock* p0, NativeBlock* p1);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe double* GetMatrix3x3Element(NativeBlock* p0, int p1, int p2);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe NativeBlock* ResetMatrix3x3(NativeBlock* p0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe bc* CreateBc(bc* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe bc* ResetBc(bc* p0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe ba* CreateBa(ba* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe bj* ResetBa(bj* p0);
+
+	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe az* CreateAz(az* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe az* ResetAz(az* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe double* GetAzElement(az* p0, ulong p1);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe bb* CreateBb(bb* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe bb* ResetBb(bb* p0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe bd* CreateBd(bd* p0);
+
+	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void ResetBd(bd* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe double* GetBdElement(bd* p0, int p1);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe be* CreateBe(be* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe void ResetBe(be* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe bf* CreateBf(bf* p0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void ResetBf(bf* p0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe double* GetBfElement(bf* p0, int p1);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe ba* MultiplyBa(ba* p0, ba* p1, double* p2);
+
+	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe double GetBaScalar(ba* p0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe double* GetBcElement(bc* p0, int p1);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe double* GetBjElement(bj* p0, int p1);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe double* GetBbElement(bb* p0, ulong p1);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe double* GetBeElement(be* p0, int p1);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	internal static extern unsafe void FreeImage(CRxImage* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	internal static extern unsafe CRxImage* CreateImage(CRxImage* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe void EncodeFrame(CEncode* p0, aa* p1, aa* p2, void* p3, uint p4, int p5, uint p6, uint p7);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	internal static extern unsafe byte* GetArrayUCharData(CRxArrayUChar* p0, ulong p1);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void EncodeWithMemory(CEncode* p0, aa* p1, aa* p2, IMemory* p3, uint p4, uint p5);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe void FreeEncode(CEncode* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe CEncode* CreateEncode(CEncode* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	internal static extern unsafe void FreeArrayUChar(CRxArrayUChar* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	internal static extern unsafe CRxArrayUChar* CreateArrayUChar(CRxArrayUChar* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe void ProcessRayWithFormat(Jalrono.File.CRay* p0, sbyte* p1, CRxImage* p2, CRxLFCameraFormat* p3, int p4, int p5);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe void ProcessRay(Jalrono.File.CRay* p0, sbyte* p1, CRxImage* p2, int p3, int p4);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern unsafe void FreeRay(Jalrono.File.CRay* p0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe Jalrono.File.CRay* CreateRay(Jalrono.File.CRay* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	internal static extern unsafe byte* GetArrayUCharBuffer(CRxArrayUChar* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	internal static extern unsafe int FreeLibrary(HINSTANCE__* p0);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	internal static extern unsafe HINSTANCE__* LoadLibraryA(sbyte* p0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe CStatusCallback* CreateStatusCallback(CStatusCallback* p0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void* _getFiberPtrId();
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern void _amsg_exit(int p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	internal static extern void __security_init_cookie();
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	internal static extern void Sleep(uint p0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern void _cexit();
+
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	internal static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	internal static extern void terminate();
+
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	internal static extern unsafe locale.facet* GetLocaleFacet(locale.facet* p0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	internal static extern unsafe void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void FreeMemory(void* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	internal static extern void EnterFacetLock(int p0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern void ExitFacetLock(int p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	internal static extern unsafe void* CopyMemory(void* p0, void* p1, ulong p2);
+
+	internal static unsafe ba* SetVector2Values(ba* t, double[] aValues)
+	{
+		CreateBa(t);
+		ResetBa((bj*)t);
+		for (int i = 0; i < Math.Min(2, aValues.Length); i++)
+		{
+			*GetBjElement((bj*)t, i) = aValues[i];
+		}
+		return t;
+	}
+
+	internal static unsafe az* SetMatrix3x4Values(az* t, double[] aValues)
+	{
+		CreateAz(t);
+		ResetAz(t);
+		for (int i = 0; i < Math.Min(12, aValues.Length); i++)
+		{
+			*GetAzElement(t, (ulong)i) = aValues[i];
+		}
+		return t;
+	}
+
+	internal static unsafe NativeBlock* SetMatrix3x3Values(NativeBlock* t, double[] aValues)
+	{
+		ConstructMatrix3x3(t);
+		ResetMatrix3x3(t);
+		if (aValues.Length != 0)
+		{
+			for (int i = 0; i < 3; i++)
+			{
+				for (int j = 0; j < 3; j++)
+				{
+					*GetMatrix3x3Element(t, j, i) = aValues[i + j * 3];
+				}
+			}
+		}
+		return t;
+	}
+
+	internal static unsafe bb* SetVector10Values(bb* t, double[] aValues)
+	{
+		CreateBb(t);
+		ResetBb(t);
+		for (int i = 0; i < Math.Min(10, aValues.Length); i++)
+		{
+			*GetBbElement(t, (ulong)i) = aValues[i];
+		}
+		return t;
+	}
+
+	internal static unsafe bc* SetVector3Values(bc* t, double[] aValues)
+	{
+		CreateBc(t);
+		ResetBc(t);
+		for (int i = 0; i < Math.Min(3, aValues.Length); i++)
+		{
+			*GetBcElement(t, i) = aValues[i];
+		}
+		return t;
+	}
+
+	internal static unsafe bd* SetVector6Values(bd* t, double[] aValues)
+	{
+		CreateBd(t);
+		ResetBd(t);
+		for (int i = 0; i < Math.Min(6, aValues.Length); i++)
+		{
+			*GetBdElement(t, i) = aValues[i];
+		}
+		return t;
+	}
+
+	internal static unsafe be* SetVector5Values(be* t, double[] aValues)
+	{
+		CreateBe(t);
+		ResetBe(t);
+		for (int i = 0; i < Math.Min(5, aValues.Length); i++)
+		{
+			*GetBeElement(t, i) = aValues[i];
+		}
+		return t;
+	}
+
+	internal static unsafe bf* SetPairValues(bf* t, double[] aValues)
+	{
+		CreateBf(t);
+		ResetBf(t);
+		for (int i = 0; i < Math.Min(2, aValues.Length); i++)
+		{
+			*GetBfElement(t, i) = aValues[i];
+		}
+		return t;
+	}
+
+	internal static unsafe double[] GetMatrix3x3Values(NativeBlock* tMat)
+	{
+		double[] array = new double[9];
+		array[0] = *GetMatrix3x3Element(tMat, 0, 0);
+		array[1] = *GetMatrix3x3Element(tMat, 0, 1);
+		array[2] = *GetMatrix3x3Element(tMat, 0, 2);
+		array[3] = *GetMatrix3x3Element(tMat, 1, 0);
+		array[4] = *GetMatrix3x3Element(tMat, 1, 1);
+		array[5] = *GetMatrix3x3Element(tMat, 1, 2);
+		array[6] = *GetMatrix3x3Element(tMat, 2, 0);
+		array[7] = *GetMatrix3x3Element(tMat, 2, 1);
+		array[8] = *GetMatrix3x3Element(tMat, 2, 2);
+		return array;
+	}
+
+	internal static double[] ToDoubleArray(float[] aArrayToClone)
+	{
+		int num = aArrayToClone.Length;
+		double[] array = new double[num];
+		for (int i = 0; i < num; i++)
+		{
+			array[i] = aArrayToClone[i];
+		}
+		return array;
+	}
+
+	internal static double[] FillDoubleArray(double tValue)
+	{
+		double[] array = new double[12];
+		uint num = 0u;
+		do
+		{
+			array[(int)num] = tValue;
+			num++;
+		}
+		while (num < 12);
+		return array;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool IsProcessDetaching()
+	{
+		return (__native_dllmain_reason == uint.MaxValue) || (__native_vcclrit_reason != uint.MaxValue) || (__native_dllmain_reason != 1u && __native_dllmain_reason != 0u);
+	}
+
+	internal static void ThrowNestedLoadFailure(Exception innerException, Exception nestedException)
+	{
+		throw new ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
+	}
+
+	internal static void ThrowModuleLoadFailure(string errorMessage)
+	{
+		throw new ModuleLoadException(errorMessage);
+	}
+
+	internal static void ThrowModuleLoadFailure(string errorMessage, Exception innerException)
+	{
+		throw new ModuleLoadException(errorMessage, innerException);
+	}
+
+	internal static void RegisterUninitializer(EventHandler handler)
+	{
+		ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
+	}
+
+	[SecuritySafeCritical]
+	internal unsafe static int ReleaseCookieCallback(void* cookie)
+	{
+		GC.KeepAlive(int.MaxValue);
+		return 0;
+	}
+
+	[SecuritySafeCritical]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool ShouldRunStartupCleanup()
+	{
+		return (hx() && !ge) || (hy() && !gh && __native_startup_state == __enative_startup_state.__uninitialized);
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool IsInitialized()
+	{
+		return gg;
+	}
+
+	internal static void ClearUnloadRequested()
+	{
+		unloadRequested = 0;
+	}
+
+	internal static void ClearUnloadLatch()
+	{
+		unloadLatch = 0;
+	}
+
+	internal static void ClearExitPending()
+	{
+		exitPending = false;
+	}
+
+	internal static void ResetStartupProgress()
+	{
+		startupProgress = Progress.State.NotStarted;
+	}
+
+	internal static void ResetShutdownProgress()
+	{
+		shutdownProgress = Progress.State.NotStarted;
+	}
+
+	internal static void ResetLoadProgress()
+	{
+		loadProgress = Progress.State.NotStarted;
+	}
+
+	internal static void ResetUnloadProgress()
+	{
+		unloadProgress = Progress.State.NotStarted;
+	}
+
+	[SecurityCritical]
+	internal unsafe static void OnAppDomainInitFailed(LanguageSupport* t)
+	{
+		SetGCHandleTarget((NativeRecord8*)t, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		ib();
+	}
+
+	[SecurityCritical]
+	[DebuggerStepThrough]
+	internal unsafe static void OnUnloadRegistrationFailed(LanguageSupport* t)
+	{
+		SetGCHandleTarget((NativeRecord8*)t, "The C++ module failed to load during registration for the unload events.\n");
+		RegisterUninitializer(OnAppDomainUnload);
+	}
+
+	[SecurityCritical]
+	internal unsafe static void RunAppExitCallback()
+	{
+		_app_exit_callback();
+	}
+
+	[SecurityCritical]
+	internal unsafe static int ProcessExitCallback(void* cookie)
+	{
+		_exit_callback();
+		ge = false;
+		if (gl)
+		{
+			_cexit();
+			__native_startup_state = __enative_startup_state.__uninitialized;
+			gl = false;
+		}
+		gh = false;
+		return 0;
+	}
+
+	[SecurityCritical]
+	[PrePrepareMethod]
+	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+	internal static void OnAppDomainUnload(object source, EventArgs arguments)
+	{
+		if (unloadRequested != 0 && Interlocked.Exchange(ref unloadLatch, 1) == 0)
+		{
+			bool lastReference = Interlocked.Decrement(ref gi) == 0;
+			RunAppExitCallback();
+			if (lastReference)
+			{
+				iv();
+			}
+		}
+	}
+
+	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+	[DebuggerStepThrough]
+	[SecurityCritical]
+	internal unsafe static void SafeUnloadCleanup(LanguageSupport* t, Exception innerException)
+	{
+		try
+		{
+			bool lastReference = Interlocked.Decrement(ref gi) == 0;
+			RunAppExitCallback();
+			if (lastReference)
+			{
+				iv();
+			}
+		}
+		catch (Exception nestedException)
+		{
+			ThrowNestedLoadFailure(innerException, nestedException);
+		}
+		catch
+		{
+			ThrowNestedLoadFailure(innerException, null);
+		}
+	}
+
+	[SecurityCritical]
+	internal unsafe static LanguageSupport* InitNativeHandle(LanguageSupport* t)
+	{
+		AllocGCHandle((NativeRecord8*)t);
+		return t;
+	}
+
+	[SecurityCritical]
+	internal unsafe static void ReleaseNativeHandle(LanguageSupport* t)
+	{
+		FreeGCHandle((NativeRecord8*)t);
+	}
+
+	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+	[DebuggerStepThrough]
+	[SecurityCritical]
+	internal unsafe static void RunModuleLoad(LanguageSupport* t)
+	{
+		bool flag = false;
+		RuntimeHelpers.PrepareConstrainedRegions();
+		try
+		{
+			SetGCHandleTarget((NativeRecord8*)t, "The C++ module failed to load.\n");
+			RuntimeHelpers.PrepareConstrainedRegions();
+			try
+			{
+			}
+			finally
+			{
+				Interlocked.Increment(ref gi);
+				flag = true;
+			}
+			ir(t);
+		}
+		catch (Exception ex)
+		{
+			if (flag)
+			{
+				SafeUnloadCleanup(t, ex);
+			}
+			ThrowModuleLoadFailure(GetGCHandleTarget((NativeRecord8*)t), ex);
+		}
+		catch
+		{
+			if (flag)
+			{
+				SafeUnloadCleanup(t, null);
+			}
+			ThrowModuleLoadFailure(GetGCHandleTarget((NativeRecord8*)t), null);
+		}
+	}
+
+	[DebuggerStepThrough]
+	[SecuritySafeCritical]
+	internal unsafe static NativeRecord8* AllocGCHandle(NativeRecord8* t)
+	{
+		long* ptr = (long*)t;
+		IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
+		*ptr = (long)intPtr.ToPointer();
+		return t;
+	}
+
+	[DebuggerStepThrough]
+	[SecurityCritical]
+	internal unsafe static void FreeGCHandle(NativeRecord8* t)
+	{
+		long* ptr = (long*)t;
+		IntPtr intPtr = new IntPtr(*ptr);
+		GCHandle gCHandle = (GCHandle)intPtr;
+		gCHandle.Free();
+		*ptr = 0L;
+	}
+
+	[DebuggerStepThrough]
+	[SecurityCritical]
+	internal unsafe static NativeRecord8* SetGCHandleTarget(NativeRecord8* t, string state)
+	{
+		long* ptr = (long*)t;
+		IntPtr intPtr = new IntPtr(*ptr);
+		GCHandle gCHandle = (GCHandle)intPtr;
+		gCHandle.Target = state;
+		return t;
+	}
+
+	[SecuritySafeCritical]
+	internal unsafe static string GetGCHandleTarget(NativeRecord8* t)
+	{
+		long* ptr = (long*)t;
+		IntPtr intPtr = new IntPtr(*ptr);
+		GCHandle gCHandle = (GCHandle)intPtr;
+		return (string)gCHandle.Target;
+	}
+
+	internal unsafe static void RunAtExitFacetCleanup()
+	{
+		bool flag = false;
+		int num = 0;
+		RuntimeHelpers.PrepareConstrainedRegions();
+		try
+		{
+			RuntimeHelpers.PrepareConstrainedRegions();
+			try
+			{
+			}
+			finally
+			{
+				EnterFacetLock(num);
+				flag = true;
+			}
+			while (gt != null)
+			{
+				_Fac_node* ptr = gt;
+				gt = *(_Fac_node**)gt;
+				ReleaseFacNode(ptr, 1u);
+			}
+		}
+		finally
+		{
+			if (flag)
+			{
+				ExitFacetLock(num);
+			}
+		}
+	}
+
+	internal unsafe static void* ReleaseFacNode(_Fac_node* f, uint flags)
+	{
+		jf(f);
+		if ((flags & 1) != 0)
+		{
+			delete(f);
+		}
+		return f;
+	}
+
+	internal unsafe static void RegisterAtExitCleanup()
+	{
+		_atexit_m_appdomain(&OnAtExitCleanup);
+	}
+
+	internal static void OnAtExitCleanup()
+	{
+		RunAtExitFacetCleanup();
+	}
+
+	[DebuggerStepThrough]
+	[SecurityCritical]
+	internal unsafe static ValueType GetThreadStateValue()
+	{
+		if (threadStateHandle != null)
+		{
+			IntPtr intPtr = new IntPtr(threadStateHandle);
+			return (ValueType)GCHandle.FromIntPtr(intPtr);
+		}
+		return null;
+	}
+
+	[SecurityCritical]
+	[DebuggerStepThrough]
+	internal unsafe static void SetThreadStateValue(object value)
+	{
+		threadStateHandle = null;
+		jm(value);
+	}
+
+	[SecuritySafeCritical]
+	[DebuggerStepThrough]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool HasThreadState()
+	{
+		return jn() != null;
+	}
+
+	[SecurityCritical]
+	[DebuggerStepThrough]
+	internal static void AcquireThreadState()
+	{
+		if (!HasThreadState())
+		{
+			SetThreadStateValue(new object());
+			threadRefCount = 0;
+		}
+		threadRefCount = threadRefCount + 1;
+	}
+
+	[DebuggerStepThrough]
+	[SecurityCritical]
+	internal static void ReleaseThreadState()
+	{
+		threadRefCount = threadRefCount - 1;
+		if (threadRefCount == 0)
+		{
+			jo();
+		}
+	}
+
+	[DebuggerStepThrough]
+	[SecurityCritical]
+	internal static void EnterStateLock()
+	{
+		Monitor.Enter(jn());
+	}
+
+	[DebuggerStepThrough]
+	[SecurityCritical]
+	internal static void ExitStateLock()
+	{
+		Monitor.Exit(jn());
+	}
+
+	[SecurityCritical]
+	[DebuggerStepThrough]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool TryEnterStateLock()
+	{
+		bool result = false;
+		if (HasThreadState())
+		{
+			EnterStateLock();
+			result = true;
+		}
+		return result;
+	}
+
+	[SecurityCritical]
+	[DebuggerStepThrough]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool TryExitStateLock()
+	{
+		bool result = false;
+		if (HasThreadState())
+		{
+			ExitStateLock();
+			result = true;
+		}
+		return result;
+	}
+
+	[DebuggerStepThrough]
+	[SecurityCritical]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool AcquireAndCheck()
+	{
+		AcquireThreadState();
+		return HasThreadState();
+	}
+
+	[DebuggerStepThrough]
+	[SecurityCritical]
+	internal static void ReleaseThreadStateAndDone()
+	{
+		ReleaseThreadState();
+	}
+
+	[SecurityCritical]
+	[DebuggerStepThrough]
+	internal unsafe static int _initatexit_m()
+	{
+		int num = 0;
+		if (AcquireAndCheck())
+		{
+			IntPtr intPtr = Marshal.AllocHGlobal(256);
+			gv = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+			gw = gv;
+			gu = 32uL;
+			num = 1;
+		}
+		return num;
+	}
+
+	[DebuggerStepThrough]
+	[SecurityCritical]
+	internal unsafe static int _initatexit_app_domain()
+	{
+		if (AcquireAndCheck())
+		{
+			IntPtr intPtr = Marshal.AllocHGlobal(256);
+			__onexitbegin_app_domain = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+			__onexitend_app_domain = __onexitbegin_app_domain;
+			__exit_list_size_app_domain = 32uL;
+		}
+		return 1;
+	}
+
+	[DebuggerStepThrough]
+	internal static ModuleHandle GetThisModuleHandle()
+	{
+		return typeof(ThisModule).Module.ModuleHandle;
+	}
+
+	[DebuggerStepThrough]
+	[SecurityCritical]
+	internal unsafe static delegate*<void*> ResolveFunctionPointer(delegate*<void*> methodToken)
+	{
+		ModuleHandle moduleHandle = GetThisModuleHandle();
+		RuntimeMethodHandle runtimeMethodHandle = moduleHandle.ResolveMethodHandle((int)(long)methodToken);
+		IntPtr functionPointer = runtimeMethodHandle.GetFunctionPointer();
+		return (delegate*<void*>)functionPointer.ToPointer();
+	}
+}

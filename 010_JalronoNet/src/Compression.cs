@@ -1,0 +1,17 @@
+using Jalrono.Net;
+
+namespace Jalrono.Net
+{
+    public class Compression
+    {
+        private static double sm_dLastRatio;
+
+        /// <summary>
+        /// Ratio of the last compression
+        /// </summary>
+        static public double LastRatio
+        {
+            get { return sm_dLastRatio; }
+        }
+    }
+}

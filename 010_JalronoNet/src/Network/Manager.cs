@@ -1,0 +1,70 @@
+using System;
+using System.Collections.Generic;
+using System.Net.NetworkInformation;
+using System.Security.Principal;
+
+namespace Jalrono.Net.Network
+{
+    public partial class Manager
+    {
+        private static Manager sm_xInstance;
+
+        #region Constructor / Destructor
+
+        static Manager()
+        {
+        }
+
+        private Manager()
+        { }
+
+        public static Manager GetInstance()
+        {
+
+            if (sm_xInstance == null)
+            {
+                sm_xInstance = new Manager();
+                return sm_xInstance;
+            }
+
+            return sm_xInstance;
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Returns list of network int. cards and their info.
+        /// </summary>
+        public List<NIC> NICs
+        {
+            get
+            {
+                List<NIC> xList = new List<NIC>();
+
+                NetworkInterface[] oNI = NetworkInterface.GetAllNetworkInterfaces();
+
+                foreach (NetworkInterface xNI in oNI)
+                    if (xNI.NetworkInterfaceType == NetworkInterfaceType.Ethernet || xNI.NetworkInterfaceType == NetworkInterfaceType.GigabitEthernet)
+                        if (!String.IsNullOrEmpty(xNI.Id) && xNI.GetIPProperties().UnicastAddresses.Count > 0)
+                            xList.Add(new NIC(xNI));
+                
+                return xList;
+            }
+        }
+
+        
+
+        /// <summary>
+        /// FireWall enabled and in effect for domain network userr is part of?
+        /// </summary>
+        public bool IsFireWallActiveDomain { get { return _Firewall_Status(1); } }
+        /// <summary>
+        /// FireWall enabled and in effect for home networks?
+        /// </summary>
+        public bool IsFireWallActiveHome { get { return _Firewall_Status(2); } }
+        /// <summary>
+        /// FireWall enabled and in effect for public networks?
+        /// </summary>
+        public bool IsFireWallActivePublic { get { return _Firewall_Status(4); } }
+    }
+}

@@ -1,0 +1,45 @@
+using System;
+using System.IO;
+
+namespace Jalrono.Net
+{
+    public class Path
+    {
+        #region Construction/Destruction/Info
+
+        #endregion
+        #region Methods
+        /// <summary>
+        /// Normalizes a path, by making it absolute, converting str. delimiters to backslash, 
+        /// and removing any trailing delimiters.
+        /// </summary>
+        /// <param name="sPath">pathname</param>
+        /// <returns>normalized pathname</returns>
+        public static string Normalize(string sPath)
+        {
+            if (String.IsNullOrEmpty(sPath)) return "";
+
+            sPath = sPath.Replace("/", "\\");
+            if (sPath.LastIndexOf("\\") == sPath.Length - 1)
+                sPath = sPath.Substring(0, sPath.Length - 1);
+
+            return (new DirectoryInfo(sPath).FullName);
+        }
+        #endregion
+
+        public static string GetProperDirectoryCapitalization(DirectoryInfo xDir)
+        {
+            DirectoryInfo oParentDir = xDir.Parent;
+            if (null == oParentDir)
+                return xDir.Name.ToUpper();
+            return System.IO.Path.Combine(GetProperDirectoryCapitalization(oParentDir), oParentDir.GetDirectories(xDir.Name)[0].Name);
+        }
+
+        public static string GetProperFilePathCapitalization(string sFile)
+        {
+            FileInfo xInfo = new FileInfo(sFile);
+            DirectoryInfo xDir = xInfo.Directory;
+            return System.IO.Path.Combine(GetProperDirectoryCapitalization(xDir), xDir.GetFiles(xInfo.Name)[0].Name);
+        }
+    }
+}
