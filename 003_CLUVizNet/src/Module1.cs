@@ -64,6 +64,19 @@ namespace CLUViz.Net
 			}
 		}
 
+		// Starts the engine with its environment path and the script its views load; false (and LastError) when it fails.
+		public bool Start(string sEnvPath, string sScriptPath)
+		{
+			m_bEngineOK = NativeMethods.StartEngine(sEnvPath, sScriptPath);
+			if (!m_bEngineOK)
+			{
+				m_sLastError = "The CLUViz engine could not be started with environment path '" + sEnvPath + "'.";
+				return false;
+			}
+			m_sScriptPath = sScriptPath;
+			return true;
+		}
+
 		public string ScriptPath
 		{
 			get

@@ -53,7 +53,7 @@ namespace Jalrono.CoreNet.UI
 			// this code is used to gain access to the TableLayoutPanel that encloses the propertyGrid
 			// unfortunately, we can't just add an event just to the propertyGrid.  we have to reach in
 			// and get a reference to it.
-			TableLayoutPanel tpm = (TableLayoutPanel)_CollectionForm.Controls[0];
+			TableLayoutPanel tpm = _CollectionForm.Controls[0] as TableLayoutPanel;
 			if (tpm!=null)
 			{
 				((PropertyGrid) tpm.Controls[5]).PropertyValueChanged+=new PropertyValueChangedEventHandler(propertyGrid_PropertyValueChanged);

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using Jalrono.Net;
+using Image = System.Drawing.Image;
 
 namespace Jalrono.CoreNet.UI
 {
@@ -124,6 +125,7 @@ namespace Jalrono.CoreNet.UI
             set
             {
                 Minimum = value;
+                OnConstraintsChanged(EventArgs.Empty);
             }
         }
 
@@ -144,6 +146,7 @@ namespace Jalrono.CoreNet.UI
             set
             {
                 Maximum = value;
+                OnConstraintsChanged(EventArgs.Empty);
             }
         }
 
@@ -158,7 +161,37 @@ namespace Jalrono.CoreNet.UI
             set
             {
                 Increment = value;
+                OnConstraintsChanged(EventArgs.Empty);
             }
+        }
+        #endregion
+
+        #region IValueConstraint<decimal> members
+
+        public virtual event EventHandler ConstraintsChanged;
+
+        protected virtual void OnConstraintsChanged(EventArgs args)
+        {
+            EventHandler handler = ConstraintsChanged;
+            if (handler != null)
+            {
+                handler(this, args);
+            }
+        }
+
+        public virtual Boolean IsValid(Decimal decValue)
+        {
+            return Copy().IsValid(decValue);
+        }
+
+        public virtual String GetReport(Decimal decValue)
+        {
+            return Copy().GetReport(decValue);
+        }
+
+        public virtual IValueConstraint<Decimal> Copy()
+        {
+            return new DecimalRangeStepConstraint(Minimum, Maximum, Increment);
         }
         #endregion
     }

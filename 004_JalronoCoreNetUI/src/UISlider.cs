@@ -10,6 +10,9 @@ using System.ComponentModel.Design;
 using System.Drawing.Design;
 
 using Jalrono.Net;
+using Image = System.Drawing.Image;
+using Timer = System.Windows.Forms.Timer;
+using Math = System.Math;
 
 namespace Jalrono.CoreNet.UI
 {
@@ -195,6 +198,35 @@ namespace Jalrono.CoreNet.UI
 				e.Invoke(value0, value1);
 		}
 
+		#region IValueConstraint<decimal> Members
+
+		[Category("RxEvent"), Description("Occurs when minimum, maximum or step size change.")]
+		public virtual event EventHandler ConstraintsChanged;
+
+		protected virtual void raise_ConstraintsChanged(object value0, System.EventArgs value1)
+		{
+			System.EventHandler e = ConstraintsChanged;
+			if (e != null)
+				e.Invoke(value0, value1);
+		}
+
+		public virtual bool IsValid(decimal decValue)
+		{
+			return Copy().IsValid(decValue);
+		}
+
+		public virtual string GetReport(decimal decValue)
+		{
+			return Copy().GetReport(decValue);
+		}
+
+		public virtual IValueConstraint<decimal> Copy()
+		{
+			return new DecimalRangeStepConstraint(m_decMinimum, m_decMaximum, m_decStep);
+		}
+
+		#endregion
+
 		[Category("RxPropertyValue")]
 		[DefaultValue(typeof(Decimal), "0.0")]
 		public virtual decimal Min
@@ -206,6 +238,7 @@ namespace Jalrono.CoreNet.UI
 				if (!m_bIsInitializing && !m_bEventsDisabled)
 				{
 					if (Min > Value) Value = Min;
+					raise_ConstraintsChanged(this, new EventArgs());
 				}            
 			}
 		}
@@ -221,6 +254,7 @@ namespace Jalrono.CoreNet.UI
 				if (!m_bIsInitializing && !m_bEventsDisabled)
 				{
 					if (Max < Value) Value = Max;
+					raise_ConstraintsChanged(this, new EventArgs());
 				}
 			}
 		} 
@@ -238,6 +272,8 @@ namespace Jalrono.CoreNet.UI
 				this.guiTS3R.ToolTipText = "+" + System.Convert.ToString(3 * m_decStep);
 				this.guiTS1L.ToolTipText = "-" + System.Convert.ToString(m_decStep);
 				this.guiTS3L.ToolTipText = "-" + System.Convert.ToString(3 * m_decStep);
+				if (!m_bIsInitializing && !m_bEventsDisabled)
+					raise_ConstraintsChanged(this, new EventArgs());
 			}
 		}
 
@@ -305,6 +341,8 @@ namespace Jalrono.CoreNet.UI
 		{
 			if (this.StringProducer != null)
 				this.guiTSValue.Text = StringProducer(m_decValue);
+			else if (String.IsNullOrEmpty(this.Format))
+				this.guiTSValue.Text = raise_ValueToString(Convert.ToDouble(m_decValue));
 			else
 				this.guiTSValue.Text = this.m_decValue.ToString(this.Format);
 
@@ -397,6 +435,7 @@ namespace Jalrono.CoreNet.UI
 					m_decValue = m_decMouseDownValue;
 				}
 
+				MoveToValue(m_decValue);
 				SetValueString();
 
 				OnValueChanged();

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using Jalrono.Net;
+using Image = System.Drawing.Image;
 
 namespace Jalrono.CoreNet.UI
 {

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Jalrono.Net;
+using Image = System.Drawing.Image;
 
 namespace Jalrono.CoreNet.UI
 {

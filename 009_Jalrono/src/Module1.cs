@@ -76,24 +76,28 @@ internal partial class Module1
 	[SecurityCritical]
 	public unsafe static extern void* EncodePointer(void* Ptr);
 
+	[DllImport(Lib, EntryPoint = "ConstructIPv4")]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	internal static extern unsafe CRxIPv4* ConstructIPv4(CRxIPv4* p0);
 
+	[DllImport(Lib, EntryPoint = "ConstructIPv4Value")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe CRxIPv4* ConstructIPv4(CRxIPv4* p0, uint p1);
 
+	[DllImport(Lib, EntryPoint = "ConstructSubnetmask")]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	internal static extern unsafe CRxIPv4Subnetmask* ConstructSubnetmask(CRxIPv4Subnetmask* p0);
 
+	[DllImport(Lib, EntryPoint = "ConstructMac")]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	internal static extern unsafe CRxMAC* ConstructMac(CRxMAC* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe exception* ChainException(exception* p0, exception* p1);
 
@@ -102,58 +106,65 @@ internal partial class Module1
 	internal static extern unsafe void SetImageCallback(CNativeDeviceBase* p0, INativeDeviceImageCallback* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe int* GetArrayIntData(CRxArrayInt* p0, ulong p1);
 
+	[DllImport(Lib, EntryPoint = "GetDeviceProperty")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe void GetDeviceProperty(CNativeDeviceBase* p0, EProperty.ID p1, CRxArrayInt* p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal static extern unsafe void FreeArrayInt(CRxArrayInt* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe CRxArrayInt* CreateArrayInt(CRxArrayInt* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal static extern unsafe sbyte* GetStringBuffer(CRxString* p0);
 
+	[DllImport(Lib, EntryPoint = "SetDeviceProperty")]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	internal static extern unsafe void SetDeviceProperty(CNativeDeviceBase* p0, EProperty.ID p1, CRxString* p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal static extern unsafe CRxString* CreateString(CRxString* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	internal static extern unsafe void SetDeviceString(CNativeDeviceBase* p0, EProperty.ID p1, CRxString* p2);
 
+	[DllImport(Lib, EntryPoint = "GetNetworkSettings")]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	internal static extern unsafe void GetNetworkSettings(CNativeDeviceBase* p0, CRxIPv4* p1, CRxIPv4Subnetmask* p2, CRxIPv4* p3, EThreeState.ID* p4, EThreeState.ID* p5, CRxMAC* p6);
 
+	[DllImport(Lib, EntryPoint = "SetIpConfiguration")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe ESetIpCode.ID SetIpConfiguration(CNativeDeviceBase* p0);
 
+	[DllImport(Lib, EntryPoint = "SetIpConfigurationValues")]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	internal static extern unsafe ESetIpCode.ID SetIpConfiguration(CNativeDeviceBase* p0, CRxIPv4* p1, CRxIPv4Subnetmask* p2, CRxIPv4* p3, [MarshalAs(UnmanagedType.U1)] bool p4);
 
+	[DllImport(Lib, EntryPoint = "GetAdapterNetworkSettings")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe void GetNetworkSettings(CNativeDeviceBase* p0, CRxIPv4* p1, CRxIPv4Subnetmask* p2, CRxMAC* p3);
 
+	[DllImport(Lib, EntryPoint = "IsDeviceConnected")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	[SuppressUnmanagedCodeSecurity]
@@ -168,73 +179,77 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe void SetDeviceRange(CNativeDeviceBase* p0, sbyte* p1, double* p2, uint* p3);
 
+	[DllImport(Lib, EntryPoint = "GetPixelType")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe Jalrono.Interop.Runtime28.EPixelType.ID GetPixelType(CNativeDeviceBase* p0);
 
+	[DllImport(Lib, EntryPoint = "GetDataType")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe Jalrono.Interop.Runtime28.EDataType.ID GetDataType(CNativeDeviceBase* p0);
 
+	[DllImport(Lib, EntryPoint = "ResetDevice")]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	internal static extern unsafe void ResetDevice(CNativeDeviceBase* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal static extern unsafe void __CxxUnregisterExceptionObject(void* p0, int p1);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal static extern int __CxxQueryExceptionSize();
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal static extern unsafe int __CxxDetectRethrow(void* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal static extern unsafe int __CxxRegisterExceptionObject(void* p0, void* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal static extern unsafe int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
 
+	[DllImport(Lib, EntryPoint = "AttachDeviceCallback")]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	internal static extern unsafe CNativeDeviceBase* AttachDeviceCallback(CNativeDeviceBase* p0, INativeDeviceDo* p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal static extern unsafe void FreeException(exception* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, EntryPoint = "CreateStringText", SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal static extern unsafe CRxString* CreateString(CRxString* p0, sbyte* p1);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal static extern unsafe void FreeString(CRxString* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe void* @new(ulong p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal static extern unsafe void delete(void* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe void* __RTDynamicCast(void* p0, int p1, void* p2, void* p3, int p4);
@@ -397,19 +412,19 @@ internal partial class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal static extern unsafe void FreeImage(CRxImage* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal static extern unsafe CRxImage* CreateImage(CRxImage* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	internal static extern unsafe void EncodeFrame(CEncode* p0, aa* p1, aa* p2, void* p3, uint p4, int p5, uint p6, uint p7);
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal static extern unsafe byte* GetArrayUCharData(CRxArrayUChar* p0, ulong p1);
@@ -428,12 +443,12 @@ internal partial class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal static extern unsafe void FreeArrayUChar(CRxArrayUChar* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal static extern unsafe CRxArrayUChar* CreateArrayUChar(CRxArrayUChar* p0);
 
 	[SuppressUnmanagedCodeSecurity]
@@ -454,19 +469,20 @@ internal partial class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal static extern unsafe byte* GetArrayUCharBuffer(CRxArrayUChar* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal static extern unsafe int FreeLibrary(HINSTANCE__* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal static extern unsafe HINSTANCE__* LoadLibraryA(sbyte* p0);
 
+	[DllImport(Lib, EntryPoint = "CreateStatusCallback")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe CStatusCallback* CreateStatusCallback(CStatusCallback* p0);
@@ -475,7 +491,7 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe void* _getFiberPtrId();
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void _amsg_exit(int p0);
@@ -484,53 +500,53 @@ internal partial class Module1
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	internal static extern void __security_init_cookie();
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal static extern void Sleep(uint p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void _cexit();
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal static extern void terminate();
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal static extern unsafe locale.facet* GetLocaleFacet(locale.facet* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal static extern unsafe void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe void FreeMemory(void* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal static extern void EnterFacetLock(int p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void ExitFacetLock(int p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal static extern unsafe void* CopyMemory(void* p0, void* p1, ulong p2);
 

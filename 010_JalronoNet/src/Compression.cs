@@ -2,7 +2,7 @@ using Jalrono.Net;
 
 namespace Jalrono.Net
 {
-    public class Compression
+    public partial class Compression
     {
         private static double sm_dLastRatio;
 

@@ -10,7 +10,7 @@ namespace Jalrono.Net
 	/// or convert Jalrono native lib types into standard types .NET types
 	/// </summary>
 	//--------------------------------------------------------------------------------
-	unsafe public class Conv
+	unsafe public partial class Conv
 	{
 		//-------------------------------------------------------------------------
 		static public String[] ToArray( CRxArrayString *	axData )

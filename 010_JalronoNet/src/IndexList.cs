@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace Jalrono.Net
 {
 	// ----------------------------------------------------------------------
-	public class IndexList
+	public partial class IndexList
 	{
 		// ----------------------------------------------------------------------
 		public enum ParseResult
@@ -254,7 +254,7 @@ namespace Jalrono.Net
 			x = vA.X;
 			y = vA.Y;
 
-			return Math.Sqrt( x*x + y*y );
+			return System.Math.Sqrt( x*x + y*y );
 		}
 
 		public static double Distance(Vector2D vA, Vector2D vB)
@@ -266,7 +266,7 @@ namespace Jalrono.Net
 			x = vC.X;
 			y = vC.Y;
 
-			return Math.Sqrt( x*x + y*y );
+			return System.Math.Sqrt( x*x + y*y );
 		}
 				
 		public override string ToString()
@@ -359,7 +359,7 @@ namespace Jalrono.Net
 			y = vA.Y;
 			z = vA.Z;
 
-			return Math.Sqrt( x*x + y*y + z*z );
+			return System.Math.Sqrt( x*x + y*y + z*z );
 		}
 
 		public static double Distance(Vector3D vA, Vector3D vB)
@@ -372,7 +372,7 @@ namespace Jalrono.Net
 			y = vC.Y;
 			z = vC.Z;
 
-			return Math.Sqrt( x*x + y*y + z*z );
+			return System.Math.Sqrt( x*x + y*y + z*z );
 		}
 			
 		public override string ToString()
@@ -438,7 +438,7 @@ namespace Jalrono.Net
 			z = vA.Z;
 			w = vA.W;
 
-			return Math.Sqrt( x*x + y*y + z*z + w*w );
+			return System.Math.Sqrt( x*x + y*y + z*z + w*w );
 		}
 
 		public static double Distance(Vector4D vA, Vector4D vB)

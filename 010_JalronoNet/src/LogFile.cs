@@ -1,6 +1,6 @@
 namespace Jalrono.Net
 {
-    public class LogFile : XmlFileBase
+    public partial class LogFile : XmlFileBase
     {
         XmlLog m_xLog;
 

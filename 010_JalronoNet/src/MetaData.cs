@@ -7,7 +7,7 @@ namespace Jalrono.Net
     /// <summary>
     /// Holds meta data information.
     /// </summary>
-    public class MetaData : System.IDisposable
+    public partial class MetaData : System.IDisposable
     {
         #region Operators
 

@@ -41,5 +41,20 @@ namespace Jalrono.Net
             DirectoryInfo xDir = xInfo.Directory;
             return System.IO.Path.Combine(GetProperDirectoryCapitalization(xDir), xDir.GetFiles(xInfo.Name)[0].Name);
         }
+
+        /// <summary>
+        /// The folder of the installed camera drivers: the installation's registry entry
+        /// HKLM\SOFTWARE\Dorbemex\Shared "CameraPath", else the 'Dorbemex Shared' camera folder.
+        /// </summary>
+        public static string GetCameraInstallationPath()
+        {
+            using (Microsoft.Win32.RegistryKey xKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Dorbemex\\Shared"))
+            {
+                object oPath = (xKey != null) ? xKey.GetValue("CameraPath") : null;
+                if (oPath != null)
+                    return oPath.ToString();
+            }
+            return System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFiles), "Dorbemex Shared", "Camera");
+        }
     }
 }

@@ -4,7 +4,7 @@ using Jalrono.Net.ValueMap;
 
 namespace Jalrono.Net
 {
-    public class Property
+    public partial class Property
     {
         #region Construction / Destruction
 

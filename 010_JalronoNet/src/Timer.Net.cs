@@ -3,7 +3,7 @@ namespace Jalrono.Net
     /// <summary>
     /// Basic timer on system counter
     /// </summary>
-    public class Timer
+    public partial class Timer
     {
         // Start time
         private double m_dStartTimeMS;

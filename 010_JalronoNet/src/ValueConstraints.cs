@@ -159,7 +159,7 @@ namespace Jalrono.Net
 
 		override public decimal MakeValid(decimal decValue)
 		{
-			return (Math.Max(Math.Min(decValue, m_decMax), m_decMin));
+			return (System.Math.Max(System.Math.Min(decValue, m_decMax), m_decMin));
 		}
 
 		override public IValueConstraint<decimal> Copy()
@@ -451,7 +451,7 @@ namespace Jalrono.Net
 			tValue = base.MakeValid(decValue);
 			decDivisor = decimal.One / m_decStep;
 			decFactor = decimal.One / m_decStep;
-			return (Math.Round(tValue * decFactor) / decDivisor);
+			return (System.Math.Round(tValue * decFactor) / decDivisor);
 		}
 
 		override public IValueConstraint<decimal> Copy()

@@ -3,7 +3,7 @@ using System.Xml;
 
 namespace Jalrono.Net
 {
-    public class XmlFileBase
+    public partial class XmlFileBase
     {
         #region Members
 

@@ -179,11 +179,13 @@ public class RxToolStripUpDown : ToolStripControlHost
     protected override void OnSubscribeControlEvents(Control control)
     {
         base.OnSubscribeControlEvents(control);
+        ((NumericUpDown)control).ValueChanged += new System.EventHandler(trackBar_ValueChanged);
     }
 
     protected override void OnUnsubscribeControlEvents(Control control)
     {
         base.OnUnsubscribeControlEvents(control);
+        ((NumericUpDown)control).ValueChanged -= new System.EventHandler(trackBar_ValueChanged);
     }
 
     /// <summary>

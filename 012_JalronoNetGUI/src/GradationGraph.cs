@@ -88,14 +88,14 @@ namespace Jalrono.Net.GUI
 			m_fH = -1;
             m_fW = -1;
 
+			// created by _UpdateSizeParameters
+			m_xGradBrushB = null;
+			m_xGradBrushL = null;
+
 			_UpdateSizeParameters();
 
 			// will call _UpdateLine, which refreshes
 			_ResetLine(false);
-
-			// will be redrawn in OnPaint
-			m_xGradBrushB = null;
-			m_xGradBrushL = null;
             m_xTooltip = new ToolTip();
         }
 

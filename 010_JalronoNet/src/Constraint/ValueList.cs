@@ -11,7 +11,7 @@ namespace Jalrono.Net.Constraint
     /// Type to use and that must
     /// be comparable with itself.
     /// </typeparam>
-    public class ValueList<T> : Any where T : IComparable<T>
+    public partial class ValueList<T> : Any where T : IComparable<T>
     {
         #region Members
         protected T[] m_atList;

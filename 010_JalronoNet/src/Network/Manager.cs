@@ -1,3 +1,4 @@
+using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
 using System.Net.NetworkInformation;
@@ -66,5 +67,32 @@ namespace Jalrono.Net.Network
         /// FireWall enabled and in effect for public networks?
         /// </summary>
         public bool IsFireWallActivePublic { get { return _Firewall_Status(4); } }
+
+        /// <summary>
+        /// Firewall state of one profile (1 domain, 2 private/home, 4 public) from the firewall
+        /// policy in the registry: group policy where it sets one, else the local policy.
+        /// </summary>
+        private bool _Firewall_Status(int profile)
+        {
+            string sProfile;
+            switch (profile)
+            {
+                case 1: sProfile = "DomainProfile"; break;
+                case 2: sProfile = "StandardProfile"; break;
+                case 4: sProfile = "PublicProfile"; break;
+                default: throw new ArgumentOutOfRangeException("profile");
+            }
+            string[] asPolicies = {
+                @"SOFTWARE\Policies\Microsoft\WindowsFirewall\" + sProfile,
+                @"SYSTEM\CurrentControlSet\Services\SharedAccess\Parameters\FirewallPolicy\" + sProfile };
+            foreach (string sPolicy in asPolicies)
+                using (RegistryKey xKey = Registry.LocalMachine.OpenSubKey(sPolicy))
+                {
+                    object oEnabled = xKey == null ? null : xKey.GetValue("EnableFirewall");
+                    if (oEnabled is int)
+                        return (int)oEnabled != 0;
+                }
+            return false;
+        }
     }
 }

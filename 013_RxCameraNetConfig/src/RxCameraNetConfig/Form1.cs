@@ -767,6 +767,181 @@ namespace RxCameraNetConfig
 		}
 
 		/// <summary>
+		/// Fills the tree from the pass's cards and cameras, marks each camera's validity, ends the
+		/// wait view and selects again the card or camera whose MAC came back in the args. An apply
+		/// error carried in the args is shown once the tree is back.
+		/// </summary>
+		private void backgroundWorker_Update_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+		{
+			if (e.Error != null)
+			{
+				_UnWaitUI();
+				MessageBox.Show("An error occurred reading the network configuration: " + e.Error.Message,
+					"Error reading network configuration!",
+					MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				return;
+			}
+			WorkerArgs args = (WorkerArgs)e.Result;
+
+			_InitTreeViewNics();
+			if (m_lCamInfo != null)
+				_InitTreeViewCams();
+			_UpdateValidity();
+			_UnWaitUI();
+
+			// Reselect the item of the last action; AfterSelect fills the groups.
+			if (args.sMac != null)
+			{
+				foreach (TreeNode node in rxTreeView1.Nodes)
+				{
+					CardInfo card = node.Tag as CardInfo;
+					if (card != null && card.Mac == args.sMac)
+						rxTreeView1.SelectedNode = node;
+					foreach (TreeNode childNode in node.Nodes)
+					{
+						CamInfo cam = childNode.Tag as CamInfo;
+						if (cam != null && cam.sMac == args.sMac)
+							rxTreeView1.SelectedNode = childNode;
+					}
+				}
+			}
+
+			if (args.bErrorWithString)
+			{
+				args.bErrorWithString = false;
+				MessageBox.Show("An error occurred applying the settings: " + args.sError,
+					"Error applying settings!",
+					MessageBoxButtons.OK, MessageBoxIcon.Hand);
+			}
+		}
+
+		/// <summary>
+		/// Sets up the camera server for this update pass: its status messages go to
+		/// OnStatusMessage, the drivers come from the camera installation path, then the cameras
+		/// are discovered.
+		/// </summary>
+		private void _InitCamServer()
+		{
+			m_CamServer = new Server();
+			m_CamServer.StatusMessage += new StatusMessageHandler(OnStatusMessage);
+			m_CamServer.InitializeDriverFiles(Jalrono.Net.Path.GetCameraInstallationPath());
+			_DiscoverCams();
+		}
+
+		/// <summary>
+		/// Discovers the devices of the server's drivers and makes a CamInfo of each, with the card
+		/// it is reached through; a camera behind a card not in the list is reported and left out.
+		/// </summary>
+		private void _DiscoverCams()
+		{
+			m_lCamInfo = new List<CamInfo>();
+			m_CamServer.DiscoverDevices();
+			for (int i = 0; i < m_CamServer.DeviceCount; i++)
+			{
+				CamInfo camInfo = new CamInfo(m_CamServer.GetDevice(i), m_NetManager.NICs);
+				if (camInfo.NIC != null)
+					m_lCamInfo.Add(camInfo);
+				else
+					OnStatusMessage(EStatusSource.ECG_CameraServer, EStatusMessage.Warning, "Camera Config",
+						"Camera " + camInfo.sMac + " is reached through no listed network card", 1);
+			}
+		}
+
+		/// <summary>
+		/// Writes the selected camera's address through its device (or lets it choose a valid one
+		/// with bForceValid), then the card's pending values, and leaves the outcome in the args for
+		/// the update pass that follows.
+		/// </summary>
+		private void backgroundWorker_Apply_DoWork(object sender, DoWorkEventArgs e)
+		{
+			WorkerArgs args = (WorkerArgs)e.Argument;
+			CamInfo camInfo = args.camInfo;
+			try
+			{
+				if (camInfo != null)
+				{
+					Jalrono.InteropNet.Runtime30.Camera.ESetIpCode code;
+					if (args.bForceValid)
+					{
+						code = camInfo.Handle.SetIpConfiguration();
+						// The address the camera chose is then stored in it.
+						if (args.bSetPermAfter && code == Jalrono.InteropNet.Runtime30.Camera.ESetIpCode.AllOK)
+						{
+							IPAddress ip = null, subnet = null, gateway = null;
+							Jalrono.InteropNet.Runtime30.EThreeState dhcp = Jalrono.InteropNet.Runtime30.EThreeState.Unknown;
+							Jalrono.InteropNet.Runtime30.EThreeState persistent = Jalrono.InteropNet.Runtime30.EThreeState.Unknown;
+							System.Net.NetworkInformation.PhysicalAddress mac = null;
+							camInfo.Handle.GetNetworkSettings(ref ip, ref subnet, ref gateway, ref dhcp, ref persistent, ref mac);
+							code = camInfo.Handle.SetIpConfiguration(ip, subnet, gateway, true);
+						}
+					}
+					else
+					{
+						code = camInfo.Handle.SetIpConfiguration(camInfo.IP, camInfo.Subnet, camInfo.Gateway, args.bSetPermAfter);
+					}
+					_SetIpCodeToArgs(code, args);
+				}
+				if (args.cardInfo != null)
+				{
+					args.cardInfo.SetChangedValues();
+					args.bWaitForNewSettings = true;
+				}
+			}
+			catch (Jalrono.RxCameraInUseException)
+			{
+				args.bCameraInUse = true;
+				args.bWaitForNewSettings = true;
+				args.sError = "The camera is in use by another application.";
+				args.bErrorWithString = true;
+			}
+			catch (Exception exe)
+			{
+				args.bUnknownFail = true;
+				args.bWaitForNewSettings = true;
+				args.sError = exe.Message;
+				args.bErrorWithString = true;
+			}
+
+			// No update pass follows, so the reason is shown here.
+			if (args.bDontUpdateAfterApply && args.bErrorWithString)
+			{
+				MessageBox.Show(args.sError, "Camera settings applied", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			}
+			e.Result = args;
+		}
+
+		/// <summary>
+		/// Turns the result of a camera's SetIpConfiguration into the args' flags: the camera comes
+		/// back after a wait (AllOK, ReenumerateNeeded), only after a power cycle, only after a
+		/// restart (no update pass then), or failed.
+		/// </summary>
+		private void _SetIpCodeToArgs(Jalrono.InteropNet.Runtime30.Camera.ESetIpCode code, WorkerArgs args)
+		{
+			switch (code)
+			{
+				case Jalrono.InteropNet.Runtime30.Camera.ESetIpCode.AllOK:
+				case Jalrono.InteropNet.Runtime30.Camera.ESetIpCode.ReenumerateNeeded:
+					args.bWaitForNewSettings = true;
+					break;
+				case Jalrono.InteropNet.Runtime30.Camera.ESetIpCode.CameraPowerResetNeeded:
+					args.sError = "The camera takes its new settings after it is switched off and on again. Refresh afterwards.";
+					args.bErrorWithString = true;
+					break;
+				case Jalrono.InteropNet.Runtime30.Camera.ESetIpCode.FullRestartNeeded:
+					args.sError = "The new settings take effect after a restart of the computer.";
+					args.bErrorWithString = true;
+					args.bDontUpdateAfterApply = true;
+					break;
+				default:
+					args.bUnknownFail = true;
+					args.bWaitForNewSettings = true;
+					args.sError = "Unknown error setting the camera's IP configuration.";
+					args.bErrorWithString = true;
+					break;
+			}
+		}
+
+		/// <summary>
 		/// bDontUpdateAfterApply skips the update pass and ends the wait view here; otherwise the
 		/// update pass starts with the same args and the wait view stays up through it.
 		/// </summary>

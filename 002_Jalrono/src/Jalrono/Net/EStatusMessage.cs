@@ -13,6 +13,7 @@ namespace Jalrono.Net
 		Fatal = ((int) Jalrono.Net.EStatusMsgGrp.Text | 6), //Fatal error message (-> exit programm)
 		Exception = ((int) Jalrono.Net.EStatusMsgGrp.Text | 5), //Exception
 		Assertion = ((int) Jalrono.Net.EStatusMsgGrp.Text | 4), //Assertion
+		Assert = Assertion,
 		Error = ((int) Jalrono.Net.EStatusMsgGrp.Text | 3), //Error message
 		QuickInfo = ((int) Jalrono.Net.EStatusMsgGrp.Text | 2), //Info quickly deletes
 		Info = ((int) Jalrono.Net.EStatusMsgGrp.Text | 1), //Info text

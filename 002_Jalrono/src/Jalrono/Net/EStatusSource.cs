@@ -13,6 +13,7 @@ namespace Jalrono.Net
 		App = 4099, //0x00001003 (message has been created in the application (e.g.LFLumenRT) context)
 		Compute = 4098, //0x00001002 (message has been created by compute module. e.g.dehaze)
 		CameraDriver = 4097, //0x00001001 (message has been created by the camera driver)
+		ECG_CameraServer = CameraDriver,
 		API_GrayCapture = 2, //0x00000002 (message has been created by the API in gray scale mode)
 		API = 1, //0x00000001 (message has been created by the API)
 		Unknown = 0, //0x00000000 (source is unknown)

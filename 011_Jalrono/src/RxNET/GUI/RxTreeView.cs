@@ -48,7 +48,14 @@ namespace RxNET.GUI
                 var style = (IntPtr)TVS_EX_DOUBLEBUFFER;
                 // Passing the same value as mask and style sets only the double-buffer bit and
                 // leaves other extended styles alone.
-                SendMessage(this.Handle, TVM_SETEXTENDEDSTYLE, style, style);
+                // Where user32 lacks the call (Mono), the tree view draws without it.
+                try
+                {
+                    SendMessage(this.Handle, TVM_SETEXTENDEDSTYLE, style, style);
+                }
+                catch (EntryPointNotFoundException)
+                {
+                }
             }
         }
         protected override void WndProc(ref Message m)

@@ -11,6 +11,7 @@ namespace Jalrono.InteropNet.Runtime30.Camera
         None = 0,
         Camera,         //!< Cameras
         FrameGrabber,   //!< FrameGrabbers
+        eFrameSource = FrameGrabber,
     };
 
     /// <summary>
@@ -106,6 +107,8 @@ namespace Jalrono.InteropNet.Runtime30.Camera
 
         /// <summary> Configure trigger mode</summary>
         , ExternalTriggerMode = HasIPConfig                 //!< Bool
+        /// <summary> Video mode register </summary>
+        , VMReg             = 0x00140000              //!< Int
     };
 
     /// <summary>
@@ -149,6 +152,7 @@ namespace Jalrono.InteropNet.Runtime30
           Unknown = -1
         , False = 0
         , True = 1
+        , PTGREY_UNSET = Unknown, PTGREY_FALSE = False, PTGREY_TRUE = True
     };
 }
 
@@ -164,6 +168,7 @@ namespace Jalrono.InteropNet.Runtime30.Camera
         , GigE             = 0x0001 << 16 | 0x0001 //!< GigECamera
         , USBGigE          = 0x0001 << 16 | 0x0002 //!< USB plug and play GigECamera
         , CamLink          = 0x0001 << 16 | 0x0003
+        , CameraLink       = CamLink
         , Euresys_GrabLinkFull = 0x0002 << 16 | 0x0000 //!< Euresys_GrabLink Pro
     };
 

@@ -50,6 +50,17 @@ namespace Jalrono.Camera.Net
         }
 
         #endregion Methods
+
+        protected CalibSystemVersionTooHigh(string sMessage, sbyte* pcFile, sbyte* pcFunction, uint uLine, CIException* pxInnerException)
+            : base(sMessage, pcFile, pcFunction, uLine, pxInnerException)
+        {
+            m_xGuid = GetTypeGUID();
+        }
+
+        public static new ValueType GetTypeGUID()
+        {
+            return ExceptionGUIDs.CalibDBVersionTooHeight;
+        }
     }
 
     public partial class CalibSystem
@@ -87,14 +98,14 @@ namespace Jalrono.Camera.Net
         {
             m_sDriverName = sDriverName;
             m_sCamSerial = sSerial;
-            string sCameraRootPath = string.Format("{0}\\Camera_{1}_{2}\\", sCalibRootPath, sDriverName, sSerial);
+            string sCameraRootPath = string.Format("{0}{3}Camera_{1}_{2}{3}", sCalibRootPath, sDriverName, sSerial, System.IO.Path.DirectorySeparatorChar);
             m_sCameraRootPath = sCameraRootPath;
             m_iValDB1 = iValDB1;
             m_iValDB2 = iValDB2;
             m_iValWI1 = iValWI1;
             m_iValWI2 = iValWI2;
 
-            m_sCurrentVersionPath = sCameraRootPath + "V" + "2" + "\\";
+            m_sCurrentVersionPath = sCameraRootPath + "V" + "2" + System.IO.Path.DirectorySeparatorChar;
             string sCalibFile = "CalibDB_" + m_sDriverName + "_" + m_sCamSerial + ".dat";
             m_sCalibFile = sCalibFile;
             m_sCurrentVersionFile = m_sCurrentVersionPath + sCalibFile;
@@ -200,8 +211,8 @@ namespace Jalrono.Camera.Net
             if (null != imgs)
             {
                 foreach (CalibImage ci in imgs)
-                    if (System.IO.File.Exists(m_sCurrentVersionPath + "\\" + ci.Filename))
-                        System.IO.File.Delete(m_sCurrentVersionPath + "\\" + ci.Filename);
+                    if (System.IO.File.Exists(m_sCurrentVersionPath + System.IO.Path.DirectorySeparatorChar + ci.Filename))
+                        System.IO.File.Delete(m_sCurrentVersionPath + System.IO.Path.DirectorySeparatorChar + ci.Filename);
             }
 
             //-> Changing Default UID to another existing UID.
@@ -271,7 +282,7 @@ namespace Jalrono.Camera.Net
                 if (iVersion == 1)
                     sCurrentPath = m_sCameraRootPath;
                 else
-                    sCurrentPath = m_sCameraRootPath + "V" + iVersion + "\\";
+                    sCurrentPath = m_sCameraRootPath + "V" + iVersion + System.IO.Path.DirectorySeparatorChar;
 
                 if (System.IO.Directory.Exists(sCurrentPath))
                 {
@@ -282,6 +293,65 @@ namespace Jalrono.Camera.Net
             } while (iVersion > 0);
 
             return null;
+        }
+
+        /// <summary>
+        /// Loads the newest available calibration database of the camera.
+        /// </summary>
+        public unsafe void LoadDB()
+        {
+            string sPath = _GetNewestAvailableDatabasePath();
+            if (sPath == null)
+                throw new System.IO.FileNotFoundException("No calibration database found", m_sCurrentVersionFile);
+
+            CalibDatabase xDB = CalibDatabase.FromXmlDocument(sPath + m_sCalibFile);
+            if ((int)double.Parse(xDB.DBVersion, System.Globalization.CultureInfo.InvariantCulture) > sm_iCurrentVersion)
+                throw CalibSystemVersionTooHigh.Create("Calibration database version " + xDB.DBVersion + " is newer than " + sm_iCurrentVersion, null, null, 0);
+            m_xCalibDatabase = xDB;
+        }
+
+        private CalibCamera _FindCalibration(string sGUID)
+        {
+            foreach (CalibCamera xCalib in m_xCalibDatabase.Calibrations)
+                if (xCalib.UniqueID.ToString().Equals(sGUID, StringComparison.OrdinalIgnoreCase))
+                    return xCalib;
+            throw new ArgumentException("No calibration " + sGUID + " for camera " + m_sCamSerial, "sGUID");
+        }
+
+        /// <summary>
+        /// The master calibration gives the camera's format; a calibration replaces its micro lens
+        /// array values.
+        /// </summary>
+        private static unsafe void ToLFCameraFormat(CRxLFCameraFormat* rxLFCameraFormat, CalibCamera xCalib, CalibCamera xMaster)
+        {
+            CalibCamera xMla = xCalib ?? xMaster;
+            rxLFCameraFormat->iWidth = xMaster.WidthInPixels;
+            rxLFCameraFormat->iHeight = xMaster.HeightInPixels;
+            rxLFCameraFormat->iMlaType = xMaster.MLAType;
+            rxLFCameraFormat->dMlaPitch = xMla.MLAPitchInPixels;
+            rxLFCameraFormat->dMlaRotation = xMla.MLARotationInRad;
+            rxLFCameraFormat->xDistortion.dK1 = xMla.DistortionK1;
+            rxLFCameraFormat->xDistortion.dK2 = xMla.DistortionK2;
+            rxLFCameraFormat->xDistortion.iCenterX = xMla.DistortionCenterX;
+            rxLFCameraFormat->xDistortion.iCenterY = xMla.DistortionCenterY;
+        }
+
+        private static unsafe void ToMasterCalib(CalibCamera xMaster, CRxLFCameraFormat* rxLFCameraFormat)
+        {
+            xMaster.WidthInPixels = rxLFCameraFormat->iWidth;
+            xMaster.HeightInPixels = rxLFCameraFormat->iHeight;
+            xMaster.MLAType = rxLFCameraFormat->iMlaType;
+            ToCalibCamera(xMaster, rxLFCameraFormat);
+        }
+
+        private static unsafe void ToCalibCamera(CalibCamera xCalib, CRxLFCameraFormat* rxLFCameraFormat)
+        {
+            xCalib.MLAPitchInPixels = rxLFCameraFormat->dMlaPitch;
+            xCalib.MLARotationInRad = rxLFCameraFormat->dMlaRotation;
+            xCalib.DistortionK1 = rxLFCameraFormat->xDistortion.dK1;
+            xCalib.DistortionK2 = rxLFCameraFormat->xDistortion.dK2;
+            xCalib.DistortionCenterX = rxLFCameraFormat->xDistortion.iCenterX;
+            xCalib.DistortionCenterY = rxLFCameraFormat->xDistortion.iCenterY;
         }
 
         private static int GetCurrentVersion()

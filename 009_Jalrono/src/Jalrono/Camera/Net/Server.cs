@@ -35,7 +35,7 @@ namespace Jalrono.Camera.Net
         }
 
         private NativeStatusCallback m_xStatusCallback = null;
-        private NativeStatusMessageDelegate m_xNativeDelegate;
+        private NativeStatusMessageHandler m_xNativeDelegate;
 
         private void _Destroy()
         {
@@ -293,7 +293,7 @@ namespace Jalrono.Camera.Net
       StatusMessageHandler st = StatusMessageEvent;
       if (st != null)
       {
-        st(eSource, eMsg, sSourceName, sMessage, iValue);
+        st((EStatusSource)eSource, (EStatusMessage)eMsg, sSourceName, sMessage, iValue);
       }
     }
 

@@ -49,13 +49,13 @@ namespace Jalrono.Net.GUI
 				m_iMouseDownID = -1;
 
 				m_fH = m_fW = -1;
+
+				m_xGradBrushB = null;
+				m_xGradBrushL = null;
 				
 				_UpdateSizeParameters();
 
 				_ResetLine(false);
-
-				m_xGradBrushB = null;
-				m_xGradBrushL = null;
 
 				m_xTooltip = new ToolTip();
 			}

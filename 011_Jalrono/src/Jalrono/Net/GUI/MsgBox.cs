@@ -1,6 +1,6 @@
 /*
  * A DevExpress form offering static Show methods and its own enums for buttons, icons and results.
- * Show returns Result.None for every input, and neither overload creates a form.
+ * Show opens a modal box with the title, text, icon and buttons given and returns the button pressed.
  */
 namespace Jalrono.Net.GUI
 {
@@ -9,13 +9,18 @@ namespace Jalrono.Net.GUI
 
 	using DevExpress.XtraEditors;
 
-	public class MsgBox : DevExpress.XtraEditors.XtraForm
+	public partial class MsgBox : DevExpress.XtraEditors.XtraForm
 	{
 		private System.ComponentModel.Container components = null;
 
 		public static MsgBox.Result Show( string sTitel, string sText, MsgBox.Buttons eButtons, MsgBox.Icon eIcon )
 		{
 			MsgBox.Result	result = Result.None;
+
+			using( MsgBox xBox = new MsgBox( sTitel, sText, eButtons, eIcon ) )
+			{
+				result = (MsgBox.Result)xBox.ShowDialog();
+			}
 
 			return result;
 		}
@@ -29,11 +34,13 @@ namespace Jalrono.Net.GUI
 		}
 
 		/// <summary>
-		/// Does not store the arguments; both constructors only run InitializeComponent.
+		/// Lays out the icon, the text and one button per answer; each button closes the box with
+		/// its answer as DialogResult.
 		/// </summary>
 		protected MsgBox( string sTitel, string sText, MsgBox.Buttons eButtons, MsgBox.Icon eIcon )
 		{
 			InitializeComponent();
+			_Build( sTitel, sText, eButtons, eIcon );
 		}
 
 		protected MsgBox() : base()

@@ -387,21 +387,25 @@ namespace Jalrono.Net.GUI
         private void guiTSRightRight_Click(object sender, EventArgs e)
         {
             this.Value = Math.Min(this.Value + Convert.ToDecimal(this.Step*3), this.Maximum);
+            this.OnValueChanged();
         }
 
         private void guiTSRight_Click(object sender, EventArgs e)
         {
             this.Value = Math.Min(Value + Convert.ToDecimal(this.Step), this.Maximum);
+            this.OnValueChanged();
         }
 
         private void guiTSLeft_Click(object sender, EventArgs e)
         {
             this.Value = Math.Max(this.Value - Convert.ToDecimal(this.Step), this.Minimum);
+            this.OnValueChanged();
         }
 
         private void guiTSLeftLeft_Click(object sender, EventArgs e)
         {
             this.Value = Math.Max(this.Value - Convert.ToDecimal(this.Step*3), this.Minimum);
+            this.OnValueChanged();
         }
 
         #endregion
@@ -469,6 +473,7 @@ namespace Jalrono.Net.GUI
             {
                 value = Convert.ToDecimal(s, System.Globalization.CultureInfo.InvariantCulture);
                 this.Value = value;
+                this.OnValueChanged();
             }
             catch (System.FormatException)
             {

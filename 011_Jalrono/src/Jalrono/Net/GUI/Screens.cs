@@ -139,9 +139,17 @@ namespace Jalrono.Net.GUI
         this.m_xPreviewForm.Text = "";
         this.m_xPreviewForm.BackColor = Color.SteelBlue;
         this.m_xPreviewForm.TopMost = true;
-        int windowLong = WinSDK.GetWindowLong(this.m_xPreviewForm.Handle, GWL_EXSTYLE) | WS_EX_NOACTIVATE | WS_EX_LAYERED | WS_EX_TOOLWINDOW | WS_EX_TRANSPARENT;
-        WinSDK.SetWindowLong(this.m_xPreviewForm.Handle, GWL_EXSTYLE, windowLong);
-        WinSDK.SetLayeredWindowAttributes(this.m_xPreviewForm.Handle, (uint)(0), 64, LWA_ALPHA);
+        // Where user32 lacks these calls (Mono), the preview stays an opaque borderless form.
+        try
+        {
+          int windowLong = WinSDK.GetWindowLong(this.m_xPreviewForm.Handle, GWL_EXSTYLE) | WS_EX_NOACTIVATE | WS_EX_LAYERED | WS_EX_TOOLWINDOW | WS_EX_TRANSPARENT;
+          WinSDK.SetWindowLong(this.m_xPreviewForm.Handle, GWL_EXSTYLE, windowLong);
+          WinSDK.SetLayeredWindowAttributes(this.m_xPreviewForm.Handle, (uint)(0), 64, LWA_ALPHA);
+        }
+        catch (EntryPointNotFoundException)
+        {
+          this.m_xPreviewForm.Opacity = 0.25;
+        }
         flag = true;
       }
       finally
@@ -247,7 +255,14 @@ namespace Jalrono.Net.GUI
         if (this.m_xInsideScreen != null)
         {
           this.m_xPreviewForm.Bounds = this.m_xInsideScreen.FormScreen.Bounds;
-          WinSDK.ShowWindow(m_xPreviewForm.Handle, WinSDK.SW.SW_SHOWNOACTIVATE);
+          try
+          {
+            WinSDK.ShowWindow(m_xPreviewForm.Handle, WinSDK.SW.SW_SHOWNOACTIVATE);
+          }
+          catch (EntryPointNotFoundException)
+          {
+            this.m_xPreviewForm.Show();
+          }
         }
         else
         {
