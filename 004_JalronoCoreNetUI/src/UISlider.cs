@@ -1052,6 +1052,7 @@ namespace Jalrono.CoreNet.UI
 			this.guiToolStripValue.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
 			this.guiToolStripValue.Items.AddRange (new System.Windows.Forms.ToolStripItem[] {
             this.guiTSValue});
+			this.guiToolStripValue.LayoutStyle = System.Windows.Forms.ToolStripLayoutStyle.HorizontalStackWithOverflow;
 			this.guiToolStripValue.Location = new System.Drawing.Point (260, 1);
 			this.guiToolStripValue.MinimumSize = new System.Drawing.Size (34, 14);
 			this.guiToolStripValue.Name = "guiToolStripValue";

@@ -6,10 +6,10 @@ using EProperty = Jalrono.InteropNet.Runtime30.Camera.EProperty;
 
 internal partial class Module1
 {
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	[DllImport(E, EntryPoint = "lf_camera_index"), MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe uint GetCameraIndex(Jalrono.ApiLF.CRxLibLF* pThis);
 
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport(E, EntryPoint = "lf_string_init", SetLastError = true, CallingConvention = CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe Jalrono.CRxString* InitString(Jalrono.CRxString* pThis, sbyte* pcValue);
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -44,7 +44,7 @@ internal partial class Module1
 			{
 				str = new string(pcMessage);
 			}
-			Jalrono.ApiLF.Net.StaticData.xLogWndMgr.AddMessage(eSource, eMsg, str2, str, iValue);
+			Jalrono.ApiLF.Net.StaticData.xLogWndMgr.AddMessage((Jalrono.Net.EStatusSource)eSource, (Jalrono.Net.EStatusMessage)eMsg, str2, str, iValue);
 		}
 	}
 
@@ -56,7 +56,7 @@ internal partial class Module1
 	internal static unsafe void Initialize(Jalrono.ApiLF.CRxLibLF* pThis, int* piKeys)
 	{
 		Jalrono.ApiLF.Static.m_CamServ = new Jalrono.Camera.Net.Server();
-		cwj(pThis, piKeys);
+		ckl(pThis, piKeys);
 	}
 
 	internal static unsafe EProperty GetCameraProperty(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar)
@@ -115,57 +115,57 @@ internal partial class Module1
 
 	internal static unsafe void IsParameterSupported(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, bool* bSupported)
 	{
-		cvy(pThis, GetCameraIndex(pThis), ePar, bSupported);
+		cka(pThis, GetCameraIndex(pThis), ePar, bSupported);
 	}
 
 	internal static unsafe void GetParameter(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, Jalrono.CRxString* sxValue)
 	{
-		cvz(pThis, GetCameraIndex(pThis), ePar, sxValue);
+		ckb(pThis, GetCameraIndex(pThis), ePar, sxValue);
 	}
 
 	internal static unsafe void GetParameter(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, uint* uValue)
 	{
-		cvz(pThis, GetCameraIndex(pThis), ePar, uValue);
+		ckb(pThis, GetCameraIndex(pThis), ePar, uValue);
 	}
 
 	internal static unsafe void GetParameter(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, double* dValue)
 	{
-		cvz(pThis, GetCameraIndex(pThis), ePar, dValue);
+		ckb(pThis, GetCameraIndex(pThis), ePar, dValue);
 	}
 
 	internal static unsafe void GetParameter(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, Jalrono.CRxArrayString* aValue)
 	{
-		cvz(pThis, GetCameraIndex(pThis), ePar, aValue);
+		ckb(pThis, GetCameraIndex(pThis), ePar, aValue);
 	}
 
 	internal static unsafe void SetParameter(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, Jalrono.CRxString* sxValue)
 	{
-		cwa(pThis, GetCameraIndex(pThis), ePar, sxValue);
+		ckc(pThis, GetCameraIndex(pThis), ePar, sxValue);
 	}
 
 	internal static unsafe void SetParameter(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, uint* uValue)
 	{
-		cwa(pThis, GetCameraIndex(pThis), ePar, uValue);
+		ckc(pThis, GetCameraIndex(pThis), ePar, uValue);
 	}
 
 	internal static unsafe void SetParameter(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, double* dValue)
 	{
-		cwa(pThis, GetCameraIndex(pThis), ePar, dValue);
+		ckc(pThis, GetCameraIndex(pThis), ePar, dValue);
 	}
 
 	internal static unsafe void GetParameterRange(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, uint* uMin, uint* uMax)
 	{
-		cwb(pThis, GetCameraIndex(pThis), ePar, uMin, uMax);
+		ckd(pThis, GetCameraIndex(pThis), ePar, uMin, uMax);
 	}
 
 	internal static unsafe void GetParameterRange(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, double* dMin, double* dMax)
 	{
-		cwb(pThis, GetCameraIndex(pThis), ePar, dMin, dMax);
+		ckd(pThis, GetCameraIndex(pThis), ePar, dMin, dMax);
 	}
 
 	internal static unsafe void GetParameterRange(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, Jalrono.CRxArrayUInt* auValues)
 	{
-		cwb(pThis, GetCameraIndex(pThis), ePar, auValues);
+		ckd(pThis, GetCameraIndex(pThis), ePar, auValues);
 	}
 
 	internal static unsafe void InvalidateImagesForParameter(Jalrono.ApiLF.CImageManager* pThis, Jalrono.ApiLF.EPar.ID ePar)

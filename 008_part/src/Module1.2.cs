@@ -342,8 +342,8 @@ partial class Module1
 		float fHeightPX;
 		float fWidthPX;
 
-		fWidthPX = (float)xF->_iWidth;
-		fHeightPX = (float)xF->_iHeight;
+		fWidthPX = (float)xF->iWidth;
+		fHeightPX = (float)xF->iHeight;
 
 		viPosPX_pxa->_iX = (int)floor(+fWidthPX * 0.5f - vfPosMM_s->_fX * fWidthPX / e->_fW);
 		viPosPX_pxa->_iY = (int)floor(+vfPosMM_s->_fY * fHeightPX / e->_fH + fHeightPX * 0.5f);

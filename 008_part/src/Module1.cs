@@ -28,7 +28,7 @@ internal partial class Module1
             {
                 text = new string(pcMessage);
             }
-            StaticData.xLogWndMgr.AddMessage(eSource, eMsg, text2, text, iValue);
+            StaticData.xLogWndMgr.AddMessage((Jalrono.Net.EStatusSource)eSource, (Jalrono.Net.EStatusMessage)eMsg, text2, text, iValue);
         }
     }
     unsafe internal static void* ccd(Jalrono.ApiLF.CRxLibLF * xV, uint iFlags)

@@ -264,6 +264,8 @@ namespace Jalrono.Net
 				byte [] aucCompressedData = Convert.FromBase64String( sCompressedString );
 
 				xmlReader.MoveToContent();
+				xmlReader.Skip();			// CompressionRatio
+				xmlReader.MoveToContent();
 
 				Create( iWidth, iHeight, ePixelType, eDataType );
 

@@ -131,6 +131,7 @@ namespace Tests.CoreUI
 		{
 			slider.DecimalPlaces = 1; slider.Unit = "mm"; slider.Value = 12.5m;
 			Assert.Equal(12.5m.ToString("F1") + " mm", ValueBox().Text);
+			Assert.Equal(ToolStripItemPlacement.Main, ValueBox().Placement);   // shown, not pushed into the overflow
 
 			slider.SetValueToStringHandler(d => d + " units");
 			Assert.Equal(12.5.ToString() + " units", ValueBox().Text);

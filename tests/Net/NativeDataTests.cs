@@ -6,6 +6,7 @@ using System.Net.NetworkInformation;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Xml;
+using System.Xml.Serialization;
 using Jalrono;
 using Jalrono.Core.Network;
 using Jalrono.Interop.Runtime30;
@@ -75,6 +76,8 @@ namespace Tests.Net
 		}
 	}
 
+	public class ImageHolder { public Image Picture; public int Exposure; }
+
 	public unsafe class ImageTests
 	{
 		[Fact]
@@ -89,22 +92,16 @@ namespace Tests.Net
 				ushort* puData = (ushort*)xImage.GetDataPtr();
 				for (int i = 0; i < 18; i++) puData[i] = (ushort)(i * 1000);
 
-				StringBuilder xText = new StringBuilder();
-				using (XmlWriter xW = XmlWriter.Create(xText))
-				{
-					xW.WriteStartElement("Image");
-					xImage.WriteXml(xW);
-					xW.WriteEndElement();
-				}
+				XmlSerializer xSer = new XmlSerializer(typeof(ImageHolder));
+				StringWriter xText = new StringWriter();
+				xSer.Serialize(xText, new ImageHolder { Picture = xImage, Exposure = 5 });
+				Assert.Contains("<CompressionRatio>", xText.ToString());
 				Assert.True(Compression.LastRatio > 0);
 
-				using (Image xBack = new Image())
+				ImageHolder xHolder = (ImageHolder)xSer.Deserialize(new StringReader(xText.ToString()));
+				Assert.Equal(5, xHolder.Exposure);
+				using (Image xBack = xHolder.Picture)
 				{
-					using (XmlReader xR = XmlReader.Create(new StringReader(xText.ToString())))
-					{
-						xR.MoveToContent();
-						xBack.ReadXml(xR);
-					}
 					Assert.True(xBack.Format.Equals(xImage.Format));
 					Assert.True(xBack.IsOfType(EPixelType.T_RGB, EDataType.T_UINT16));
 					ushort* puBack = (ushort*)xBack.GetDataPtr();

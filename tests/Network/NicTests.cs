@@ -11,6 +11,7 @@ namespace Tests.Network
 	/// NIC and FilterDriver on test cards in a network namespace (see TestCardNamespace), read back
 	/// the way the program's update pass does: a fresh NIC from Manager.NICs.
 	/// </summary>
+	[Collection("Network")]
 	public class NicTests : IClassFixture<TestCardNamespace>
 	{
 		readonly TestCardNamespace m_xNs;
@@ -117,7 +118,12 @@ namespace Tests.Network
 				Assert.Equal(IPAddress.Parse("192.168.151.2"), Card(m_xNs.PlainCard).IpAddresses[0]);
 			});
 		}
+	}
 
+	/// <summary>Rules needing no test card; in the same collection, as they write the registry too.</summary>
+	[Collection("Network")]
+	public class NicRuleTests
+	{
 		[Theory]
 		[InlineData("192.168.1.10", "255.255.255.0", "192.168.1.200", "255.255.255.0", true)]
 		[InlineData("192.168.1.10", "255.255.255.0", "192.168.2.10", "255.255.255.0", false)]

@@ -4,6 +4,8 @@
 using System;
 using System.Windows.Forms;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Tests")]
+
 namespace RxCameraNetConfig
 {
 	static class Program

@@ -270,6 +270,9 @@ int ViewMouse(int h, int eType, int eButton, int x, int y)
 		if (eButton == MEB_RIGHT) v->bRight = 1;
 		v->iLastX = x; v->iLastY = y;
 		toWorld(v, x, y, v->adDown);
+	} else if (eType == MET_UP) {
+		if (eButton == MEB_LEFT) v->bLeft = 0;
+		if (eButton == MEB_RIGHT) v->bRight = 0;
 	} else if (eType == MET_MOVE && (v->bLeft || v->bRight)) {
 		eType = MET_DRAG;
 		eButton = v->bLeft ? MEB_LEFT : MEB_RIGHT;
@@ -294,10 +297,6 @@ int ViewMouse(int h, int eType, int eButton, int x, int y)
 	pthread_mutex_lock(&g_xLock);
 	if ((v = view(h))) {
 		if (eType == MET_DRAG && eRet == MER_NOT_HANDLED) { v->iPanX += x - v->iLastX; v->iPanY += y - v->iLastY; }
-		if (eType == MET_UP) {
-			if (eButton == MEB_LEFT) v->bLeft = 0;
-			if (eButton == MEB_RIGHT) v->bRight = 0;
-		}
 		v->iLastX = x; v->iLastY = y;
 	}
 	pthread_mutex_unlock(&g_xLock);

@@ -9,6 +9,7 @@ namespace Jalrono.Net
 		Progress_Step = ((int) Jalrono.Net.EStatusMsgGrp.Progress | 2), //Progress with message ID "step". Iteration display or x from x images step display.
 		Progress_Value = ((int) Jalrono.Net.EStatusMsgGrp.Progress | 1), //Progress with message ID "value". The total count of something must be known.
 		Progress_Init = ((int) Jalrono.Net.EStatusMsgGrp.Progress | 0), //Initialziation progress
+		PROGRESS = (int) Jalrono.Net.EStatusMsgGrp.Progress, PROGRESS_INIT = Progress_Init, PROGRESS_SETVALUE = Progress_Value, PROGRESS_STEP = Progress_Step, PROGRESS_FINISH = Progress_Finished,
 		Warning = ((int) Jalrono.Net.EStatusMsgGrp.Text | 7), //Warning. Something might not have worked as expected.
 		Fatal = ((int) Jalrono.Net.EStatusMsgGrp.Text | 6), //Fatal error message (-> exit programm)
 		Exception = ((int) Jalrono.Net.EStatusMsgGrp.Text | 5), //Exception

@@ -67,7 +67,7 @@ namespace RxNET.GUI
 			xCtrl.Padding = new Padding( 0 );
 			m_axControl[L] = xCtrl;
 
-			return false;
+			return true;
 		}
 
 		public Control GetPropCtrl( string sName ) 

@@ -109,6 +109,12 @@ namespace Jalrono.InteropNet.Runtime30.Camera
         , ExternalTriggerMode = HasIPConfig                 //!< Bool
         /// <summary> Video mode register </summary>
         , VMReg             = 0x00140000              //!< Int
+        /// <summary> The names the light field engine gives the properties it reads as version strings </summary>
+        , _eSwVersion = 0x30000, _eSwVersionLong = 0x30001, _eSwBuildDate = 0x30002, _eDrvVersion = 0x40000, _eDrvVersionLong = 0x40001
+        , _eHWVersion = 0x40002, _eHWVersionLong = 0x40003, _eDrvBuildDate = 0x40004, _eDriverThroughput = 0x40005, _eXMLVersionLf = 0x20002
+        , _eXMLLastUpdate = 0x20003, _eXMLVersion = 0x20004, _eCLDrvVersion = 0x20005, _eCLDrvVersionLong = 0x20006, _eApplicationID = 0x10004
+        , _eDeviceFirmwareVersion = 0x50000, _eDeviceFirmwareVersionLong = 0x50001, _eDeviceDriverVersion = 0x50002, _eDeviceDriverVersionLong = 0x50003
+        , _eConnectionDeviceVersion = 0x70001, _eConnectionDriverVersion = 0x70002, _eGrabberCount = 0x100000, _eCameraCount = 0x130000
     };
 
     /// <summary>

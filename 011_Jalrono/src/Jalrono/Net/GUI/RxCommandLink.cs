@@ -85,7 +85,14 @@ namespace Jalrono.Net.GUI
 			HandleRef handleRefButton = new HandleRef(this,this.Handle);
 
 			// Send the BCM_SETNOTE message the button.
-			SendMessage(handleRefButton,BCM_SETNOTE,IntPtr.Zero,sNoteText);
+			// Where Mono refuses the user32 call, the button shows no note.
+			try
+			{
+				SendMessage(handleRefButton,BCM_SETNOTE,IntPtr.Zero,sNoteText);
+			}
+			catch (Exception xRefused) when (xRefused is EntryPointNotFoundException || xRefused is DllNotFoundException)
+			{
+			}
 		}
 
 		#endregion

@@ -139,14 +139,14 @@ namespace Jalrono.Net.GUI
         this.m_xPreviewForm.Text = "";
         this.m_xPreviewForm.BackColor = Color.SteelBlue;
         this.m_xPreviewForm.TopMost = true;
-        // Where user32 lacks these calls (Mono), the preview stays an opaque borderless form.
+        // Where Mono refuses these user32 calls, the preview is made translucent by Opacity instead.
         try
         {
           int windowLong = WinSDK.GetWindowLong(this.m_xPreviewForm.Handle, GWL_EXSTYLE) | WS_EX_NOACTIVATE | WS_EX_LAYERED | WS_EX_TOOLWINDOW | WS_EX_TRANSPARENT;
           WinSDK.SetWindowLong(this.m_xPreviewForm.Handle, GWL_EXSTYLE, windowLong);
           WinSDK.SetLayeredWindowAttributes(this.m_xPreviewForm.Handle, (uint)(0), 64, LWA_ALPHA);
         }
-        catch (EntryPointNotFoundException)
+        catch (Exception xRefused) when (xRefused is EntryPointNotFoundException || xRefused is DllNotFoundException)
         {
           this.m_xPreviewForm.Opacity = 0.25;
         }
@@ -259,7 +259,7 @@ namespace Jalrono.Net.GUI
           {
             WinSDK.ShowWindow(m_xPreviewForm.Handle, WinSDK.SW.SW_SHOWNOACTIVATE);
           }
-          catch (EntryPointNotFoundException)
+          catch (Exception xRefused) when (xRefused is EntryPointNotFoundException || xRefused is DllNotFoundException)
           {
             this.m_xPreviewForm.Show();
           }

@@ -1,0 +1,180 @@
+/*
+ * The native light field engine functions the Module1 code of this assembly calls, bound to the
+ * engine stand-in libLFEngine (stubs/LFEngine), plus the few Module1 functions that ran as
+ * managed code: the camera parameter access by camera index through the camera server, the
+ * CRT's floor and the log's clock.
+ */
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Jalrono.ApiLF;
+using Jalrono.Projection;
+using Jalrono.Core.Projection;
+using Jalrono.InteropNet.Runtime30.Camera;
+using std;
+using Jalrono;
+using R28 = Jalrono.Interop.Runtime28;
+
+[assembly: InternalsVisibleTo("Tests")]
+
+internal partial class Module1
+{
+    const string E = "LFEngine";
+
+    [DllImport(E, EntryPoint = "lf_camera_index")] internal static extern unsafe uint dbk(CRxLibLF* pThis);
+    [DllImport(E, EntryPoint = "lf_string_text")] internal static extern unsafe sbyte* ddk(cb* pThis);
+    [DllImport(E, EntryPoint = "lf_lib_release")] internal static extern unsafe void czk(CRxLibLF* pThis);
+    [DllImport(E, EntryPoint = "lf_lib_release")] internal static extern unsafe void dbj(CRxLibLF* pThis);
+    [DllImport(E, EntryPoint = "lf_delete")] internal static extern unsafe void delete(void* p);
+    [DllImport(E, EntryPoint = "lf_convert_image")] internal static extern unsafe void cfi(R28.IImage* xDst, R28.IImage* xSrc, R28.EPixelType.ID ePix, R28.EDataType.ID eData, [MarshalAs(UnmanagedType.U1)] bool bScale);
+    [DllImport(E, EntryPoint = "lf_convert_image")] internal static extern unsafe void crh(R28.IImage* xDst, R28.IImage* xSrc, R28.EPixelType.ID ePix, R28.EDataType.ID eData, [MarshalAs(UnmanagedType.U1)] bool bScale);
+    [DllImport(E, EntryPoint = "lf_image_invalidate")] internal static extern unsafe void cmi(CImageManager* pThis, EImgID.ID eImg);
+    [DllImport(E, EntryPoint = "lf_image_invalidate")] internal static extern unsafe void cyg(CImageManager* pThis, EImgID.ID eImg);
+
+    // Buffers: constructors, destructors and copies of the engine's strings and containers.
+    [DllImport(E, EntryPoint = "lf_buf_init")] internal static extern unsafe void ckf(gy* p);
+    [DllImport(E, EntryPoint = "lf_buf_init")] internal static extern unsafe void dak(dn* p);
+    [DllImport(E, EntryPoint = "lf_buf_init")] internal static extern unsafe void dap(dp* p);
+    [DllImport(E, EntryPoint = "lf_buf_init")] internal static extern unsafe void dam(dq* p);
+    [DllImport(E, EntryPoint = "lf_buf_init")] internal static extern unsafe void dar(dr* p);
+    [DllImport(E, EntryPoint = "lf_buf_init")] internal static extern unsafe void dat(ds* p);
+    [DllImport(E, EntryPoint = "lf_buf_init")] internal static extern unsafe void dav(dt* p);
+    [DllImport(E, EntryPoint = "lf_buf_release")] internal static extern unsafe void dai(da* p);
+    [DllImport(E, EntryPoint = "lf_buf_release")] internal static extern unsafe void daj(dc* p);
+    [DllImport(E, EntryPoint = "lf_buf_release")] internal static extern unsafe void dal(dx* p);
+    [DllImport(E, EntryPoint = "lf_buf_release")] internal static extern unsafe void dan(dz* p);
+    [DllImport(E, EntryPoint = "lf_buf_release")] internal static extern unsafe void dao(dw* p);
+    [DllImport(E, EntryPoint = "lf_buf_release")] internal static extern unsafe void daq(dy* p);
+    [DllImport(E, EntryPoint = "lf_buf_release")] internal static extern unsafe void das(ea* p);
+    [DllImport(E, EntryPoint = "lf_buf_release")] internal static extern unsafe void dau(eb* p);
+    [DllImport(E, EntryPoint = "lf_buf_release")] internal static extern unsafe void daw(ec* p);
+    [DllImport(E, EntryPoint = "lf_buf_release")] internal static extern unsafe void day(du* p);
+    [DllImport(E, EntryPoint = "lf_buf_release")] internal static extern unsafe void daz(dv* p);
+    [DllImport(E, EntryPoint = "lf_buf_release")] internal static extern unsafe void cit(ee* p);
+    [DllImport(E, EntryPoint = "lf_buf_release")] internal static extern unsafe void civ(ek* p);
+    [DllImport(E, EntryPoint = "lf_buf_release")] internal static extern unsafe void ciw(em* p);
+    [DllImport(E, EntryPoint = "lf_buf_release")] internal static extern unsafe void cix(en* p);
+    [DllImport(E, EntryPoint = "lf_buf_release")] internal static extern unsafe void ciy(eo* p);
+    [DllImport(E, EntryPoint = "lf_buf_release")] internal static extern unsafe void dma(CRxString* p);
+    [DllImport(E, EntryPoint = "lf_buf_release")] internal static extern unsafe void dhu(NativeBlock40* p);
+    [DllImport(E, EntryPoint = "lf_buf_release")] internal static extern unsafe void dme(NativeValue24* p);
+    [DllImport(E, EntryPoint = "lf_buf_release")] internal static extern unsafe void dmc(NativeBlock32* p);
+    [DllImport(E, EntryPoint = "lf_buf_release")] internal static extern unsafe void dmx(NativeRecord24* p);
+    [DllImport(E, EntryPoint = "lf_buf_copy")] internal static extern unsafe void dcv(cb* pDst, cb* pSrc);
+    [DllImport(E, EntryPoint = "lf_buf_copy")] internal static extern unsafe void dck(df* pDst, df* pSrc);
+    [DllImport(E, EntryPoint = "lf_buf_copy")] internal static extern unsafe void dlc(CRxString* pDst, CRxString* pSrc);
+    [DllImport(E, EntryPoint = "lf_buf_copy")] internal static extern unsafe void dhv(NativeBlock40* pDst, NativeBlock40* pSrc);
+    [DllImport(E, EntryPoint = "lf_buf_copy")] internal static extern unsafe void dnx(NativeValue24* pDst, NativeValue24* pSrc);
+    [DllImport(E, EntryPoint = "lf_buf_copy")] internal static extern unsafe void dsb(NativeBlock32* pDst, NativeBlock32* pSrc);
+    [DllImport(E, EntryPoint = "lf_buf_copy")] internal static extern unsafe void doj(NativeRecord24* pDst, NativeRecord24* pSrc);
+    [DllImport(E, EntryPoint = "lf_buf_copy")] internal static extern unsafe void dqn(NativeCopyHelper* pDst, NativeCopyHelper* pSrc);
+    [DllImport(E, EntryPoint = "lf_vector_copy")] internal static extern unsafe void dby(ct* pDst, ct* pSrc);
+
+    // The set of image ids: iterator steps, node release.
+    [DllImport(E, EntryPoint = "lf_tree_next")] internal static extern unsafe void cnj(ih* pIt);
+    [DllImport(E, EntryPoint = "lf_tree_prev")] internal static extern unsafe void cnu(ih* pIt);
+    [DllImport(E, EntryPoint = "lf_tree_free_node")] internal static extern unsafe void deq(_Alloc* pAl, ie._Node* pNode, ulong uCount);
+    [DllImport(E, EntryPoint = "lf_tree_destroy_value")] internal static extern unsafe void det(_Alloc* pAl, EImgID.ID* pVal);
+    [DllImport(E, EntryPoint = "lf_tree_adopt")] internal static extern unsafe void dfc(_Iterator_base0* pIt, hz* pSet);
+    internal static unsafe EImgID.ID* des(ib* pVal) { return (EImgID.ID*)pVal; }
+
+    // Projection: virtual depth and the transforms between millimetres and the spaces.
+    [DllImport(E, EntryPoint = "lf_vd_from_relative")] internal static extern unsafe float cpf(hh* e, float fRelativeDepth, ESpace.ID eSpace);
+    [DllImport(E, EntryPoint = "lf_projection_set_format")] internal static extern unsafe void cou(hh* e, CRxLFCameraFormat* xLF);
+    [DllImport(E, EntryPoint = "lf_mm_to_camera")] internal static extern unsafe bool cpu(hh* e, hi* vOut, hi* vIn, Jalrono.CRxImageFormat* xF);
+    [DllImport(E, EntryPoint = "lf_mm_to_camera")] internal static extern unsafe bool dbr(hh* e, hi* vOut, hi* vIn, Jalrono.CRxImageFormat* xF);
+    [DllImport(E, EntryPoint = "lf_mm_to_absolute")] internal static extern unsafe bool cpv(hh* e, hi* vOut, float fScale, hi* vIn, Jalrono.CRxImageFormat* xF);
+    [DllImport(E, EntryPoint = "lf_mm_to_absolute")] internal static extern unsafe bool dbs(hh* e, hi* vOut, float fScale, hi* vIn, Jalrono.CRxImageFormat* xF);
+    [DllImport(E, EntryPoint = "lf_mm_to_grid")] internal static extern unsafe bool cpw(hh* e, hi* vOut, float* pfScale, hi* vIn, Jalrono.CRxImageFormat* xF);
+    [DllImport(E, EntryPoint = "lf_mm_to_grid")] internal static extern unsafe bool dbt(hh* e, hi* vOut, float* pfScale, hi* vIn, Jalrono.CRxImageFormat* xF);
+    [DllImport(E, EntryPoint = "lf_camera_to_mm")] internal static extern unsafe bool cpx(hh* e, hi* vOut, hi* vIn, Jalrono.CRxImageFormat* xF);
+    [DllImport(E, EntryPoint = "lf_camera_to_mm")] internal static extern unsafe bool dbv(hh* e, hi* vOut, hi* vIn, Jalrono.CRxImageFormat* xF);
+    [DllImport(E, EntryPoint = "lf_absolute_to_mm")] internal static extern unsafe bool cpy(hh* e, hi* vOut, float* pfScale, hi* vIn, Jalrono.CRxImageFormat* xF);
+    [DllImport(E, EntryPoint = "lf_absolute_to_mm")] internal static extern unsafe bool dbw(hh* e, hi* vOut, float* pfScale, hi* vIn, Jalrono.CRxImageFormat* xF);
+    [DllImport(E, EntryPoint = "lf_grid_to_mm")] internal static extern unsafe bool cpz(hh* e, hi* vOut, float* pfScale, hi* vIn, Jalrono.CRxImageFormat* xF);
+    [DllImport(E, EntryPoint = "lf_grid_to_mm")] internal static extern unsafe bool dbx(hh* e, hi* vOut, float* pfScale, hi* vIn, Jalrono.CRxImageFormat* xF);
+    [DllImport(E, EntryPoint = "lf_frame_compose")] internal static extern unsafe void ebt(cr* pThis, cr* pRight, cr* pResult);
+
+    internal static double floor(double d) { return Math.Floor(d); }
+
+    /// <summary>Seconds on the engine's clock (the log's time stamps).</summary>
+    internal static double dhl() { return System.Diagnostics.Stopwatch.GetTimestamp() / (double)System.Diagnostics.Stopwatch.Frequency; }
+
+    // Camera parameters by camera index: the parameter's camera property on the camera server's device.
+    private static unsafe Jalrono.Camera.Net.Device _Camera(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, out EProperty eProp)
+    {
+        eProp = cjn(xThis, ePar);
+        if (eProp == (EProperty)0 || Jalrono.ApiLF.Static.m_CamServ == null || uCamera >= (uint)Jalrono.ApiLF.Static.m_CamServ.DeviceCount)
+            throw new ArgumentException("Parameter " + ePar + " is no parameter of camera " + uCamera);
+        return Jalrono.ApiLF.Static.m_CamServ.GetDevice((int)uCamera);
+    }
+
+    internal static unsafe void cka(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, bool* pbSupported)
+    {
+        EProperty eProp = cjn(xThis, ePar);
+        *pbSupported = eProp != (EProperty)0 && Jalrono.ApiLF.Static.m_CamServ != null && uCamera < (uint)Jalrono.ApiLF.Static.m_CamServ.DeviceCount;
+    }
+
+    internal static unsafe void ckb(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, CRxString* pxValue)
+    {
+        EProperty eProp;
+        ToNativeString(_Camera(xThis, uCamera, ePar, out eProp).GetProperty(eProp).ToString(System.Globalization.CultureInfo.InvariantCulture), pxValue);
+    }
+
+    internal static unsafe void ckb(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, uint* puValue)
+    {
+        EProperty eProp;
+        *puValue = (uint)_Camera(xThis, uCamera, ePar, out eProp).GetProperty(eProp);
+    }
+
+    internal static unsafe void ckb(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, double* pdValue)
+    {
+        EProperty eProp;
+        *pdValue = _Camera(xThis, uCamera, ePar, out eProp).GetProperty(eProp);
+    }
+
+    internal static unsafe void ckb(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, CRxArrayString* paxValues)
+    {
+        throw new NotSupportedException("Parameter " + ePar + " has no list of values");
+    }
+
+    internal static unsafe void ckc(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, CRxString* pxValue)
+    {
+        EProperty eProp;
+        Jalrono.Camera.Net.Device xCam = _Camera(xThis, uCamera, ePar, out eProp);
+        xCam.SetProperty(eProp, int.Parse(new string(ddk((cb*)pxValue)), System.Globalization.CultureInfo.InvariantCulture));
+    }
+
+    internal static unsafe void ckc(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, uint* puValue)
+    {
+        EProperty eProp;
+        _Camera(xThis, uCamera, ePar, out eProp).SetProperty(eProp, (int)*puValue);
+    }
+
+    internal static unsafe void ckc(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, double* pdValue)
+    {
+        EProperty eProp;
+        _Camera(xThis, uCamera, ePar, out eProp).SetProperty(eProp, (int)Math.Round(*pdValue));
+    }
+
+    internal static unsafe void ckd(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, uint* puMin, uint* puMax)
+    {
+        EProperty eProp;
+        _Camera(xThis, uCamera, ePar, out eProp);
+        *puMin = 0;
+        *puMax = int.MaxValue;
+    }
+
+    internal static unsafe void ckd(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, double* pdMin, double* pdMax)
+    {
+        EProperty eProp;
+        _Camera(xThis, uCamera, ePar, out eProp);
+        *pdMin = int.MinValue;
+        *pdMax = int.MaxValue;
+    }
+
+    internal static unsafe void ckd(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, CRxArrayUInt* paxValues)
+    {
+        throw new NotSupportedException("Parameter " + ePar + " has no list of values");
+    }
+}
