@@ -16,6 +16,7 @@ using Jalrono;
 using R28 = Jalrono.Interop.Runtime28;
 
 [assembly: InternalsVisibleTo("Tests")]
+[assembly: InternalsVisibleTo("LogConsoleExample")]
 
 internal partial class Module1
 {

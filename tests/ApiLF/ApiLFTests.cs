@@ -34,10 +34,19 @@ namespace Tests.ApiLF
 
         static Engine()
         {
-            // The runner shadow-copies the assemblies: the engine stand-in goes beside the copy.
+            Load();
+        }
+
+        /// <summary>Puts the engine stand-in beside the API assembly.</summary>
+        public static void Load()
+        {
+            // The runner shadow-copies the assemblies: the engine stand-in goes beside the copy (and
+            // the camera stand-in's beside the camera server's, for the server Initialize starts).
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Tests.Camera.CameraStandIn).TypeHandle);
             string sTo = Path.Combine(Path.GetDirectoryName(typeof(StaticData).Assembly.Location), "libLFEngine.so");
-            if (!File.Exists(sTo))
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "libLFEngine.so"), sTo);
+            lock (typeof(Engine))
+                if (!File.Exists(sTo))
+                    File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "libLFEngine.so"), sTo);
         }
 
         public Engine(uint uCamera = 0, string sCalibRoot = null)
@@ -151,6 +160,7 @@ namespace Tests.ApiLF
                         M.GetParameter(xEngine.Lib, eExposure, &xText);
                         Assert.Equal(new object[] { 1234u, 7.0, "1234" }, new object[] { uRead, dRead, new string(M.ddk((ApiLF::std.cb*)&xText)) });
                         M.dma(&xText);
+                        Static.m_CamServ = null;
                     }
                 }
             });
@@ -159,6 +169,7 @@ namespace Tests.ApiLF
         [Fact]
         public unsafe void BothBuilds_MapTheSameCameraProperties_AndInvalidateTheSameImages()
         {
+            Engine.Load();
             for (int iPar = 0x20000; iPar < 0x20020; iPar++)
                 Assert.Equal(M.GetCameraProperty(null, (EPar.ID)iPar), M.cjn(null, (EPar.ID)iPar));
             Assert.Equal(Jalrono.InteropNet.Runtime30.Camera.EProperty.Exposure, M.cjn(null, (EPar.ID)0x20005));
@@ -185,6 +196,7 @@ namespace Tests.ApiLF
         [Fact]
         public unsafe void Projection_DepthConversions_AndSpaceTransforms_RoundTrip()
         {
+            Engine.Load();
             CProjectionManager xPM = default(CProjectionManager);
             M.SetProjectionType(&xPM, ApiLF::Jalrono.ApiLF.EProjectionType.ID.ACQUISITION);
             Assert.Equal(ApiLF::Jalrono.ApiLF.EProjectionType.ID.ACQUISITION, M.cob(&xPM));
@@ -226,6 +238,7 @@ namespace Tests.ApiLF
         }
     }
 
+    [Collection(Tests.Camera.CameraStandIn.Collection)]     // the engine's camera server is shared
     public class CalibSystemTests
     {
         private static string WriteDatabase(string sRoot, string sDriver, string sSerial, CalibDatabase xDB)
@@ -268,6 +281,8 @@ namespace Tests.ApiLF
                     {
                     int* aiKeys = stackalloc int[] { 1, 2, 3, 4 };
                     M.Initialize(xEngine.Lib, aiKeys);
+                    Static.m_CamServ.Dispose();
+                    Static.m_CamServ = null;
                 }
                 Assert.Single(Static.m_lAllCalibSystems);
                 CalibSystem xSys = Static.m_lAllCalibSystems[0];

@@ -36,13 +36,22 @@ namespace Tests.Camera
         {
             CameraStandIn.Run(() =>
             {
+                CameraStandIn.ResetCameras();
                 List<string> lMessages = new List<string>();
                 using (Server xServer = CameraStandIn.DiscoveredServer(lMessages))
                 {
                     Assert.Equal(2, xServer.DeviceCount);
                     Device xDevice = CameraStandIn.FindCamera(xServer, CameraStandIn.InSubnetCamera);
-                    Assert.NotNull(xDevice);
-                    Assert.NotNull(CameraStandIn.FindCamera(xServer, CameraStandIn.OutOfSubnetCamera));
+                    Device xOutside = CameraStandIn.FindCamera(xServer, CameraStandIn.OutOfSubnetCamera);
+                    IPAddress xIp, xSubnet, xGateway;
+                    EThreeState eDhcp, ePersistent;
+                    PhysicalAddress xMac;
+                    _Read(xDevice, out xIp, out xSubnet, out xGateway, out eDhcp, out ePersistent, out xMac);
+                    Assert.Equal("192.168.77.20", xIp.ToString());
+                    _Read(xOutside, out xIp, out xSubnet, out xGateway, out eDhcp, out ePersistent, out xMac);
+                    Assert.Equal("169.254.10.7", xIp.ToString());
+                    Assert.Equal("255.255.0.0", xSubnet.ToString());
+                    Assert.Equal(EThreeState.PTGREY_TRUE, eDhcp);
                     Assert.Equal("GigE", xDevice.DriverName);
                     Assert.Contains("2 device(s) found", lMessages);
                     // the driver's own messages come through the native status callback

@@ -1,7 +1,12 @@
-// Test helper for the camera server on the GigE camera stand-in (stubs/gigecam): a driver folder
-// holding the stand-in plug-in, its native library and a camera list; the test card the listed
-// cameras are reached through; and a Server with the stand-in driver loaded behind the signature
-// check, exactly where Server.InitializeDriverFiles puts a verified driver.
+// Test helper for the camera server on the GigE camera stand-in (stubs/gigecam):
+// - Run(action): runs the action in network namespace "gcamtest" holding the test card gcam0
+//   (02:47:43:00:00:01, 192.168.77.1/24) the stand-in's cameras are reached through;
+//   AddTestCard(namespace) puts the same card into another namespace;
+// - DriverFolder: the stand-in plug-in, libgigecam.so and cameras.txt in a temporary folder;
+// - LoadServer / DiscoveredServer: a Server with the stand-in driver loaded behind the signature
+//   check, exactly where Server.InitializeDriverFiles puts a verified driver;
+// - FindCamera(server, MAC), ResetCameras(): a camera's device; the cameras back to their list.
+// Test classes using the cameras join [Collection(CameraStandIn.Collection)].
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -146,6 +151,23 @@ namespace Tests.Camera
                     return s_sDriverFolder;
                 }
             }
+        }
+
+        [DllImport("libdl.so.2")] static extern IntPtr dlopen(string sFile, int iMode);
+        [DllImport("libdl.so.2")] static extern IntPtr dlsym(IntPtr pxHandle, string sSymbol);
+        delegate void PowerCycle(string sDataFile);
+
+        /// <summary>
+        /// Brings the stand-in's cameras back to their start (cameras.txt as shipped, every camera
+        /// switched off and on: its listed configuration, held by no device), for a test that
+        /// relies on the listed state. Runs the native layer the plug-in of DriverFolder uses.
+        /// </summary>
+        public static void ResetCameras()
+        {
+            string sDataFile = System.IO.Path.Combine(DriverFolder, "cameras.txt");
+            File.Copy(System.IO.Path.Combine(_BinDir(), "cameras.txt"), sDataFile, true);
+            IntPtr pxLibrary = dlopen(System.IO.Path.Combine(DriverFolder, "libgigecam.so"), 2);
+            ((PowerCycle)Marshal.GetDelegateForFunctionPointer(dlsym(pxLibrary, "gc_PowerCycle"), typeof(PowerCycle)))(sDataFile);
         }
 
         /// <summary>

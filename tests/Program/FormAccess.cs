@@ -48,6 +48,15 @@ namespace Tests.Program
 			}
 		}
 
+		/// <summary>
+		/// Mono's WinForms connects to the display once per process, and needs this process's
+		/// loopback for it: done here, before a test enters a test card's network namespace.
+		/// </summary>
+		public static void InitWinForms()
+		{
+			new Control().Dispose();
+		}
+
 		/// <summary>The IP text of one of Form1's NetworkEditBox controls.</summary>
 		public static string Ip(this Form1 f, string sControl)
 		{
@@ -125,6 +134,11 @@ namespace Tests.Program
 
 		public TreeNode Selected { get { return m_xTree.SelectedNode; } }
 
-		public void Select(TreeNode xNode) { m_xTree.SelectedNode = xNode; }
+		/// <summary>Selects as a click does (the tree raises AfterSelect once it has its window).</summary>
+		public void Select(TreeNode xNode)
+		{
+			IntPtr hTree = m_xTree.Handle;
+			m_xTree.SelectedNode = xNode;
+		}
 	}
 }

@@ -142,7 +142,7 @@ namespace Tests.Program
 		{
 			Form1 f = new Form1();
 			bool bClicked = false;
-			Timer xTimer = new Timer { Interval = 100 };
+			System.Windows.Forms.Timer xTimer = new System.Windows.Forms.Timer { Interval = 100 };
 			// Close once the start's update pass has ended the wait view.
 			xTimer.Tick += (s, e) =>
 			{
@@ -156,7 +156,8 @@ namespace Tests.Program
 			Application.Run(f);
 			xTimer.Dispose();
 
-			Assert.Equal("True True", bClicked + " " + f.IsDisposed);
+			Assert.True(bClicked);
+			Assert.True(f.IsDisposed);
 		}
 
 		[Fact]

@@ -13,6 +13,7 @@
  */
 #include <arpa/inet.h>
 #include <ifaddrs.h>
+#include <limits.h>
 #include <net/if.h>
 #include <netpacket/packet.h>
 #include <pthread.h>
@@ -62,7 +63,7 @@ struct GcTable;
 typedef struct GcCamera {
     struct GcCamera *pNext;
     struct GcTable *pxTable;        /* the table it lives in */
-    char acFile[1024];              /* data file it came from */
+    char acFile[PATH_MAX];          /* data file it came from */
     uint64_t uMac, uCardMac;
     uint32_t uIp, uMask, uGw;       /* current configuration */
     uint32_t uPIp, uPMask, uPGw;    /* persistent configuration (the data file's) */
@@ -83,7 +84,7 @@ typedef struct {
 typedef struct { GcDevice *pxDevice; int bOwner; } CNativeDeviceBase;
 
 typedef struct {
-    char acFile[1024];
+    char acFile[PATH_MAX];
     int iCount;
     GcCamera *apxFound[64];
 } GcConnector;
@@ -162,7 +163,9 @@ static const char *_DhcpText(int iDhcp)
 }
 
 /* ---- data file ---- */
-static void _Load(const char *pcFile)
+/* Adds the file's cameras not yet known; with bPowerCycle every known one of the file restarts
+ * too: with the file's configuration, held by no device. */
+static void _Load(const char *pcFile, int bPowerCycle)
 {
     char acLine[512], acMac[32], acIp[32], acMask[32], acGw[32], acDhcp[16], acCard[32];
     FILE *pxFile = fopen(pcFile, "r");
@@ -180,19 +183,23 @@ static void _Load(const char *pcFile)
         GcCamera *pxCam = g_xTable.pxCameras;
         while (pxCam != NULL && !(pxCam->uMac == uMac && strcmp(pxCam->acFile, pcFile) == 0))
             pxCam = pxCam->pNext;
-        if (pxCam != NULL)
+        if (pxCam != NULL && !bPowerCycle)
             continue;                                   /* a running camera keeps its state */
-        pxCam = calloc(1, sizeof(GcCamera));
-        snprintf(pxCam->acFile, sizeof(pxCam->acFile), "%s", pcFile);
+        if (pxCam == NULL)
+        {
+            pxCam = calloc(1, sizeof(GcCamera));
+            snprintf(pxCam->acFile, sizeof(pxCam->acFile), "%s", pcFile);
+            pxCam->pxTable = &g_xTable;
+            pxCam->pNext = g_xTable.pxCameras;
+            g_xTable.pxCameras = pxCam;
+        }
+        pxCam->pxHolder = NULL;
         pxCam->uMac = uMac;
         pxCam->uCardMac = uCard;
         pxCam->uIp = pxCam->uPIp = xIp.s_addr;
         pxCam->uMask = pxCam->uPMask = xMask.s_addr;
         pxCam->uGw = pxCam->uPGw = xGw.s_addr;
         pxCam->iDhcp = strcmp(acDhcp, "true") == 0 ? TS_TRUE : strcmp(acDhcp, "false") == 0 ? TS_FALSE : TS_UNKNOWN;
-        pxCam->pxTable = &g_xTable;
-        pxCam->pNext = g_xTable.pxCameras;
-        g_xTable.pxCameras = pxCam;
     }
     fclose(pxFile);
 }
@@ -200,7 +207,7 @@ static void _Load(const char *pcFile)
 /* Rewrites the camera's line of its data file with its persistent configuration. */
 static int _Store(GcCamera *pxCam)
 {
-    char acPath[1100], acLine[512], acMac[32], acCard[32], acIp[16], acMask[16], acGw[16];
+    char acPath[PATH_MAX + 8], acLine[512], acMac[32], acCard[32], acIp[16], acMask[16], acGw[16];
     FILE *pxIn = fopen(pxCam->acFile, "r"), *pxOut;
     if (pxIn == NULL)
         return 0;
@@ -286,15 +293,27 @@ static int _InCardSubnet(GcCamera *pxCam, GcCard *pxCard)
 GcConnector *gc_CreateConnector(const char *pcDataFile)
 {
     GcConnector *pxCon = calloc(1, sizeof(GcConnector));
-    snprintf(pxCon->acFile, sizeof(pxCon->acFile), "%s", pcDataFile);
+    if (realpath(pcDataFile, pxCon->acFile) == NULL)
+        snprintf(pxCon->acFile, sizeof(pxCon->acFile), "%s", pcDataFile);
     return pxCon;
+}
+
+/* Switches every camera of the data file off and on (for tests of a fresh camera set). */
+void gc_PowerCycle(const char *pcDataFile)
+{
+    char acFile[PATH_MAX];
+    if (realpath(pcDataFile, acFile) == NULL)
+        return;
+    pthread_mutex_lock(&g_xTable.xLock);
+    _Load(acFile, 1);
+    pthread_mutex_unlock(&g_xTable.xLock);
 }
 
 int gc_DiscoverDevices(GcConnector *pxCon, CStatusCallback *pxCb)
 {
     char acMac[32], acIp[16];
     pthread_mutex_lock(&g_xTable.xLock);
-    _Load(pxCon->acFile);
+    _Load(pxCon->acFile, 0);
     pxCon->iCount = 0;
     for (GcCamera *pxCam = g_xTable.pxCameras; pxCam != NULL && pxCon->iCount < 64; pxCam = pxCam->pNext)
     {
