@@ -14,14 +14,6 @@ namespace Tests.CLUViz
 	// One class: the engine (stubs/cluviz) is one per process.
 	public class CLUVizTests
 	{
-		static CLUVizTests()
-		{
-			// The runner shadow-copies the assemblies: the engine stand-in goes beside the copy of CLUViz.Net.
-			string sFrom = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(new Uri(typeof(Engine).Assembly.CodeBase).LocalPath), "libcluviz.so");
-			string sTo = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(Engine).Assembly.Location), "libcluviz.so");
-			if (sFrom != sTo) System.IO.File.Copy(sFrom, sTo, true);
-		}
-
 		class TestViewCtrl : ViewCtrl
 		{
 			public void MouseDown(int x, int y) { OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0)); }
