@@ -351,6 +351,12 @@ namespace Tests.Gui
 		[Fact]
 		public void GradationGraphsEditTheLine()
 		{
+			// drawable straight after construction, before any resize
+			foreach (Control fresh in new Control[] { new Gradation::Jalrono.Net.GUI.GradationGraph(), new Gui::Jalrono.Net.GUI.GradationGraph() })
+				using (fresh)
+				using (Bitmap bmp = new Bitmap(fresh.Width, fresh.Height))
+					fresh.DrawToBitmap(bmp, new Rectangle(Point.Empty, bmp.Size));
+
 			var full = Add(new Gradation::Jalrono.Net.GUI.GradationGraph { Size = new Size(300, 200) });
 			CheckGradation(full, () => full.GradationPoints, p => full.GradationPoints = p, h => full.ValuesChanged += h);
 			var older = Add(new Gui::Jalrono.Net.GUI.GradationGraph { Size = new Size(300, 200) });

@@ -17,6 +17,24 @@ namespace Tests.Program
 	[Collection("WinForms")]
 	public class StartTests
 	{
+		/// <summary>
+		/// Runs a test body in an application domain of its own: Mono's WinForms keeps its message
+		/// handling per domain, and a message loop ended elsewhere (Application.Exit, a window
+		/// thread's end) stops it for the whole domain.
+		/// </summary>
+		static void InOwnDomain(CrossAppDomainDelegate xBody)
+		{
+			AppDomain xDomain = AppDomain.CreateDomain("Program", null, AppDomain.CurrentDomain.SetupInformation);
+			try
+			{
+				xDomain.DoCallBack(xBody);
+			}
+			finally
+			{
+				AppDomain.Unload(xDomain);
+			}
+		}
+
 		static Form1 Started()
 		{
 			Form1 f = new Form1();
@@ -28,6 +46,11 @@ namespace Tests.Program
 
 		[Fact]
 		public void StartListsTheCardsWithTheirLinkIcons()
+		{
+			InOwnDomain(StartListsTheCardsWithTheirLinkIconsBody);
+		}
+
+		static void StartListsTheCardsWithTheirLinkIconsBody()
 		{
 			using (Form1 f = Started())
 			{
@@ -49,6 +72,11 @@ namespace Tests.Program
 
 		[Fact]
 		public void SelectingACardFillsTheCardGroupAndApplyWaitsForAnEdit()
+		{
+			InOwnDomain(SelectingACardFillsTheCardGroupAndApplyWaitsForAnEditBody);
+		}
+
+		static void SelectingACardFillsTheCardGroupAndApplyWaitsForAnEditBody()
 		{
 			using (Form1 f = Started())
 			{
@@ -77,6 +105,11 @@ namespace Tests.Program
 		[Fact]
 		public void ResetShowsTheStoredValuesAgain()
 		{
+			InOwnDomain(ResetShowsTheStoredValuesAgainBody);
+		}
+
+		static void ResetShowsTheStoredValuesAgainBody()
+		{
 			using (Form1 f = Started())
 			{
 				TreeNode xNode = f.Tree().Nodes[0];
@@ -94,6 +127,11 @@ namespace Tests.Program
 
 		[Fact]
 		public void RefreshEnumeratesAgainAndKeepsTheSelectedCard()
+		{
+			InOwnDomain(RefreshEnumeratesAgainAndKeepsTheSelectedCardBody);
+		}
+
+		static void RefreshEnumeratesAgainAndKeepsTheSelectedCardBody()
 		{
 			using (Form1 f = Started())
 			{
@@ -140,10 +178,15 @@ namespace Tests.Program
 		[Fact]
 		public void CloseEndsTheProgram()
 		{
+			InOwnDomain(CloseEndsTheProgramBody);
+		}
+
+		/// <summary>The program's own message loop; Close is pressed once the start's update pass is done.</summary>
+		static void CloseEndsTheProgramBody()
+		{
 			Form1 f = new Form1();
 			bool bClicked = false;
 			System.Windows.Forms.Timer xTimer = new System.Windows.Forms.Timer { Interval = 100 };
-			// Close once the start's update pass has ended the wait view.
 			xTimer.Tick += (s, e) =>
 			{
 				if (!bClicked && f.Get<Button>("but_Close").Enabled && f.Get<TreeView>("rxTreeView1").Visible)
