@@ -48,14 +48,7 @@ namespace RxNET.GUI
                 var style = (IntPtr)TVS_EX_DOUBLEBUFFER;
                 // Passing the same value as mask and style sets only the double-buffer bit and
                 // leaves other extended styles alone.
-                // Where Mono refuses the user32 call, the tree view draws without it.
-                try
-                {
-                    SendMessage(this.Handle, TVM_SETEXTENDEDSTYLE, style, style);
-                }
-                catch (Exception xRefused) when (xRefused is EntryPointNotFoundException || xRefused is DllNotFoundException)
-                {
-                }
+                SendMessage(this.Handle, TVM_SETEXTENDEDSTYLE, style, style);
             }
         }
         protected override void WndProc(ref Message m)

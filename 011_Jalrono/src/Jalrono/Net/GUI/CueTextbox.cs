@@ -29,14 +29,7 @@ namespace Jalrono.Net.GUI
 				m_sCueText = value;
 				// Reading Handle forces the native window to exist, so the message is sent even
 				// before the control is shown.
-				// Where Mono refuses the user32 call, the text box works without the cue.
-				try
-				{
-					SendMessage( Handle, 0x1501, IntPtr.Zero, value );
-				}
-				catch ( Exception xRefused ) when (xRefused is EntryPointNotFoundException || xRefused is DllNotFoundException)
-				{
-				}
+				SendMessage( Handle, 0x1501, IntPtr.Zero, value );
 			}
 			get
 			{

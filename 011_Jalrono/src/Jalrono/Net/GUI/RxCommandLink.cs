@@ -85,14 +85,7 @@ namespace Jalrono.Net.GUI
 			HandleRef handleRefButton = new HandleRef(this,this.Handle);
 
 			// Send the BCM_SETNOTE message the button.
-			// Where Mono refuses the user32 call, the button shows no note.
-			try
-			{
-				SendMessage(handleRefButton,BCM_SETNOTE,IntPtr.Zero,sNoteText);
-			}
-			catch (Exception xRefused) when (xRefused is EntryPointNotFoundException || xRefused is DllNotFoundException)
-			{
-			}
+			SendMessage(handleRefButton,BCM_SETNOTE,IntPtr.Zero,sNoteText);
 		}
 
 		#endregion

@@ -220,18 +220,6 @@ namespace Jalrono.Net.GUI
 
     [DllImport("user32.dll", EntryPoint = "SendMessage", SetLastError = true)]
     private static extern IntPtr SendMessage(IntPtr hWnd, int msg, int wParam, int lParam);
-
-    // Where Mono refuses the user32 call, the Select calls before it have already selected the text.
-    private static void _SelectAll(IntPtr hWnd, int iLength)
-    {
-      try
-      {
-        SendMessage(hWnd, 0xB1, 0, iLength);
-      }
-      catch (Exception xRefused) when (xRefused is EntryPointNotFoundException || xRefused is DllNotFoundException)
-      {
-      }
-    }
     protected bool m_bFirstFocus;
     private void numUDValue_Enter(object sender, EventArgs e)
     {
@@ -239,7 +227,7 @@ namespace Jalrono.Net.GUI
       numUDValue.Select(0, numUDValue.Text.Length);
       numUDValue.Select();
 
-      _SelectAll(numUDValue.Handle, numUDValue.Text.Length);
+      SendMessage(numUDValue.Handle, 0xB1, 0, numUDValue.Text.Length);
 
       m_bFirstFocus = true;
     }
@@ -254,7 +242,7 @@ namespace Jalrono.Net.GUI
         numUDValue.Select(0, numUDValue.Text.Length);
         numUDValue.Select();
 
-        _SelectAll(numUDValue.Handle, numUDValue.Text.Length);
+        SendMessage(numUDValue.Handle, 0xB1, 0, numUDValue.Text.Length);
       }
     }
 
