@@ -132,7 +132,8 @@ namespace Tests.Camera
         /// The driver folder of this test run: the stand-in plug-in, libgigecam.so and a copy of
         /// the stand-in's cameras.txt in a temporary folder. One per process: a plug-in assembly
         /// loads once, and the cameras keep the state tests give them (as real cameras do until
-        /// switched off), so a test sets the camera state it relies on.
+        /// switched off), so a test sets the camera state it relies on. Named after the process, so
+        /// that tests in other application domains of the process share it.
         /// </summary>
         public static string DriverFolder
         {
@@ -140,12 +141,18 @@ namespace Tests.Camera
             {
                 lock (typeof(CameraStandIn))
                 {
+                    // Where the program's start (the camera installation path) has loaded the
+                    // plug-in already, its folder is the one every server of this domain uses.
+                    foreach (Assembly xLoaded in AppDomain.CurrentDomain.GetAssemblies())
+                        if (s_sDriverFolder == null && !xLoaded.IsDynamic && System.IO.Path.GetFileName(xLoaded.Location) == DriverFile)
+                            s_sDriverFolder = System.IO.Path.GetDirectoryName(xLoaded.Location);
                     if (s_sDriverFolder == null)
                     {
-                        string sFolder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "gigecam-" + Guid.NewGuid().ToString("N"));
+                        string sFolder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "gigecam-" + Process.GetCurrentProcess().Id);
                         Directory.CreateDirectory(sFolder);
                         foreach (string sFile in new string[] { DriverFile, "libgigecam.so", "cameras.txt" })
-                            File.Copy(System.IO.Path.Combine(_BinDir(), sFile), System.IO.Path.Combine(sFolder, sFile));
+                            if (!File.Exists(System.IO.Path.Combine(sFolder, sFile)))
+                                File.Copy(System.IO.Path.Combine(_BinDir(), sFile), System.IO.Path.Combine(sFolder, sFile));
                         s_sDriverFolder = sFolder;
                     }
                     return s_sDriverFolder;
