@@ -38,8 +38,11 @@ namespace Tests.Camera
             {
                 CameraStandIn.ResetCameras();
                 List<string> lMessages = new List<string>();
-                using (Server xServer = CameraStandIn.DiscoveredServer(lMessages))
+                using (Server xServer = CameraStandIn.LoadServer(CameraStandIn.DriverFolder, lMessages))
                 {
+                    List<Jalrono.Net.EStatusMessage> lFound = new List<Jalrono.Net.EStatusMessage>();
+                    xServer.StatusMessage += (eSource, eMsg, sSourceName, sMessage, iValue) => { if (sMessage.StartsWith("found camera")) lFound.Add(eMsg); };
+                    xServer.DiscoverDevices();
                     Assert.Equal(2, xServer.DeviceCount);
                     Device xDevice = CameraStandIn.FindCamera(xServer, CameraStandIn.InSubnetCamera);
                     Device xOutside = CameraStandIn.FindCamera(xServer, CameraStandIn.OutOfSubnetCamera);
@@ -56,6 +59,7 @@ namespace Tests.Camera
                     Assert.Contains("2 device(s) found", lMessages);
                     // the driver's own messages come through the native status callback
                     Assert.Contains(lMessages, s => s.StartsWith("found camera " + CameraStandIn.InSubnetCamera + " at "));
+                    Assert.All(lFound, eMsg => Assert.Equal(Jalrono.Net.EStatusMessage.Info, eMsg));
 
                     IPAddress xCardIp = null, xCardSubnet = null;
                     PhysicalAddress xCardMac = null;

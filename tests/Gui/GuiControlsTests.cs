@@ -438,6 +438,13 @@ namespace Tests.Gui
 			Assert.Equal(MsgBox.Result.Retry, MsgBox.Show("t", "x", MsgBox.Buttons.AbortRetryIgnore, MsgBox.Icon.Error));
 			WhenShown<MsgBox>(box => ((Button)box.AcceptButton).PerformClick());
 			Assert.Equal(MsgBox.Result.OK, MsgBox.Show("t", "x"));
+			// Enter on a fresh box answers the first button
+			WhenShown<MsgBox>(box =>
+			{
+				Message enter = Message.Create(box.ActiveControl.Handle, 0x100 /* WM_KEYDOWN */, (IntPtr)Keys.Enter, IntPtr.Zero);
+				box.ActiveControl.PreProcessMessage(ref enter);
+			});
+			Assert.Equal(MsgBox.Result.Yes, MsgBox.Show("t", "x", MsgBox.Buttons.YesNo, MsgBox.Icon.Question));
 		}
 
 		[Fact]

@@ -42,7 +42,7 @@ typedef void (*StatusFn)(int eSource, int eMsg, const char *pcSource, const char
 typedef struct { StatusFn pfnStatus; void *pvContext; } CStatusCallback;
 
 /* enum values shared with the managed enums */
-enum { SRC_CAMERA_DRIVER = 0x1001, MSG_INFO = 0x1001, MSG_ERROR = 0x1003 };   /* EStatusMsgGrp.Text | n */
+enum { SRC_CAMERA_DRIVER = 0x1001, MSG_INFO = 0x10001, MSG_ERROR = 0x10003 };   /* EStatusMsgGrp.Text (0x10000) | n */
 enum { TS_UNKNOWN = -1, TS_FALSE = 0, TS_TRUE = 1 };
 enum { IP_ALL_OK = 0x0001, IP_REENUMERATE = 0x0002, IP_UNKNOWN_ERROR = 0x0F00 };
 enum { PT_GRAY = 1, DT_UINT8 = 1 };

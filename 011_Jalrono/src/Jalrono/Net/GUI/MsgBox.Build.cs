@@ -34,6 +34,7 @@ namespace Jalrono.Net.GUI
 				xButton.Text			= aeResults[i].ToString();
 				xButton.Name			= "gui" + aeResults[i].ToString();
 				xButton.DialogResult	= (DialogResult)aeResults[i];
+				xButton.TabIndex		= i;	// the focus starts on the first answer
 				xButtons.Controls.Add( xButton );
 				if( i == 0 )
 					AcceptButton = xButton;
