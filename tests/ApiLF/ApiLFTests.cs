@@ -75,10 +75,6 @@ namespace Tests.ApiLF
         [Fact]
         public unsafe void LogWindow_ListsMessages_DrivesProgress_RevealsDeviceInfo_OnlyMinimisesOnClose()
         {
-            // Mono's GDI+ is not safe against the finalizer thread freeing the earlier tests'
-            // drawing objects while the window thread creates its form: finalize them first.
-            GC.Collect();
-            GC.WaitForPendingFinalizers();
             LogConsoleManager xMgr = new LogConsoleManager();
             StaticData.xLogWndMgr = xMgr;
             try

@@ -21,9 +21,13 @@ namespace Tests.Program
 		/// Runs a test body in an application domain of its own: Mono's WinForms keeps its message
 		/// handling per domain, and a message loop ended elsewhere (Application.Exit, a window
 		/// thread's end) stops it for the whole domain.
+		/// Each domain's WinForms installs its own X error handler, and Xlib has one per process:
+		/// once the domain is unloaded, the next X error would call into it and crash the process,
+		/// so this domain's handler is installed again.
 		/// </summary>
 		static void InOwnDomain(CrossAppDomainDelegate xBody)
 		{
+			FormAccess.InitWinForms();
 			AppDomain xDomain = AppDomain.CreateDomain("Program", null, AppDomain.CurrentDomain.SetupInformation);
 			try
 			{
@@ -32,6 +36,9 @@ namespace Tests.Program
 			finally
 			{
 				AppDomain.Unload(xDomain);
+				Type xX11 = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11");
+				const System.Reflection.BindingFlags Static = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic;
+				xX11.GetMethod("XSetErrorHandler", Static).Invoke(null, new[] { xX11.GetField("ErrorHandler", Static).GetValue(null) });
 			}
 		}
 
