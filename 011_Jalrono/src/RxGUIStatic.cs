@@ -137,5 +137,10 @@ public class RxGUIStatic
         if (brushOver != null) brushOver.Dispose();
         if (brushPressed != null) brushPressed.Dispose();
 
+        foreach (Graphics g in new[] { sm_refGraphicOver, sm_refGraphicNorm, sm_gSliderButtonLeftNormal, sm_gSliderButtonLeftOver,
+            sm_gSliderButtonLeftPressed, sm_gSliderButtonLeftInactive, sm_gSliderButtonRightNormal, sm_gSliderButtonRightOver,
+            sm_gSliderButtonRightPressed, sm_gSliderButtonRightInactive })
+            g.Dispose();
+
     }
 }

@@ -203,6 +203,10 @@ namespace Tests.Gui
 			slider.Value = 0.83;
 			Assert.Equal(0.8, slider.Value, 6);
 			Assert.Equal(1, changed);
+			// within the same step the bar stays: the value stays on it
+			slider.Value = 0.82;
+			Assert.Equal(0.8, slider.Value, 6);
+			Assert.Equal(1, changed);
 			slider.Value = 5;
 			Assert.Equal(1.0, slider.Value, 6);
 			Assert.Equal((1.0).ToString("F2") + " ", value.Text);
@@ -216,6 +220,11 @@ namespace Tests.Gui
 			slider.Max = 1;
 			Call(value, "OnClick", EventArgs.Empty);
 			Assert.Equal(0.8, slider.Value, 6);
+
+			// a new range that keeps the bar's position still shows the new value
+			slider.SetValueRange(0.9, 0.1, 1.1);
+			Assert.Equal(0.9, slider.Value, 6);
+			Assert.Equal((0.9 * 100) + " %", value.Text);
 		}
 
 		[Fact]
@@ -395,12 +404,15 @@ namespace Tests.Gui
 			plain.ShowBorder = true;
 			plain.BorderColor = Color.Blue;
 			plain.Size = new Size(20, 20);
+			int painted = 0;
+			plain.Paint += (s, e) => painted++;
 			using (Bitmap bmp = new Bitmap(20, 20))
 			{
 				plain.DrawToBitmap(bmp, new Rectangle(0, 0, 20, 20));
 				Assert.Equal(Color.Blue.ToArgb(), bmp.GetPixel(2, 6).ToArgb());
 				Assert.Equal(Color.Blue.ToArgb(), bmp.GetPixel(10, 3).ToArgb());
 			}
+			Assert.True(painted > 0, "Paint event");
 		}
 
 		// ---- dialog parts ----
@@ -468,6 +480,10 @@ namespace Tests.Gui
 			steps.ActiveStep = 2;
 			Assert.Equal(1, steps.LastActiveStep);
 			Assert.Equal(2, steps.StepCount);
+			// sized to its caption, line and circles before it has painted
+			StepIndicator auto = Add(new StepIndicator { AutoSize = true, Size = new Size(300, 50) });
+			auto.Steps.Add("Connect");
+			Assert.True(auto.Height > 45, "auto height " + auto.Height);
 
 			RxProgressbar bar = Add(new RxProgressbar { Size = new Size(100, 10), BarColor = Color.Blue });
 			bar.Value = 50;

@@ -178,8 +178,9 @@ namespace RxNET.GUI
                 e.Graphics.DrawImageUnscaled(doubleBufferBitmap, bounds);
 
 
-                // A new graphics object and bitmap are made for every item and released here,
-                // after the copy.
+                // A new graphics object, bitmap and description font are made for every item and
+                // released here, after the copy.
+                smallerFont.Dispose();
                 if (doubleBufferGraphics != null)
                     (doubleBufferGraphics as IDisposable).Dispose();
 

@@ -20,6 +20,7 @@ namespace RxNET.GUI
             Point p1 = new Point(0, dif), p2 = new Point(0, 0);
             LinearGradientBrush firstbrush = new LinearGradientBrush(p2, p1, RxColor.LightBlue1, RxColor.LightBlue2);
             g.FillRectangle(firstbrush, 0, 0, width, dif);
+            firstbrush.Dispose();
 
             Point p3 = new Point(0, height), p4 = new Point(0, dif);
             brush = new LinearGradientBrush(p4, p3, RxColor.Blue1, RxColor.Blue1);
@@ -40,6 +41,7 @@ namespace RxNET.GUI
             Point p1 = new Point(0, dif), p2 = new Point(0, 0);
             LinearGradientBrush firstbrush = new LinearGradientBrush(p2, p1, Color.White, Color.White);
             g.FillRectangle(firstbrush, 0, 0, width, dif);
+            firstbrush.Dispose();
 
             Point p3 = new Point(0, height), p4 = new Point(0, dif);
             brush = new LinearGradientBrush(p4, p3, RxColor.LightGray1, RxColor.LightGray2);
@@ -75,6 +77,7 @@ namespace RxNET.GUI
             Point p1 = new Point(0, dif), p2 = new Point(0, 0);
             LinearGradientBrush firstbrush = new LinearGradientBrush(p2, p1, c2, c1);
             g.FillRectangle(firstbrush, 0, 0, width, dif);
+            firstbrush.Dispose();
 
             Color c3 = Color.FromArgb(207, 207, 207), c4 = Color.FromArgb(221, 221, 221);
             Point p3 = new Point(0, height), p4 = new Point(0, dif);

@@ -86,6 +86,9 @@ namespace RxNET.GUI
 			// Controls.Clear also detaches the title, so it is added back and spanned across both
 			// columns again.
 			tableLP.Controls.Clear();
+			// The caption labels were made here and go with their rows (none before Init's first
+			// Clear); the editors stay the callers'.
+			for( int i = 1; m_axCtrlLabel != null && i < m_axCtrlLabel.Length; i++ ) m_axCtrlLabel[i].Dispose();
 			tableLP.Controls.Add( labTitle );
 			tableLP.SetColumnSpan( labTitle, 2 );
 			tableLP.DockPadding.All = 0;

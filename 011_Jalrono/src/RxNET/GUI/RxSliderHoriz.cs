@@ -186,8 +186,12 @@ namespace RxNET.GUI
 
 				m_xValue.Value = value;
 				// Moving the bar raises its ValueChanged when the position changes, which
-				// refreshes the label and notifies listeners.
+				// refreshes the label and notifies listeners. A bar that keeps its position
+				// raises nothing, so the value is read back from it here as well: a value within
+				// the same step stays on the bar's value.
 				this.UpdateScrollbar();
+				m_xValue.UpdateValue( hscrlValue );
+				this.UpdateValueText();
 			}
 		}
 
@@ -337,7 +341,7 @@ namespace RxNET.GUI
 
 			// This keeps the bar's current number of positions.
 			this.UpdateScrollbar();
-
+			this.UpdateValueText();
 		}
 
 		public void SetValueToStringHandler( ValueToStringHandler xHandler )

@@ -270,8 +270,8 @@ namespace Jalrono.Net.GUI
 		/// <summary>
 		/// Each line runs from the distance offsets to Width-1 or Height-1 minus the opposite
 		/// distance, which is the last pixel column or row. Example: Width 100 with
-		/// BorderDistance.Right 2 puts the right line at x 97. Base painting runs only when no
-		/// border is drawn.
+		/// BorderDistance.Right 2 puts the right line at x 97. Base painting, which raises the Paint
+		/// event, runs after the lines are drawn or when no border is drawn.
 		/// </summary>
 		protected override void OnPaint( PaintEventArgs e )
 		{
@@ -312,6 +312,8 @@ namespace Jalrono.Net.GUI
 											m_xBorderDistance.Left,
 											Height - 1 - m_xBorderDistance.Bottom );
 				}
+
+				base.OnPaint( e );
 			}
 			else
 			{
@@ -336,6 +338,7 @@ namespace Jalrono.Net.GUI
 				try
 				{
 					ThemeManager.RemoveControl( this );
+					m_xBorderPen.Dispose();
 				}
 				finally
 				{

@@ -36,7 +36,8 @@ namespace Jalrono.Net.GUI {
         this.ForeColor = Color.SteelBlue;
         this.m_bAutoSize = false;
         this.m_bEventsEnabled = true;
-        this.m_xFontSize = TextRenderer.MeasureText((IDeviceContext)this.CreateGraphics(), this.m_sText, this.Font);
+        using (Graphics graphics = this.CreateGraphics())
+          this.m_xFontSize = TextRenderer.MeasureText((IDeviceContext)graphics, this.m_sText, this.Font);
         flag = true;
       }
       finally
@@ -56,7 +57,8 @@ namespace Jalrono.Net.GUI {
       set
       {
         this.m_sText = value;
-        this.m_xFontSize = TextRenderer.MeasureText((IDeviceContext)this.CreateGraphics(), this.m_sText, this.Font);
+        using (Graphics graphics = this.CreateGraphics())
+          this.m_xFontSize = TextRenderer.MeasureText((IDeviceContext)graphics, this.m_sText, this.Font);
         this._SetSize();
         this.Invalidate();
       }
@@ -165,12 +167,14 @@ namespace Jalrono.Net.GUI {
     protected override void OnFontChanged(EventArgs e)
     {
       base.OnFontChanged(e);
-      this.m_xFontSize = TextRenderer.MeasureText((IDeviceContext)this.CreateGraphics(), this.m_sText, this.Font);
+      using (Graphics graphics = this.CreateGraphics())
+        this.m_xFontSize = TextRenderer.MeasureText((IDeviceContext)graphics, this.m_sText, this.Font);
       this._SetSize();
     }
 
     protected override void OnResize(EventArgs e)
     {
+      base.OnResize(e);
       if (!this.m_bEventsEnabled)
         return;
       if (this.m_bAutoSize)

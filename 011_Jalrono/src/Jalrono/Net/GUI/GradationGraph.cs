@@ -93,6 +93,7 @@ namespace Jalrono.Net.GUI
 
 		private void _DisposeManagedResources()
 		{
+			m_xTooltip?.Dispose();
 			_DisposeUnmanagedResources();
 		}
 		private void _DisposeUnmanagedResources()
@@ -245,6 +246,7 @@ namespace Jalrono.Net.GUI
 			PointF[] gradationPoints = GradationPoints;
 			_UpdateSizeParameters();
 			GradationPoints = gradationPoints;
+			base.OnResize(e);
 		}
 		protected override void OnPaint(PaintEventArgs e)
 		{

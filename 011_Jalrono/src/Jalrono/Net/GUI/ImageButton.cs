@@ -108,7 +108,8 @@ namespace Jalrono.Net.GUI
 				this.m_sCaption = value;
 				if (!string.IsNullOrEmpty(value))
 				{
-					this.m_xFontSize = TextRenderer.MeasureText(base.CreateGraphics(), this.m_sCaption, this.Font);
+					using (Graphics graphics = base.CreateGraphics())
+						this.m_xFontSize = TextRenderer.MeasureText(graphics, this.m_sCaption, this.Font);
 				}
 				this.OnResize(EventArgs.Empty);
 				base.Invalidate();
@@ -128,7 +129,8 @@ namespace Jalrono.Net.GUI
 				base.Font = value;
 				if (!string.IsNullOrEmpty(this.m_sCaption))
 				{
-					this.m_xFontSize = TextRenderer.MeasureText(base.CreateGraphics(), this.m_sCaption, this.Font);
+					using (Graphics graphics = base.CreateGraphics())
+						this.m_xFontSize = TextRenderer.MeasureText(graphics, this.m_sCaption, this.Font);
 				}
 				this.OnResize(EventArgs.Empty);
 				base.Invalidate();

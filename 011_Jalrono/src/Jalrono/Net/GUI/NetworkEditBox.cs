@@ -36,10 +36,10 @@ namespace Jalrono.Net.GUI
 			{
 				String[] sl = value.Split('.');
 				if (sl.Length != 4) throw new ArgumentException("Given string isn't a well formed IP address of form XXX.XXX.XXX.XXX");
-				if (int.Parse(sl[0]) > 255) throw new ArgumentException("Given string isn't a well formed IP address of form XXX.XXX.XXX.XXX");
-				if (int.Parse(sl[1]) > 255) throw new ArgumentException("Given string isn't a well formed IP address of form XXX.XXX.XXX.XXX");
-				if (int.Parse(sl[2]) > 255) throw new ArgumentException("Given string isn't a well formed IP address of form XXX.XXX.XXX.XXX");
-				if (int.Parse(sl[3]) > 255) throw new ArgumentException("Given string isn't a well formed IP address of form XXX.XXX.XXX.XXX");
+				if (int.Parse(sl[0]) < 0 || int.Parse(sl[0]) > 255) throw new ArgumentException("Given string isn't a well formed IP address of form XXX.XXX.XXX.XXX");
+				if (int.Parse(sl[1]) < 0 || int.Parse(sl[1]) > 255) throw new ArgumentException("Given string isn't a well formed IP address of form XXX.XXX.XXX.XXX");
+				if (int.Parse(sl[2]) < 0 || int.Parse(sl[2]) > 255) throw new ArgumentException("Given string isn't a well formed IP address of form XXX.XXX.XXX.XXX");
+				if (int.Parse(sl[3]) < 0 || int.Parse(sl[3]) > 255) throw new ArgumentException("Given string isn't a well formed IP address of form XXX.XXX.XXX.XXX");
 				textBox1.Text = int.Parse(sl[0]).ToString();
 				textBox2.Text = int.Parse(sl[1]).ToString();
 				textBox3.Text = int.Parse(sl[2]).ToString();
@@ -71,13 +71,13 @@ namespace Jalrono.Net.GUI
 				
 			 Color color;
 			 color = Color.FromArgb(227,233, 239);
-			 e.Graphics.DrawLine(new Pen(color), 0, h, w, h);
+			 using (Pen pen = new Pen(color)) e.Graphics.DrawLine(pen, 0, h, w, h);
 			 color = Color.FromArgb(171,173,179);		
-			 e.Graphics.DrawLine(new Pen(color), 0, 0, w, 0);
+			 using (Pen pen = new Pen(color)) e.Graphics.DrawLine(pen, 0, 0, w, 0);
 			 color = Color.FromArgb(226,227,234);
-			 e.Graphics.DrawLine(new Pen(color), 0, 0, 0, h);
+			 using (Pen pen = new Pen(color)) e.Graphics.DrawLine(pen, 0, 0, 0, h);
 			 color = Color.FromArgb(219,223,230);
-			 e.Graphics.DrawLine(new Pen(color), w, 0, w, h);
+			 using (Pen pen = new Pen(color)) e.Graphics.DrawLine(pen, w, 0, w, h);
 		}
 		protected override void OnResize(EventArgs e)
 		{
@@ -256,7 +256,7 @@ namespace Jalrono.Net.GUI
 				return;
 			}
 			TextBox tb = (TextBox)sender;
-			if (!char.IsNumber(e.KeyChar))
+			if (e.KeyChar < '0' || e.KeyChar > '9')
 			{
 				e.Handled = true;
 				return;

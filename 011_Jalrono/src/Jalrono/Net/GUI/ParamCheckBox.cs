@@ -100,9 +100,13 @@ namespace Jalrono.Net.GUI
 			{
 				m_sCaption = value;
 				Font font = new Font("Segoe UI", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+				// the previous caption font is drawn nowhere else
+				if (m_xCaptionFont != null)
+					m_xCaptionFont.Dispose();
 				m_xCaptionFont = font;
 				// calculate size of caption text
-				m_xCaptionFontSize = TextRenderer.MeasureText(this.CreateGraphics(), m_sCaption, font);
+				using (Graphics graphics = this.CreateGraphics())
+					m_xCaptionFontSize = TextRenderer.MeasureText(graphics, m_sCaption, font);
 				guiToolTip.ToolTipTitle = value;
 				_UpdateRectangles();
 				Invalidate();
@@ -300,9 +304,11 @@ namespace Jalrono.Net.GUI
 					rectOver.Inflate(-3, -3);
 					Color xColor = Color.Blue;	// .NET BLUE  
 					Color color = Color.FromArgb(15, xColor);
-					e.Graphics.FillRectangle(new SolidBrush(color), rectOver);
+					using (SolidBrush brush = new SolidBrush(color))
+						e.Graphics.FillRectangle(brush, rectOver);
 				}
 			}
+			base.OnPaint(e);
 		}
 
 		/// <summary>
@@ -338,6 +344,7 @@ namespace Jalrono.Net.GUI
 					this.Checked = ((this.Checked==true) ? false : true);
 				}
 			}
+			base.OnMouseClick(e);
 		}
 
 		/// <summary>
@@ -379,6 +386,7 @@ namespace Jalrono.Net.GUI
 					Invalidate(this.m_xRectBox);
 				}
 			}
+			base.OnMouseMove(e);
 		}
 
 		/// <summary>
@@ -391,6 +399,7 @@ namespace Jalrono.Net.GUI
 				m_bOverCheck = false;
 				Invalidate(this.m_xRectBox);
 			}
+			base.OnMouseLeave(e);
 		}
 		#endregion
 	}

@@ -173,7 +173,7 @@ namespace Jalrono.Net.GUI
             {
                 guiTSCheck.Image = (System.Drawing.Image)(xResources.GetObject("group_box"));
             }
-            guiContentPanel.Enabled = bChecked;
+            guiContentPanel.Enabled = bChecked || !m_bShowCheckbox;
         }
 
         private void guiTSFold_MouseEnter(object sender, EventArgs e)

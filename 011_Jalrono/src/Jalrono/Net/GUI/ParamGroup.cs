@@ -160,6 +160,7 @@ namespace Jalrono.Net.GUI
 			{
 				guiTSCheck.Visible = value;
 				m_bShowCheckbox = value;
+				guiContentPanel.Enabled = guiTSCheck.Checked || !value;
 			}
 		}
 

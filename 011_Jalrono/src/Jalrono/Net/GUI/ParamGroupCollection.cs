@@ -193,6 +193,9 @@ namespace Jalrono.Net.GUI
             guiGroupPanel.Controls.Clear();
             for (int i = m_lGroups.Count - 1; i >= 0; --i)
             {
+                // a disabled collection keeps its groups disabled, as CtrlEnabled set them
+                if (!m_bEnabled)
+                    m_lGroups[i].Enabled = false;
                 guiGroupPanel.Controls.Add(m_lGroups[i]);
             }
             guiGroupPanel.ResumeLayout();

@@ -91,6 +91,9 @@ namespace Jalrono.Net.GUI
           }
 
           m_iMaximum = value;
+          // the value never exceeds the maximum, as the Value setter ensures
+          if (m_iValue > value)
+            m_iValue = value;
 
           this.Invalidate();
         }

@@ -209,12 +209,12 @@ namespace Jalrono.Net.GUI
         Screen formScreen = screenInfo.FormScreen;
         RectangleF rectf = this._GetRectF(formScreen);
         string str = string.Format("{0} x {1}", (object)formScreen.Bounds.Width, (object)formScreen.Bounds.Height);
-        LinearGradientBrush linearGradientBrush = new LinearGradientBrush(rectf, this.m_xColor1, this.m_xColor2, 45f);
-        e.Graphics.FillRectangle((Brush)linearGradientBrush, rectf.X, rectf.Y, rectf.Width, rectf.Height);
+        using (LinearGradientBrush linearGradientBrush = new LinearGradientBrush(rectf, this.m_xColor1, this.m_xColor2, 45f))
+          e.Graphics.FillRectangle((Brush)linearGradientBrush, rectf.X, rectf.Y, rectf.Width, rectf.Height);
         if (screenInfo.Inside)
         {
-          LinearGradientBrush brush = new LinearGradientBrush(rectf, this.m_xColor3, this.m_xColor2, 45f);
-          e.Graphics.FillRectangle((Brush)brush, rectf.X, rectf.Y, rectf.Width, rectf.Height);
+          using (LinearGradientBrush brush = new LinearGradientBrush(rectf, this.m_xColor3, this.m_xColor2, 45f))
+            e.Graphics.FillRectangle((Brush)brush, rectf.X, rectf.Y, rectf.Width, rectf.Height);
         }
         if (Screen.FromControl((Control)this).Equals((object)formScreen))
           str += "*";

@@ -44,6 +44,8 @@ namespace Jalrono.Net.GUI
       get { return m_lSteps; } 
       set 
       { 
+        if (m_lSteps != null)
+          m_lSteps.CollectionChanged -= OnCollectionChanged;
         m_lSteps = value; 
         m_lSteps.CollectionChanged += OnCollectionChanged;
       }
@@ -195,7 +197,8 @@ namespace Jalrono.Net.GUI
       int iCirclePosY = (int)fYPos + 15;
       int i;
 
-      m_iAutoHeight = iCirclePosY;
+      // the circles reach 10 pixels below their centres, and their outline one more
+      m_iAutoHeight = iCirclePosY + 11;
       if(StepCount > 0)
         for(i=0; i< StepCount; i++)
         {
@@ -267,6 +270,10 @@ namespace Jalrono.Net.GUI
     private Size GetAutoSize()
     {
       
+      // before the first paint, the height OnPaint lays out: caption at 11, line 8 below it,
+      // circle centres 15 below the line
+      if (m_iAutoHeight == 0)
+        m_iAutoHeight = 11 + TextRenderer.MeasureText(m_sCaption, Font).Height + 8 + 15 + 11;
       Size xSize = new Size(100,  m_iAutoHeight);
 
       return xSize;

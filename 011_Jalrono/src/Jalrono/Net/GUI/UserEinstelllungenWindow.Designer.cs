@@ -100,6 +100,8 @@ namespace Jalrono.Net.GUI {
                 int width  = this.guiSlider.Width  - 1, 
                     height = this.guiSlider.Height - 1;
 
+                // the previous slider's path and images are used by nothing else
+                m_path.Dispose();
                 m_path = new global::System.Drawing.Drawing2D.GraphicsPath();
                 m_path.StartFigure();
                 m_path.AddArc(0,           0,              2, 2, 180, 90);
@@ -107,14 +109,18 @@ namespace Jalrono.Net.GUI {
                 m_path.AddArc(width - 2, height - 2, 2, 2, 0,   90);
                 m_path.AddArc(0,           height - 2, 2, 2, 90, 90);
                 m_path.CloseFigure();
+                if (sm_xSliderImageBlue != null) sm_xSliderImageBlue.Dispose();
+                if (sm_xSliderImageGray != null) sm_xSliderImageGray.Dispose();
 	            Jalrono.Net.GUI.RxPropertySlider.sm_xSliderImageBlue = new global::System.Drawing.Bitmap(this.guiSlider.Width, guiSlider.Height);
 	            Jalrono.Net.GUI.RxPropertySlider.sm_xSliderImageGray = new global::System.Drawing.Bitmap(this.guiSlider.Width, guiSlider.Height);
                 Graphics g = Graphics.FromImage(sm_xSliderImageBlue);
                 RxNET.GUI.RxDraw.HeaderBlue(g,  this.guiSlider.ClientSize);
                 g.DrawPath(Pens.LightGray, m_path);
+                g.Dispose();
                 Graphics g2 = Graphics.FromImage(sm_xSliderImageGray);
                 RxNET.GUI.RxDraw.HeaderGray(g2, this.guiSlider.ClientSize);
                 g2.DrawPath(Pens.Gray,     m_path);
+                g2.Dispose();
 
                 m_decValue     = Convert.ToDecimal(50);
                 m_decMinimum   = Convert.ToDecimal(0.0);

@@ -286,7 +286,7 @@ namespace Jalrono.Net.GUI
         /// </summary>
         public override SelectionRules SelectionRules
         {
-            get { return SelectionRules.Moveable | SelectionRules.LeftSizeable | SelectionRules.RightSizeable; }
+            get { return SelectionRules.Visible | SelectionRules.Moveable | SelectionRules.LeftSizeable | SelectionRules.RightSizeable; }
         }
 
         public override IList SnapLines
@@ -315,12 +315,12 @@ namespace Jalrono.Net.GUI
                 if (Control.IsInsideCollapseButton(pos))
                 {
                     bool bCollapsed = !Control.Collapsed;
-                    Control.Collapsed = bCollapsed;
 
-                    // Raising the change events for Collapsed marks the design as modified, so the
-                    // toggled state gets serialized.
+                    // Raising the change events for Collapsed around the change, with the old and
+                    // new value, marks the design as modified and lets undo restore the old state.
                     RaiseComponentChanging(TypeDescriptor.GetProperties(Control)["Collapsed"]);
-                    RaiseComponentChanged(TypeDescriptor.GetProperties(Control)["Collapsed"], null, null);
+                    Control.Collapsed = bCollapsed;
+                    RaiseComponentChanged(TypeDescriptor.GetProperties(Control)["Collapsed"], !bCollapsed, bCollapsed);
                 }
             }
 
@@ -473,10 +473,10 @@ namespace Jalrono.Net.GUI
                 if (Control.IsInsideCollapseButton(pos))
                 {
                     bool bCollapsed = !Control.Collapsed;
-                    Control.Collapsed = bCollapsed;
 
                     RaiseComponentChanging(TypeDescriptor.GetProperties(Control)["Collapsed"]);
-                    RaiseComponentChanged(TypeDescriptor.GetProperties(Control)["Collapsed"], null, null);
+                    Control.Collapsed = bCollapsed;
+                    RaiseComponentChanged(TypeDescriptor.GetProperties(Control)["Collapsed"], !bCollapsed, bCollapsed);
                 }
             }
 
