@@ -807,7 +807,8 @@ namespace Jalrono.CoreNet.UI
 				return;
 			}
 			NewValue = Math.Min(Math.Max(NewValue, m_decMinimum), m_decMaximum);
-			this.Value = NewValue;
+			m_decValue = NewValue;
+			_ApplyValue(true);
 
 		}
 

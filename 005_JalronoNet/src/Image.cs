@@ -115,6 +115,8 @@ namespace Jalrono.Net
                 xmlReader.MoveToContent();
                 byte[] b = System.Convert.FromBase64String(xmlReader.ReadElementContentAsString());
                 xmlReader.MoveToContent();
+                xmlReader.Skip();   // CompressionRatio
+                xmlReader.MoveToContent();
                 this.Create(width, height, ePixelType, eDataType);
                 int iColumnBytes = this.GetBytesPerPixel() * this.Height;
                 int length = this.Width * iColumnBytes;

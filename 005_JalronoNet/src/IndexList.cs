@@ -79,6 +79,8 @@ namespace Jalrono.Net
                 {
                     string[] asMinusSeparated = sCommaPart.Split('-');
                     if (asMinusSeparated.Length != 2)
+                        return ParseResult.InvalidRangeFormat;
+                    if (asMinusSeparated[0].Length == 0 || asMinusSeparated[1].Length == 0)
                         return ParseResult.UnfinishedRange;
 
                     uint uA;

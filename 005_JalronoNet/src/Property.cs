@@ -88,6 +88,7 @@ namespace Jalrono.Net
                     {
                         xActivated(this);
                     }
+                    this.raise_OnPropertyChanged(this);
                 }
                 else
                 {
@@ -99,6 +100,7 @@ namespace Jalrono.Net
                         {
                             xDeactivated(this);
                         }
+                        this.raise_OnPropertyChanged(this);
                     }
                 }
             }

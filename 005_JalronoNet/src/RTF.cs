@@ -132,7 +132,7 @@ namespace Jalrono.Net
                     }
                     else
                     {
-                        sbRet.Append(@"\u" + System.Convert.ToUInt32(c) + "?");
+                        sbRet.Append(@"\u" + (short)c + "?");
                     }
                     iIndex++;
                 }

@@ -110,8 +110,10 @@ namespace Jalrono.Net
 					asRangeList = asIndexText[iIndex].Split( new char[] {'-'} );
 					if( asRangeList.Length != 2 )
 					{
-						return ParseResult.UnfinishedRange;		// asRangeList element must consists of [%d,-,%d]	 
+						return ParseResult.InvalidRangeFormat;		// asRangeList element must consists of [%d,-,%d]	 
 					} 
+					if( asRangeList[0].Length == 0 || asRangeList[1].Length == 0 )
+						return ParseResult.UnfinishedRange;
 
 					if( !uint.TryParse( asRangeList[0], out uLowValue ) )
 						return ParseResult.InvalidRangeFormat;

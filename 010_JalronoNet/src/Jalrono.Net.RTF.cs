@@ -142,7 +142,7 @@ namespace Jalrono.Net
 				}
 				else
 				{
-					xBuilder.Append("\\u" + System.Convert.ToUInt32(cChar) + "?");
+					xBuilder.Append("\\u" + (short)cChar + "?");
 				}
 			}
 			return xBuilder.ToString();

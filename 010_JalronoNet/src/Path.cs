@@ -11,7 +11,7 @@ namespace Jalrono.Net
         #region Methods
         /// <summary>
         /// Normalizes a path, by making it absolute, converting str. delimiters to backslash, 
-        /// and removing any trailing delimiters.
+        /// and removing a trailing delimiter (a drive root such as C:\ keeps its own).
         /// </summary>
         /// <param name="sPath">pathname</param>
         /// <returns>normalized pathname</returns>
@@ -20,7 +20,7 @@ namespace Jalrono.Net
             if (String.IsNullOrEmpty(sPath)) return "";
 
             sPath = sPath.Replace("/", "\\");
-            if (sPath.LastIndexOf("\\") == sPath.Length - 1)
+            if (sPath.LastIndexOf("\\") == sPath.Length - 1 && !sPath.EndsWith(":\\"))
                 sPath = sPath.Substring(0, sPath.Length - 1);
 
             return (new DirectoryInfo(sPath).FullName);

@@ -65,6 +65,7 @@ namespace Jalrono.Net
 
                     if (OnPropertyActivated != null)
                         OnPropertyActivated(this);
+                    raise_OnPropertyChanged(this);
                     return;
                 }
 
@@ -74,6 +75,7 @@ namespace Jalrono.Net
 
                     if (OnPropertyDeactivated != null)
                         OnPropertyDeactivated(this);
+                    raise_OnPropertyChanged(this);
                     return;
                 }
             }

@@ -449,9 +449,12 @@ namespace Jalrono.Net
 			decimal decDivisor;
 
 			tValue = base.MakeValid(decValue);
-			decDivisor = decimal.One / m_decStep;
-			decFactor = decimal.One / m_decStep;
-			return (System.Math.Round(tValue * decFactor) / decDivisor);
+			decDivisor = m_decStep;
+			decFactor = System.Math.Round(tValue / decDivisor);
+			// a limit off the step grid can round past it: one step back towards the value
+			if (!base.IsValid(decFactor * decDivisor))
+				decFactor -= System.Math.Sign((decFactor * decDivisor - tValue) / decDivisor);
+			return (decFactor * decDivisor);
 		}
 
 		override public IValueConstraint<decimal> Copy()

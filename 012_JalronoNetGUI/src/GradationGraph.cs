@@ -77,6 +77,7 @@ namespace Jalrono.Net.GUI
 		private void InternalDispose()
 		{
             ReleaseBrushes();
+            m_xTooltip.Dispose();
         }
         #endregion Construction & Destruction
 
@@ -307,6 +308,7 @@ namespace Jalrono.Net.GUI
 			PointF[] cPoints = GradationPoints;
             _UpdateSizeParameters();
 			GradationPoints = cPoints;
+			base.OnResize(e);
 		}
 
 		/// <summary>

@@ -135,7 +135,8 @@ class CardInfo
     {
         // A pair counts as changed when its two values are unequal by !=; for IPAddress and the
         // filter list that compares the objects held, so a setter given a new object counts as a
-        // change. One changed pair writes address, filters and frame size together.
+        // change. One changed pair writes filters and frame size together, and the address as
+        // below.
         if (m_3NicIP.currValue != m_3NicIP.newValue
             || m_3NicSub.currValue != m_3NicSub.newValue
             || m_3NicGate.currValue != m_3NicGate.newValue
@@ -148,7 +149,17 @@ class CardInfo
             {
                 m_3NicGate.newValue = new IPAddress(0);
             }
-            m_NIC.SetIpAddress(m_3NicIP.newValue, m_3NicSub.newValue, m_3NicGate.newValue);
+            // A card to be on DHCP is switched to it, or keeps it while its address is unedited;
+            // otherwise the pending address is written as a static one.
+            if (m_3bIsDHCP.newValue && !m_3bIsDHCP.currValue)
+            {
+                m_NIC.SetDhcp();
+            }
+            else if (!m_3bIsDHCP.newValue || !Equals(m_3NicIP.newValue, m_3NicIP.currValue)
+                || !Equals(m_3NicSub.newValue, m_3NicSub.currValue) || !Equals(m_3NicGate.newValue, m_3NicGate.currValue))
+            {
+                m_NIC.SetIpAddress(m_3NicIP.newValue, m_3NicSub.newValue, m_3NicGate.newValue);
+            }
 
             // Only the first pending filter is used, and it is activated exclusively. An empty
             // pending list, or one that starts with null, instead turns off every filter active at

@@ -114,6 +114,7 @@ namespace Tests.CoreUI
 		public void TypedValueIsParsedAndClamped()
 		{
 			slider.Min = 0; slider.Max = 100; slider.Unit = "mm"; slider.Value = 50;
+			changed = 0;
 
 			TypeValue("12,5 mm");
 			Assert.Equal(12.5m, slider.Value);
@@ -124,6 +125,7 @@ namespace Tests.CoreUI
 
 			TypeValue("abc");
 			Assert.Equal(100m, slider.Value);
+			Assert.Equal(2, changed);   // each typed value reaches the subscribers; unreadable text changes nothing
 		}
 
 		[Fact]

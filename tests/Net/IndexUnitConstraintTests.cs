@@ -23,8 +23,8 @@ namespace Tests.Net
 		[Theory]
 		[InlineData("9-5", R.InvertedRange)]
 		[InlineData("4-4", R.ZeroRange)]
-		[InlineData("1-2-3", R.UnfinishedRange)]
-		[InlineData("1-", R.InvalidRangeFormat)]
+		[InlineData("1-2-3", R.InvalidRangeFormat)]
+		[InlineData("1-", R.UnfinishedRange)]
 		[InlineData("1,x", R.NotANumber)]
 		[InlineData("3,11", R.OutOfRange)]
 		[InlineData("2-11", R.OutOfRange)]
@@ -81,6 +81,10 @@ namespace Tests.Net
 			Assert.Contains("greater than its maximum '10'", xC.GetReport(12m));
 			Assert.Equal(10m, xC.MakeValid(12m));
 			Assert.Equal(2.5m, xC.MakeValid(2.4m));
+			// a step with an inexact reciprocal, and a maximum off the step grid
+			DecimalRangeStepConstraint xThree = new DecimalRangeStepConstraint(0m, 10m, 3m);
+			Assert.True(xThree.IsValid(xThree.MakeValid(10m)));
+			Assert.Equal(8m, new DecimalRangeStepConstraint(0m, 11m, 4m).MakeValid(11m));
 			Assert.Equal(0m, new DecimalRangeConstraint(0m, 10m).MakeValid(-3m));
 		}
 

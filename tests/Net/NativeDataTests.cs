@@ -36,7 +36,7 @@ namespace Tests.Net
 			xProp.Active = true;
 			xProp.Active = true;
 			xProp.Active = false;
-			Assert.Equal("changed:12;on;off;", sLog);
+			Assert.Equal("changed:12;on;changed:12;off;changed:12;", sLog);
 			Assert.Equal(typeof(int), xProp.GetValueType());
 			Assert.Equal("12", xProp.ToString());
 		}

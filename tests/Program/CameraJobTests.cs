@@ -157,6 +157,16 @@ namespace Tests.Program
 			{
 				using (Form1 f = Started())
 				{
+					// No camera selected: the click ends the wait view after its message box.
+					f.Tree().Select(f.Tree().Nodes[0]);
+					using (Timer xCloser = new Timer { Interval = 100 })
+					{
+						xCloser.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList().ForEach(x => x.Close());
+						xCloser.Start();
+						f.Call("But_Auto_Click", null, EventArgs.Empty);
+					}
+					Assert.True(f.Get<Button>("but_Refresh").Enabled);
+
 					// A valid camera: the click only ends the wait view.
 					f.Tree().Select(f.Tree().Camera(InMac));
 					f.Call("But_Auto_Click", null, EventArgs.Empty);
@@ -197,6 +207,15 @@ namespace Tests.Program
 					WorkerArgs args = TestAcq(f, (CamInfo)f.Tree().Camera(InMac).Tag);
 					Assert.False(args.bErrorWithString, args.sError);
 					Assert.True(args.bAcqSuccess);
+
+					// A capturing camera cannot change its video mode: the failed test stops and closes it.
+					CamInfo xIn = (CamInfo)f.Tree().Camera(InMac).Tag;
+					xIn.Handle.Open();
+					xIn.Handle.StartCapture();
+					args = TestAcq(f, xIn);
+					Assert.StartsWith("Exception setting video mode: ", args.sError);
+					Assert.Equal(0, xIn.Handle.GetProperty(EProperty.IsCapturing));
+					Assert.Equal(0, xIn.Handle.GetProperty(EProperty.IsOpen));
 
 					args = TestAcq(f, (CamInfo)f.Tree().Camera(OutMac).Tag);
 					Assert.False(args.bErrorWithString, args.sError);

@@ -63,6 +63,14 @@ namespace Tests.Program
 					Assert.Equal("9014 Bytes", f.Get<ComboBox>("comboBox_Jumbo").SelectedItem);
 					xFilters = f.Get<CheckedListBox>("rxCheckedListBox_FilterDriver");
 					Assert.Equal(new[] { 1 }, xFilters.CheckedIndices.Cast<int>());
+
+					// No size selected, as for a card whose frame size is not listed: it stays.
+					f.Get<ComboBox>("comboBox_Jumbo").SelectedIndex = -1;
+					xCard = (CardInfo)xNew.Tag;
+					f.Call("_UpdateCardFromUI", xCard);
+					args = f.Apply(new WorkerArgs { sMac = xCard.Mac, cardInfo = xCard, camInfo = null });
+					Assert.False(args.bErrorWithString, args.sError);
+					Assert.Equal("9014 Bytes", xCard.CurrFramesize);
 				}
 			});
 		}

@@ -231,6 +231,15 @@ namespace Jalrono.Net.Network
         }
 
         /// <summary>
+        /// Lets the card get its address from DHCP, through netsh
+        /// </summary>
+        public void SetDhcp()
+        {
+            _Netsh("interface ipv4 set address name=\"" + m_xNI.Name + "\" source=dhcp");
+            _Refresh();
+        }
+
+        /// <summary>
         /// True when both addresses lie in the same subnet under both masks
         /// </summary>
         public static bool IsConfigValid(IPAddress ip1, IPAddress mask1, IPAddress ip2, IPAddress mask2)

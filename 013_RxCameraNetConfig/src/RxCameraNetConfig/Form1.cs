@@ -513,7 +513,8 @@ namespace RxCameraNetConfig
 
 		private void But_Auto_Click(object sender, EventArgs e)
 		{
-			// The wait view is shown before the checks, and the valid-camera branch undoes it.
+			// The wait view is shown before the checks, and the no-camera and valid-camera branches
+			// undo it.
 			_WaitUI();
 			WorkerArgs args;
 			// Check if something is selected first!
@@ -528,6 +529,7 @@ namespace RxCameraNetConfig
 			{
 				MessageBox.Show("Please select a Camera", "No target for auto configuration",
 					MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				_UnWaitUI();
 			}
 			else
 			{
@@ -962,7 +964,8 @@ namespace RxCameraNetConfig
 		/// <summary>
 		/// Opens the camera and grabs one frame: initialize if needed, open, set the VMReg property
 		/// to 1, start capture, get an image prototype, capture, then stop and close. Each failing
-		/// step stores its exception text in sError, sets bErrorWithString and returns at once.
+		/// step stores its exception text in sError and sets bErrorWithString; after the open, it
+		/// stops and closes what was started. Only a failing capture goes on to the shutdown.
 		/// </summary>
 		private void backgroundWorker_TestAcq_DoWork(object sender, DoWorkEventArgs e)
 		{
@@ -1002,6 +1005,7 @@ namespace RxCameraNetConfig
 			{
 				args.sError = "Exception setting video mode: " + exe.ToString();
 				args.bErrorWithString = true;
+				camInfo.Handle.Close();
 				e.Result = args;
 				return;
 			}
@@ -1012,6 +1016,7 @@ namespace RxCameraNetConfig
 			{
 				args.sError = "Exception starting capture: " + exe.ToString();
 				args.bErrorWithString = true;
+				camInfo.Handle.Close();
 				e.Result = args;
 				return;
 			}
@@ -1021,15 +1026,26 @@ namespace RxCameraNetConfig
 				{
 					args.sError = "Exception getting image prototype: " + exe.ToString();
 					args.bErrorWithString = true;
+					camInfo.Handle.StopCapture();
+					camInfo.Handle.Close();
 					e.Result = args;
 					return;
 				}
 			
-			// One capture decides the result; a false return is reported to the user as a timeout.
-			if(camInfo.Handle.DoCapture(image, ref timestamp, ref seqNum))
-				args.bAcqSuccess = true;
-			else
-				args.bAcqSuccess = false;
+			// One capture decides the result; a false return is reported to the user as a timeout,
+			// an exception as an error.
+			try
+			{
+				if(camInfo.Handle.DoCapture(image, ref timestamp, ref seqNum))
+					args.bAcqSuccess = true;
+				else
+					args.bAcqSuccess = false;
+			}
+			catch (Exception exe)
+			{
+				args.sError = "Exception capturing: " + exe.ToString();
+				args.bErrorWithString = true;
+			}
 			// Clean shutdown
 			camInfo.Handle.StopCapture();
 			// Shutdown reverses the start order: capture stops before the camera closes.
@@ -1497,7 +1513,8 @@ namespace RxCameraNetConfig
 			card.ActiveFilters = activeFds;
 
 			// Framesize
-			card.CurrFramesize = comboBox_Jumbo.SelectedItem.ToString();
+			// No selected size (the card's size is not listed) leaves the frame size as it is.
+			card.CurrFramesize = comboBox_Jumbo.SelectedItem as string;
 		}
 
 		/// <summary>

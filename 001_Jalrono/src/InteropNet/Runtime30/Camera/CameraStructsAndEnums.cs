@@ -106,7 +106,7 @@ namespace Jalrono.InteropNet.Runtime30.Camera
         , HasIPConfig       = 0x00130000              //!< bool
 
         /// <summary> Configure trigger mode</summary>
-        , ExternalTriggerMode = HasIPConfig                 //!< Bool
+        , ExternalTriggerMode = HasIPConfig + 1             //!< Bool
         /// <summary> Video mode register </summary>
         , VMReg             = 0x00140000              //!< Int
         /// <summary> The names the light field engine gives the properties it reads as version strings </summary>

@@ -86,6 +86,9 @@ namespace Jalrono.ApiLF.Net
             if (bDisposing)
             {
                 End();
+                // The window resets the event as it closes, so it is released after that thread.
+                if (m_xThread == null || !m_xThread.IsAlive)
+                    m_evInitDone.Close();
             }
         }
 
