@@ -2,7 +2,7 @@
  * STAND-IN for the native light field engine (the native half of Jalrono.ApiLF.Net: CRxLibLF,
  * CImageManager, CProjectionManager, its strings, containers and projections), written from the
  * calls the managed Module1 code makes; built into libLFEngine.so. Layouts follow
- * 007_Jalrono/src/Jalrono/ApiLF/EngineTypes.cs. The engine's strings and containers are owned
+ * Jalrono.ApiLF.Net/src/Jalrono/ApiLF/EngineTypes.cs. The engine's strings and containers are owned
  * buffers (pointer, byte count); the projection maps millimetres on the sensor to the spaces.
  */
 #include <stdlib.h>
