@@ -1,6 +1,6 @@
-// Tests of the light field API's managed half (007 with 008): the log window, the callbacks the
+// Tests of the light field API's managed half (Jalrono.ApiLF.Net): the log window, the callbacks the
 // native engine makes (on the engine stand-in stubs/LFEngine and the camera stand-in), and the
-// camera calibration system of 009 on databases the tests write.
+// camera calibration system of Jalrono.Camera.Net on databases the tests write.
 extern alias ApiLF;
 
 using System;

@@ -1,5 +1,5 @@
-// Jalrono.Net.GUI (011) and Jalrono.Net.GUI.Gradation (012): each control created on a shown form,
-// set, driven through its own events, read back. 011 is referenced under the alias "Gui" and 012
+// Jalrono.Net.GUI and Jalrono.Net.GUI.Gradation: each control created on a shown form, set, driven
+// through its own events, read back. The first is referenced under the alias "Gui" and the second
 // under "Gradation" (both hold a Jalrono.Net.GUI.GradationGraph).
 extern alias Gui;
 extern alias Gradation;

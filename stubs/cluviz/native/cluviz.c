@@ -1,4 +1,4 @@
-/* Stand-in for the native CLUViz visualisation engine that CLUViz.Net (003) hosts through
+/* Stand-in for the native CLUViz visualisation engine that CLUViz.Net hosts through
  * CLUViz.Net.NativeMethods. It is not a renderer: it keeps the engine's running state, its views
  * (position, size, key state, mouse state, a pan offset), the script each view loads at start with
  * the script's text output, and the vertex buffers view tools write into. Mouse events are turned
