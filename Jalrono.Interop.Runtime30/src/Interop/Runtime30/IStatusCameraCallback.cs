@@ -8,6 +8,6 @@ namespace Jalrono.Interop.Runtime30
     [DebugInfoInPDB, StructLayout(LayoutKind.Sequential, Size=8), NativeCppClass, CLSCompliant(false), MiscellaneousBits(0x40)]
     public struct IStatusCameraCallback
     {
-        private long gu;
+        private long opaque;
     }
 }

@@ -8,18 +8,18 @@ namespace Jalrono.Interop.Runtime30.Camera
     [DebugInfoInPDB, MiscellaneousBits(0x40), StructLayout(LayoutKind.Sequential, Size=8), CLSCompliant(false), NativeCppClass]
     public struct INativeDeviceControl
     {
-        private long gw;
+        private long opaque;
     }
 
     [MiscellaneousBits(0x40), NativeCppClass, DebugInfoInPDB, StructLayout(LayoutKind.Sequential, Size=8), CLSCompliant(false)]
     public struct INativeDeviceDo
     {
-        private long gv;
+        private long opaque;
     }
 
     [MiscellaneousBits(0x40), StructLayout(LayoutKind.Sequential, Size=8), DebugInfoInPDB, NativeCppClass, CLSCompliant(false)]
     public struct INativeDeviceImageCallback
     {
-        private long gx;
+        private long opaque;
     }
 }
