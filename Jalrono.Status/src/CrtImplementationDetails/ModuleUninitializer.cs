@@ -12,18 +12,18 @@ namespace CrtImplementationDetails
 		[SecuritySafeCritical]
 		internal void AddHandler(EventHandler handler)
 		{
-			bool flag = false;
+			bool lockTaken = false;
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try
 			{
 				RuntimeHelpers.PrepareConstrainedRegions();
-				Monitor.Enter(ModuleUninitializer.@lock, ref flag);
+				Monitor.Enter(ModuleUninitializer.@lock, ref lockTaken);
 				RuntimeHelpers.PrepareDelegate(handler);
 				this.Push(handler);
 			}
 			finally
 			{
-				if (flag)
+				if (lockTaken)
 				{
 					Monitor.Exit(ModuleUninitializer.@lock);
 				}
@@ -40,20 +40,20 @@ namespace CrtImplementationDetails
 		[SecuritySafeCritical]
 		private ModuleUninitializer()
 		{
-			EventHandler value = new EventHandler(this.SingletonDomainUnload);
-			AppDomain.CurrentDomain.DomainUnload += value;
-			AppDomain.CurrentDomain.ProcessExit += value;
+			EventHandler handler = new EventHandler(this.SingletonDomainUnload);
+			AppDomain.CurrentDomain.DomainUnload += handler;
+			AppDomain.CurrentDomain.ProcessExit += handler;
 		}
 		[PrePrepareMethod]
 		[SecurityCritical]
 		private void SingletonDomainUnload(object source, EventArgs arguments)
 		{
-			bool flag = false;
+			bool lockTaken = false;
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try
 			{
 				RuntimeHelpers.PrepareConstrainedRegions();
-				Monitor.Enter(ModuleUninitializer.@lock, ref flag);
+				Monitor.Enter(ModuleUninitializer.@lock, ref lockTaken);
 				IEnumerator enumerator = this.GetEnumerator();
 				try
 				{
@@ -73,7 +73,7 @@ namespace CrtImplementationDetails
 			}
 			finally
 			{
-				if (flag)
+				if (lockTaken)
 				{
 					Monitor.Exit(ModuleUninitializer.@lock);
 				}
