@@ -54,21 +54,9 @@ namespace CrtImplementationDetails
 			{
 				RuntimeHelpers.PrepareConstrainedRegions();
 				Monitor.Enter(ModuleUninitializer.@lock, ref lockTaken);
-				IEnumerator enumerator = this.GetEnumerator();
-				try
+				foreach (EventHandler handler in this)
 				{
-					while (enumerator.MoveNext())
-					{
-						((EventHandler)enumerator.Current)(source, arguments);
-					}
-				}
-				finally
-				{
-					IDisposable disposable = enumerator as IDisposable;
-					if (disposable != null)
-					{
-						disposable.Dispose();
-					}
+					handler(source, arguments);
 				}
 			}
 			finally
