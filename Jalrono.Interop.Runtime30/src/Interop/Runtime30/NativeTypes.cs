@@ -1,6 +1,6 @@
 /*
  * Plain blittable forms of the native value types the managed assemblies pass by pointer
- * (they lived in the native half of the original mixed assemblies). Each holds only the data
+ * (the native half of the mixed assemblies defines them). Each holds only the data
  * its callers read or write.
  */
 using System;
