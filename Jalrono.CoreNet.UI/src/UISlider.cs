@@ -181,21 +181,21 @@ namespace Jalrono.CoreNet.UI
 		[Category("RxEvent"), Description("Occurs when the slider moves.")]
 		public virtual event System.EventHandler ValueChanged;
 
-		protected virtual void raise_ValueChanged(object value0, System.EventArgs value1)
+		protected virtual void raise_ValueChanged(object sender, System.EventArgs args)
 		{
 			System.EventHandler e = ValueChanged;
 			if (e != null)
-				e.Invoke(value0, value1);
+				e.Invoke(sender, args);
 		}
 
 		[Category("RxEvent"), Description("Occurs when the user releases the slider with a changed value.")]    
 		public event EventHandler ValueCompletely;
 
-		protected void raise_ValueCompletely(object value0, System.EventArgs value1)
+		protected void raise_ValueCompletely(object sender, System.EventArgs args)
 		{
 			System.EventHandler e = ValueCompletely;
 			if (e != null)
-				e.Invoke(value0, value1);
+				e.Invoke(sender, args);
 		}
 
 		#region IValueConstraint<decimal> Members
@@ -203,11 +203,11 @@ namespace Jalrono.CoreNet.UI
 		[Category("RxEvent"), Description("Occurs when minimum, maximum or step size change.")]
 		public virtual event EventHandler ConstraintsChanged;
 
-		protected virtual void raise_ConstraintsChanged(object value0, System.EventArgs value1)
+		protected virtual void raise_ConstraintsChanged(object sender, System.EventArgs args)
 		{
 			System.EventHandler e = ConstraintsChanged;
 			if (e != null)
-				e.Invoke(value0, value1);
+				e.Invoke(sender, args);
 		}
 
 		public virtual bool IsValid(decimal decValue)
@@ -528,11 +528,11 @@ namespace Jalrono.CoreNet.UI
 		#endregion
 
 
-		protected string raise_ValueToString(double value0)
+		protected string raise_ValueToString(double dValue)
 		{
 			ValueToStringHandler e = m_xValueToString;
 			if (e != null)
-				return e.Invoke(value0);
+				return e.Invoke(dValue);
 
 			return null;
 		}
