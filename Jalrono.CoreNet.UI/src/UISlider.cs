@@ -399,7 +399,7 @@ namespace Jalrono.CoreNet.UI
 			{
 				int xMousePosition = Control.MousePosition.X- m_xStartXScreen + m_iStartSliderLeft;
 
-				if ((uint)(xMousePosition + 100) <= 280)
+				if (xMousePosition >= -100 && xMousePosition <= 180)
 				{
 					if (xMousePosition > 0)
 					{
