@@ -39,24 +39,24 @@ namespace Jalrono.CoreNet.UI
 
         static RxGUIStatic()
 		{
-            LinearGradientBrush m3 = new LinearGradientBrush(new Point(0, 0), new Point(62, 0), Color.LightSkyBlue, Color.SteelBlue);
-            LinearGradientBrush m4 = new LinearGradientBrush(new Point(0, 0), new Point(62, 0), Color.LightGray, Color.LightSkyBlue);
-			m3.WrapMode = WrapMode.TileFlipX;
-			m4.WrapMode = WrapMode.TileFlipX;
-			Pen g3 = new Pen(m3,1.0f);
-			Pen g4 = new Pen(m4,1.0f);
+            LinearGradientBrush brushHighlight = new LinearGradientBrush(new Point(0, 0), new Point(62, 0), Color.LightSkyBlue, Color.SteelBlue);
+            LinearGradientBrush brushGray = new LinearGradientBrush(new Point(0, 0), new Point(62, 0), Color.LightGray, Color.LightSkyBlue);
+			brushHighlight.WrapMode = WrapMode.TileFlipX;
+			brushGray.WrapMode = WrapMode.TileFlipX;
+			Pen penHighlight = new Pen(brushHighlight,1.0f);
+			Pen penGray = new Pen(brushGray,1.0f);
 
-			m3.Dispose();
-			m4.Dispose();
+			brushHighlight.Dispose();
+			brushGray.Dispose();
 
 			sm_refGraphicOver.SmoothingMode = SmoothingMode.HighQuality ;
-			sm_refGraphicOver.DrawLine(g3,0,5,123,5);
+			sm_refGraphicOver.DrawLine(penHighlight,0,5,123,5);
 
 			sm_refGraphicNorm.SmoothingMode = SmoothingMode.HighQuality ;
 			sm_refGraphicNorm.DrawLine(RxPens.MenuLine,0,5,123,5);
 
-			g3.Dispose();
-			g4.Dispose();
+			penHighlight.Dispose();
+			penGray.Dispose();
 			
 			//--- Button --------------------------------------------------
 			sm_gSliderButtonLeftNormal.SmoothingMode = SmoothingMode.HighQuality ;
