@@ -138,8 +138,7 @@ namespace CLUViz.Net
 
 		public void Start()
 		{
-			string empty = string.Empty;
-			Start(empty, empty);
+			Start(string.Empty, string.Empty);
 		}
 
 		public string ScriptPath
@@ -197,12 +196,11 @@ namespace CLUViz.Net
 
 		public View()
 		{
-			Mutex mutex = new Mutex(true);
-			m_Lock = mutex;
+			m_Lock = new Mutex(true);
 			m_iAccessTimeout = 1000;
 			m_sLastError = "";
 			m_iHandle = 0;
-			mutex.ReleaseMutex();
+			m_Lock.ReleaseMutex();
 		}
 
 		private void FinalizeView()
@@ -318,16 +316,15 @@ namespace CLUViz.Net
 
 		public override string ToString()
 		{
-			string text = ", ";
-			return "Pickable: " + bIsScenePickable + text
-				+ "LeftButton: " + bIsLeftButtonDown + text
-				+ "RightButton: " + bIsRightButtonDown + text
-				+ "Ctrl: " + bIsCtrlDown + text
-				+ "Shift: " + bIsShiftDown + text
+			return "Pickable: " + bIsScenePickable + ", "
+				+ "LeftButton: " + bIsLeftButtonDown + ", "
+				+ "RightButton: " + bIsRightButtonDown + ", "
+				+ "Ctrl: " + bIsCtrlDown + ", "
+				+ "Shift: " + bIsShiftDown + ", "
 				+ "Alt: " + bIsAltDown + "\n"
 				+ "MouseEventType: " + eMouseEventType.ToString() + ", "
 				+ "eMouseEventButton: " + eMouseEventButton.ToString() + "\n"
-				+ "Drag Start: " + vMouseDragLocalStart + text
+				+ "Drag Start: " + vMouseDragLocalStart + ", "
 				+ "Drag Current: " + vMouseDragLocal;
 		}
 	}
@@ -427,13 +424,9 @@ namespace CLUViz.Net
 		}
 
 		[SpecialName]
-		protected void raise_ViewMouseEvent(SMouseEventData value0)
+		protected void raise_ViewMouseEvent(SMouseEventData xData)
 		{
-			ViewMouseEventHandler viewMouseEventHandler = m_xViewMouseEvent;
-			if (viewMouseEventHandler != null)
-			{
-				viewMouseEventHandler(value0);
-			}
+			m_xViewMouseEvent?.Invoke(xData);
 		}
 
 		public void ClearScript()
@@ -443,8 +436,8 @@ namespace CLUViz.Net
 
 		public string GetScriptOutput()
 		{
-			bool bFlag = false;
-			return GetScriptOutput(ref bFlag);
+			bool bIsError = false;
+			return GetScriptOutput(ref bIsError);
 		}
 
 		protected override CreateParams CreateParams
@@ -459,11 +452,7 @@ namespace CLUViz.Net
 
 		private void ReleaseControl()
 		{
-			Container container = components;
-			if (container != null)
-			{
-				((IDisposable)container).Dispose();
-			}
+			components?.Dispose();
 			if (!m_bIsDisposed)
 			{
 				OnDestroy();
@@ -663,15 +652,11 @@ namespace CLUViz.Net
 		{
 			if (m.Msg == 15)
 			{
-				Rectangle clientRectangle = ClientRectangle;
-				IntPtr handle = Handle;
-				OnPaint(new PaintEventArgs(Graphics.FromHwnd(handle), clientRectangle));
+				OnPaint(new PaintEventArgs(Graphics.FromHwnd(Handle), ClientRectangle));
 			}
 			else if (m.Msg == 20)
 			{
-				IntPtr handle = Handle;
-				Rectangle clientRectangle = ClientRectangle;
-				OnPaintBackground(new PaintEventArgs(Graphics.FromHwnd(handle), clientRectangle));
+				OnPaintBackground(new PaintEventArgs(Graphics.FromHwnd(Handle), ClientRectangle));
 			}
 			base.WndProc(ref m);
 		}
