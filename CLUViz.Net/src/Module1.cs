@@ -963,36 +963,12 @@ namespace CLUViz.Net
 		public View3dTool(ViewCtrl xViewCtrl)
 			: base(xViewCtrl)
 		{
-			bool flag = false;
-			try
-			{
-				UnitFactor = 0.02;
-				flag = true;
-			}
-			finally
-			{
-				if (!flag)
-				{
-					base.Dispose(true);
-				}
-			}
+			UnitFactor = 0.02;
 		}
 
 		public View3dTool()
 		{
-			bool flag = false;
-			try
-			{
-				UnitFactor = 0.02;
-				flag = true;
-			}
-			finally
-			{
-				if (!flag)
-				{
-					base.Dispose(true);
-				}
-			}
+			UnitFactor = 0.02;
 		}
 
 		public double UnitsPerMM
@@ -1033,36 +1009,12 @@ namespace CLUViz.Net
 		public ViewImageDepth3dTool(ViewCtrl xViewCtrl)
 			: base(xViewCtrl)
 		{
-			bool flag = false;
-			try
-			{
-				UnitFactor = 0.02;
-				flag = true;
-			}
-			finally
-			{
-				if (!flag)
-				{
-					base.Dispose(true);
-				}
-			}
+			UnitFactor = 0.02;
 		}
 
 		public ViewImageDepth3dTool()
 		{
-			bool flag = false;
-			try
-			{
-				UnitFactor = 0.02;
-				flag = true;
-			}
-			finally
-			{
-				if (!flag)
-				{
-					base.Dispose(true);
-				}
-			}
+			UnitFactor = 0.02;
 		}
 
 		public double UnitsPerMM
