@@ -86,9 +86,9 @@ namespace CLUViz.Net
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool e)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (e)
+			if (disposing)
 			{
 				if (m_bEngineOK)
 				{
@@ -150,9 +150,9 @@ namespace CLUViz.Net
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool e)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (e)
+			if (disposing)
 			{
 				if (m_bEngineOK)
 				{
@@ -236,9 +236,9 @@ namespace CLUViz.Net
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool e)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (e)
+			if (disposing)
 			{
 				if (m_iHandle > 0)
 				{
@@ -676,9 +676,9 @@ namespace CLUViz.Net
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool e)
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (e)
+			if (disposing)
 			{
 				try
 				{
@@ -838,9 +838,9 @@ namespace CLUViz.Net
 			}
 		}
 
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool e)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (e)
+			if (disposing)
 			{
 				DetachTool();
 			}
@@ -921,9 +921,9 @@ namespace Jalrono.Net
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool e)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (e)
+			if (disposing)
 			{
 				if (m_hDelegate.IsAllocated)
 				{
@@ -989,16 +989,9 @@ namespace CLUViz.Net
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool e)
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (e)
-			{
-				base.Dispose(true);
-			}
-			else
-			{
-				base.Dispose(false);
-			}
+			base.Dispose(disposing);
 		}
 	}
 }
@@ -1039,16 +1032,9 @@ namespace CLUViz.Net
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool e)
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (e)
-			{
-				base.Dispose(true);
-			}
-			else
-			{
-				base.Dispose(false);
-			}
+			base.Dispose(disposing);
 		}
 	}
 }
@@ -1066,16 +1052,9 @@ namespace CLUViz.Net
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool e)
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (e)
-			{
-				base.Dispose(true);
-			}
-			else
-			{
-				base.Dispose(false);
-			}
+			base.Dispose(disposing);
 		}
 	}
 }
