@@ -197,7 +197,7 @@ namespace Jalrono.Net
         private PropertyEventHandler m_xPropertyChanged;
         public event PropertyEventHandler OnPropertyChanged { add { m_xPropertyChanged = (PropertyEventHandler)System.Delegate.Combine(m_xPropertyChanged, value); } remove { m_xPropertyChanged = (PropertyEventHandler)System.Delegate.Remove(m_xPropertyChanged, value); } }
         [System.Runtime.CompilerServices.SpecialName()]
-        protected void raise_OnPropertyChanged(Property value0) { PropertyEventHandler t = m_xPropertyChanged; if (t != null) { t(value0); } }
+        protected void raise_OnPropertyChanged(Property xProperty) { PropertyEventHandler t = m_xPropertyChanged; if (t != null) { t(xProperty); } }
 
         /// <summary>
         /// Fires ONLY when this Property is Marked to change its
@@ -206,7 +206,7 @@ namespace Jalrono.Net
         private PropertyEventHandler m_xPropertyActivated;
         public event PropertyEventHandler OnPropertyActivated { add { m_xPropertyActivated = (PropertyEventHandler)System.Delegate.Combine(m_xPropertyActivated, value); } remove { m_xPropertyActivated = (PropertyEventHandler)System.Delegate.Remove(m_xPropertyActivated, value); } }
         [System.Runtime.CompilerServices.SpecialName()]
-        protected void raise_OnPropertyActivated(Property value0) { PropertyEventHandler t = m_xPropertyActivated; if (t != null) { t(value0); } }
+        protected void raise_OnPropertyActivated(Property xProperty) { PropertyEventHandler t = m_xPropertyActivated; if (t != null) { t(xProperty); } }
 
         /// <summary>
         /// Fires ONLY when this Property is Marked to change its
@@ -215,7 +215,7 @@ namespace Jalrono.Net
         private PropertyEventHandler m_xPropertyDeactivated;
         public event PropertyEventHandler OnPropertyDeactivated { add { m_xPropertyDeactivated = (PropertyEventHandler)System.Delegate.Combine(m_xPropertyDeactivated, value); } remove { m_xPropertyDeactivated = (PropertyEventHandler)System.Delegate.Remove(m_xPropertyDeactivated, value); } }
         [System.Runtime.CompilerServices.SpecialName()]
-        protected void raise_OnPropertyDeactivated(Property value0) { PropertyEventHandler t = m_xPropertyDeactivated; if (t != null) { t(value0); } }
+        protected void raise_OnPropertyDeactivated(Property xProperty) { PropertyEventHandler t = m_xPropertyDeactivated; if (t != null) { t(xProperty); } }
 
         #endregion
     }

@@ -17,7 +17,7 @@ namespace Jalrono.Net
         private EventHandler m_xConstraintsChanged;
         public virtual event EventHandler ConstraintsChanged { add { m_xConstraintsChanged = (EventHandler)System.Delegate.Combine(m_xConstraintsChanged, value); } remove { m_xConstraintsChanged = (EventHandler)System.Delegate.Remove(m_xConstraintsChanged, value); } }
         [System.Runtime.CompilerServices.SpecialName()]
-        protected virtual void raise_ConstraintsChanged(object value0, EventArgs value1) { EventHandler t = m_xConstraintsChanged; if (t != null) { t(value0, value1); } }
+        protected virtual void raise_ConstraintsChanged(object sender, EventArgs e) { EventHandler t = m_xConstraintsChanged; if (t != null) { t(sender, e); } }
 
         /// <summary>
         /// Overrideable.

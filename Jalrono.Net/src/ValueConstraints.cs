@@ -68,11 +68,11 @@ namespace Jalrono.Net
 			return null;
 		}
 
-		protected virtual void raise_ConstraintsChanged(object value0, EventArgs value1)
+		protected virtual void raise_ConstraintsChanged(object sender, EventArgs e)
 		{
 			EventHandler handler = ConstraintsChanged;
 			if  (handler != null)
-			 handler(value0,value1);
+			 handler(sender, e);
 		}
 
 	}
@@ -266,11 +266,11 @@ namespace Jalrono.Net
 			this.m_xConstraints = valueDefinition.Constraints.Copy();
 		}
 
-		protected virtual void raise_ValueChanged(object value0, EventArgs value1)
+		protected virtual void raise_ValueChanged(object sender, EventArgs e)
 		{
 			EventHandler handler = ValueChanged;
 			if  (handler != null)
-			 handler(value0,value1);
+			 handler(sender, e);
 		}
 
 	}
