@@ -194,11 +194,9 @@ namespace Jalrono.Net
 				return (this.m_tValue);
 			}
 			set {
-				System.ArgumentException argumentException;
 				if  (!this.m_xConstraints.IsValid(value))
 				{
-					argumentException = new ArgumentException("The given value isn't valid with regard to its constraints:\n\n" + this.m_xConstraints.GetReport(value));
-					throw argumentException;
+					throw new ArgumentException("The given value isn't valid with regard to its constraints:\n\n" + this.m_xConstraints.GetReport(value));
 				}
 				if  (!this.m_tValue.Equals(value))
 				{
@@ -350,23 +348,16 @@ namespace Jalrono.Net
 
 		override public string MakeValid(string sValue)
 		{
-			int iIdx;
 			string str = "";
 			if (!string.IsNullOrEmpty(this.m_sAllowedCharacters))
 			{
-				iIdx = 0;
-				if (0 < sValue.Length)
+				for (int iIdx = 0; iIdx < sValue.Length; iIdx++)
 				{
-					do
+					char cChar = sValue[iIdx];
+					if (this.m_sAllowedCharacters.Contains(cChar.ToString()))
 					{
-						char cChar = sValue[iIdx];
-						if (this.m_sAllowedCharacters.Contains(cChar.ToString()))
-						{
-							str = str + cChar;
-						}
-						iIdx = iIdx + 1;
+						str = str + cChar;
 					}
-					while (iIdx < sValue.Length);
 				}
 			}
 			return (str);
@@ -421,8 +412,6 @@ namespace Jalrono.Net
 		public override string GetReport(decimal decValue)
 		{
 			string str;
-			decimal decMax;
-			decimal decMin;
 
 			if  (IsValid(decValue))
 			{
@@ -435,9 +424,7 @@ namespace Jalrono.Net
 			}
 			if  (decValue % this.m_decStep != decimal.Zero)
 			{
-				decMax = base.Max;
-				decMin = base.Min;
-				str = str + "Value '" + decValue.ToString() + "' doesn't match a valid step '" + this.m_decStep.ToString() + "' between minimum '" + decMin.ToString() + "' and maximum '" + decMax.ToString() + "'\n";
+				str = str + "Value '" + decValue.ToString() + "' doesn't match a valid step '" + this.m_decStep.ToString() + "' between minimum '" + base.Min.ToString() + "' and maximum '" + base.Max.ToString() + "'\n";
 			}
 			return (str);
 		}
@@ -459,10 +446,7 @@ namespace Jalrono.Net
 
 		override public IValueConstraint<decimal> Copy()
 		{
-			decimal max;
-
-			max = base.Max;
-			return (new DecimalRangeStepConstraint(base.Min, max, m_decStep));
+			return (new DecimalRangeStepConstraint(base.Min, base.Max, m_decStep));
 		}
 	}
 
