@@ -51,75 +51,62 @@ namespace Jalrono.Net
 
 		public void AppendLine(string sText, Color xColor, int iFontSize)
 		{
-			Tuple<string, Color, int, bool> tuple = new Tuple<string, Color, int, bool>(sText, xColor, iFontSize, false);
-			this.m_lLines.Add(tuple);
+			Tuple<string, Color, int, bool> xLine = new Tuple<string, Color, int, bool>(sText, xColor, iFontSize, false);
+			this.m_lLines.Add(xLine);
 			this.AppendNewLine();
 		}
 
 		public void AppendLine(string sText, Color xColor)
 		{
-			int num = this.m_iDefaultFontsize;
-			Tuple<string, Color, int, bool> item = new Tuple<string, Color, int, bool>(sText, xColor, num, false);
-			this.m_lLines.Add(item);
+			Tuple<string, Color, int, bool> xLine = new Tuple<string, Color, int, bool>(sText, xColor, this.m_iDefaultFontsize, false);
+			this.m_lLines.Add(xLine);
 			this.AppendNewLine();
 		}
 
 		public void AppendLine(string sText, int iFontSize)
 		{
-			Tuple<string, Color, int, bool> item = new Tuple<string, Color, int, bool>(sText, m_xDefaultColor, iFontSize, false);
-			this.m_lLines.Add(item);
+			Tuple<string, Color, int, bool> xLine = new Tuple<string, Color, int, bool>(sText, m_xDefaultColor, iFontSize, false);
+			this.m_lLines.Add(xLine);
 			this.AppendNewLine();
 		}
 
 		public void AppendLine(string sText)
 		{
-			int num;
-			Color color;
-
-			num = this.m_iDefaultFontsize;
-			color = this.m_xDefaultColor;
-			Tuple<string, Color, int, bool> item = new Tuple<string, Color, int, bool>(sText, color, num, false);
-			this.m_lLines.Add(item);
+			Tuple<string, Color, int, bool> xLine = new Tuple<string, Color, int, bool>(sText, this.m_xDefaultColor, this.m_iDefaultFontsize, false);
+			this.m_lLines.Add(xLine);
 			this.AppendNewLine();
 		}
 
 		public void AppendNewLine()
 		{
-			Tuple<string, Color, int, bool> tuple = new Tuple<string, Color, int, bool>("\\par", this.m_xDefaultColor, this.m_iDefaultFontsize, true);
-			this.m_lLines.Add(tuple);
+			Tuple<string, Color, int, bool> xLine = new Tuple<string, Color, int, bool>("\\par", this.m_xDefaultColor, this.m_iDefaultFontsize, true);
+			this.m_lLines.Add(xLine);
 		}
 
 		public override string ToString()
 		{
 			string sText;
 			string sBody;
-			Tuple<string, Color, int, bool> xLine;
 			List<Color> lColors = new List<Color>();
 			lColors.Add(this.m_xDefaultColor);
 			sBody = "";
-			List<Tuple<string, Color, int, bool>>.Enumerator xEnumerator = this.m_lLines.GetEnumerator();
-			if (xEnumerator.MoveNext())
+			foreach (Tuple<string, Color, int, bool> xLine in this.m_lLines)
 			{
-				do
+				Color xColor = xLine.Item2;
+				if (!lColors.Contains(xColor))
 				{
-					xLine = xEnumerator.Current;
-					Color xColor = xLine.Item2;
-					if (!lColors.Contains(xColor))
-					{
-						lColors.Add(xColor);
-					}
-					int iColorIdx = lColors.IndexOf(xColor);
-					if (!xLine.Item4)
-					{
-						sText = RTF._GetRtfUnicodeEscapedString(xLine.Item1);
-					}
-					else
-					{
-						sText = xLine.Item1;
-					}
-					sBody = sBody + "{" + string.Format("\\cf{0}\\fs{1}", iColorIdx, xLine.Item3) + " " + sText + "}";
+					lColors.Add(xColor);
 				}
-				while (xEnumerator.MoveNext());
+				int iColorIdx = lColors.IndexOf(xColor);
+				if (!xLine.Item4)
+				{
+					sText = RTF._GetRtfUnicodeEscapedString(xLine.Item1);
+				}
+				else
+				{
+					sText = xLine.Item1;
+				}
+				sBody = sBody + "{" + string.Format("\\cf{0}\\fs{1}", iColorIdx, xLine.Item3) + " " + sText + "}";
 			}
 			return "{\\rtf1 " + RTF._CreateColorTable(lColors) + sBody + "}";
 		}
@@ -163,16 +150,10 @@ namespace Jalrono.Net
 			string sColorEntry;
 
 			str = "{\\colortbl ";
-			List<Color>.Enumerator enumerator = lColors.GetEnumerator();
-			if (enumerator.MoveNext())
+			foreach (Color xColor in lColors)
 			{
-				do
-				{
-					Color colour = enumerator.Current;
-					sColorEntry = string.Format("\\red{0}\\green{1}\\blue{2}", colour.R, colour.G, colour.B);
-					str = str + sColorEntry + ";";
-				}
-				while (enumerator.MoveNext());
+				sColorEntry = string.Format("\\red{0}\\green{1}\\blue{2}", xColor.R, xColor.G, xColor.B);
+				str = str + sColorEntry + ";";
 			}
 			return str + " }";
 		}
