@@ -11,34 +11,24 @@ namespace Jalrono.Net
 			RegistryKey xKey;
 			RegistryKey xBaseKey;
 			Dictionary<string, object> dicValues;
-			string[] asValueNames;
-			int iIdx;
-			string sValueName;
 
 			dicValues = new Dictionary<string, object>();
 			xBaseKey = Microsoft.Win32.RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, Microsoft.Win32.RegistryView.Registry32);
 			xKey = xBaseKey.OpenSubKey("SOFTWARE\\Dorbemex\\" + sUpgradeCode + "\\" + sShortVersion);
 			try
 			{
-				try
+				if (xKey == null)
 				{
-					if (xKey == null)
-					{
-						return null;
-					}
-					asValueNames = xKey.GetValueNames();
-					iIdx = 0;
-					while (iIdx < asValueNames.Length)
-					{
-						sValueName = asValueNames[iIdx];
-						dicValues.Add(sValueName, xKey.GetValue(sValueName));
-						iIdx = iIdx + 1;
-					}
+					return null;
 				}
-				catch (Exception exception)
+				foreach (string sValueName in xKey.GetValueNames())
 				{
-					throw new Exception("Error reading registry key", exception);
+					dicValues.Add(sValueName, xKey.GetValue(sValueName));
 				}
+			}
+			catch (Exception exception)
+			{
+				throw new Exception("Error reading registry key", exception);
 			}
 			finally
 			{
