@@ -14,16 +14,14 @@ namespace Jalrono.Net
 		public int Count {
 			get {
 				this.m_mutLock.WaitOne();
-				int count;
 				try
 				{
-					count = this.m_lList.Count;
+					return this.m_lList.Count;
 				}
 				finally
 				{
 					this.m_mutLock.ReleaseMutex();
 				}
-				return count;
 			}
 		}
 
@@ -36,58 +34,52 @@ namespace Jalrono.Net
 		[return: MarshalAs(UnmanagedType.U1)]
 		public bool TryAddItem(T item)
 		{
-			bool bAdded;
 			this.m_mutLock.WaitOne();
 			try
 			{
 				if (this.m_lList.Contains(item))
 				{
-					bAdded = false;
+					return false;
 				}
 				else
 				{
 					this.m_lList.Add(item);
-					bAdded = true;
+					return true;
 				}
 			}
 			finally
 			{
 				this.m_mutLock.ReleaseMutex();
 			}
-			return bAdded;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public bool Contains(T item)
 		{
-			bool bContains;
 			this.m_mutLock.WaitOne();
 			try
 			{
-				bContains = this.m_lList.Contains(item);
+				return this.m_lList.Contains(item);
 			}
 			finally
 			{
 				this.m_mutLock.ReleaseMutex();
 			}
-			return bContains;
 		}
 
 		public T[] RemoveAll()
 		{
-			T[] atItems;
 			this.m_mutLock.WaitOne();
 			try
 			{
-				T[] atCopy = this.m_lList.ToArray();
+				T[] atItems = this.m_lList.ToArray();
 				this.m_lList.Clear();
-				atItems = atCopy;
+				return atItems;
 			}
 			finally
 			{
 				this.m_mutLock.ReleaseMutex();
 			}
-			return atItems;
 		}
 	}
 }
