@@ -92,8 +92,7 @@ namespace Jalrono.Net
         ///     </summary>
         public unsafe IntPtr GetIntPtr()
         {
-            IntPtr get_IntPtr = new IntPtr(m_pvData);
-            return get_IntPtr;
+            return new IntPtr(m_pvData);
         }
 
         /// <summary>

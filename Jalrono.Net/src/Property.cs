@@ -14,7 +14,7 @@ namespace Jalrono.Net
 		    m_bReadOnly = bReadOnly;
 		    m_sName = sName;
 		    m_bAvailable = bAvailable;
-            m_oValue = (object)0;
+            m_oValue = 0;
 
             m_pxConstraint = new Jalrono.Net.Constraint.Any();
             m_pxValueMapping = new Identity();
@@ -28,7 +28,7 @@ namespace Jalrono.Net
 		    m_bReadOnly = bReadOnly;
 		    m_sName = sName;
 		    m_bAvailable = bAvailable;
-            m_oValue = (object) 0;
+            m_oValue = 0;
 
             m_pxConstraint = new Jalrono.Net.Constraint.Any();
             m_pxValueMapping = new Identity();

@@ -38,16 +38,13 @@ namespace Jalrono.Net
 
 		public RayCalibExportData()
 		{
-			NumberFormatInfo xNumberFormat;
-
 			this.m_sFilename = "";
 			this.m_xmlDoc = null;
 			this.m_xmlRoot = null;
 			this.m_xmlLT = null;
 			this.m_xmlLTList = null;
-			xNumberFormat = new NumberFormatInfo();
-			this.m_NFI = xNumberFormat;
-			xNumberFormat.NumberDecimalSeparator = ".";
+			this.m_NFI = new NumberFormatInfo();
+			this.m_NFI.NumberDecimalSeparator = ".";
 			this.m_NFI.CurrencyDecimalSeparator = ".";
 		}
 	}

@@ -71,11 +71,9 @@ namespace Jalrono.Net
 		{
 			if (this.bDataOwner)
 			{
-				SStdVertex* pxVertices = this.pxData;
-
-				if (pxVertices != null)
+				if (this.pxData != null)
 				{
-					NativeHeap.Delete((void*)pxVertices);
+					NativeHeap.Delete(this.pxData);
 					this.pxData = null;
 					this.bDataOwner = false;
 				}
@@ -87,11 +85,9 @@ namespace Jalrono.Net
 		{
 			if (this.bDataOwner)
 			{
-				SStdVertex* pxVertices = this.pxData;
-
-				if (pxVertices != null)
+				if (this.pxData != null)
 				{
-					NativeHeap.Delete((void*)pxVertices);
+					NativeHeap.Delete(this.pxData);
 					this.pxData = null;
 					this.bDataOwner = false;
 				}
