@@ -16,8 +16,8 @@ namespace Jalrono.Net
 		    m_bAvailable = bAvailable;
             m_oValue = 0;
 
-            m_pxConstraint = new Jalrono.Net.Constraint.Any();
-            m_pxValueMapping = new Identity();
+            m_xValueConstraint = new Jalrono.Net.Constraint.Any();
+            m_xValueMapping = new Identity();
 
 		    OnPropertyChanged += OnPropChanged;
 	    }
@@ -30,8 +30,8 @@ namespace Jalrono.Net
 		    m_bAvailable = bAvailable;
             m_oValue = 0;
 
-            m_pxConstraint = new Jalrono.Net.Constraint.Any();
-            m_pxValueMapping = new Identity();
+            m_xValueConstraint = new Jalrono.Net.Constraint.Any();
+            m_xValueMapping = new Identity();
 	    }
 
         public Property (string sName, bool bReadOnly, bool bActive)
@@ -42,8 +42,8 @@ namespace Jalrono.Net
 		    m_bAvailable = true;
 		    m_oValue = 0;
 
-            m_pxConstraint = new Jalrono.Net.Constraint.Any();
-            m_pxValueMapping = new Identity();
+            m_xValueConstraint = new Jalrono.Net.Constraint.Any();
+            m_xValueMapping = new Identity();
 	    }
 
         #endregion
@@ -84,8 +84,8 @@ namespace Jalrono.Net
         public bool Available { get { return m_bAvailable; } set { m_bAvailable = value; } }
         public object Value { get { return m_oValue; } }
 
-        public Jalrono.Net.Constraint.Any ValueConstraint { get { return m_pxConstraint; } set { m_pxConstraint = value; } }
-        public Jalrono.Net.ValueMap.Any ValueMapping { get { return m_pxValueMapping; } set { m_pxValueMapping = value; } }
+        public Jalrono.Net.Constraint.Any ValueConstraint { get { return m_xValueConstraint; } set { m_xValueConstraint = value; } }
+        public Jalrono.Net.ValueMap.Any ValueMapping { get { return m_xValueMapping; } set { m_xValueMapping = value; } }
 
         #endregion
         #region Methods
@@ -119,7 +119,7 @@ namespace Jalrono.Net
         protected bool m_bAvailable;
         protected object m_oValue;
 
-        private Jalrono.Net.Constraint.Any m_pxConstraint;
-        private Jalrono.Net.ValueMap.Any m_pxValueMapping;
+        private Jalrono.Net.Constraint.Any m_xValueConstraint;
+        private Jalrono.Net.ValueMap.Any m_xValueMapping;
     }
 }
