@@ -12,22 +12,22 @@ namespace Jalrono.Net
         public static Dictionary<string, object> GetValues(string sUpgradeCode, string sShortVersion)
         {
 
-            RegistryKey xBaseKey64 = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32);
-            RegistryKey xKey64 = xBaseKey64.OpenSubKey(@"SOFTWARE\Dorbemex\" + sUpgradeCode + @"\" + sShortVersion);
+            RegistryKey xBaseKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32);
+            RegistryKey xKey = xBaseKey.OpenSubKey(@"SOFTWARE\Dorbemex\" + sUpgradeCode + @"\" + sShortVersion);
 
             try
             {
-                if(xKey64 == null) 
+                if(xKey == null) 
                 {
                     return null;
                 }
-                Dictionary<string, object> oRes = new Dictionary<string, object>();
-                var sValues = xKey64.GetValueNames();
-                foreach (string sKey in sValues ) 
+                Dictionary<string, object> dicValues = new Dictionary<string, object>();
+                var asValueNames = xKey.GetValueNames();
+                foreach (string sValueName in asValueNames ) 
                 {
-                    oRes.Add(sKey, xKey64.GetValue(sKey));
+                    dicValues.Add(sValueName, xKey.GetValue(sValueName));
                 }
-                return oRes;
+                return dicValues;
             }
             catch (Exception oEx)
             {
@@ -35,14 +35,14 @@ namespace Jalrono.Net
             }
             finally
             {
-                if (xKey64 != null)
+                if (xKey != null)
                 {
-                    xKey64.Close();
+                    xKey.Close();
                 }
 
-                if (xBaseKey64 != null)
+                if (xBaseKey != null)
                 {
-                    xBaseKey64.Close();
+                    xBaseKey.Close();
                 }
             }
         }
