@@ -155,7 +155,7 @@ namespace Jalrono.Net
         /// <summary>
         /// Converts a System.Net.NetworkInformation.PhysicalAddress to Jalrono.Core.Network.CRxMAC*
         /// </summary>
-        public static unsafe Jalrono.Core.Network.CRxMAC* ToCRxMac(Jalrono.Core.Network.CRxMAC* t, PhysicalAddress xPhysicalAddress)
+        public static unsafe Jalrono.Core.Network.CRxMAC* ToCRxMac(Jalrono.Core.Network.CRxMAC* pxMAC, PhysicalAddress xPhysicalAddress)
         {
             int i;
             ulong mac = 0;
@@ -167,8 +167,8 @@ namespace Jalrono.Net
                 mac |= xPhysicalAddress.GetAddressBytes()[i];
             }
 
-            uint2crxmac(t, mac);
-            return t;
+            uint2crxmac(pxMAC, mac);
+            return pxMAC;
         }
 
         public Conv()

@@ -59,12 +59,12 @@ namespace Jalrono.Net
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool Normalize()
         {
-            return Module1.yj(this.m_pxImageNative);
+            return Module1.NativeNormalize(this.m_pxImageNative);
         }
 
         public unsafe void SetZero()
         {
-            Module1.yi(this.m_pxImageNative);
+            Module1.NativeSetZero(this.m_pxImageNative);
         }
 
         public virtual XmlSchema GetSchema()
@@ -78,9 +78,9 @@ namespace Jalrono.Net
             {
                 int iColumnBytes = this.GetBytesPerPixel() * this.Height;
                 int iByteCount = this.Width * iColumnBytes;
-                byte[] b = new byte[iByteCount];
-                Marshal.Copy((IntPtr) this.GetDataPtr(), b, 0, iByteCount);
-                string s = System.Convert.ToBase64String(Jalrono.Net.Compression.Compress(b), Base64FormattingOptions.InsertLineBreaks);
+                byte[] aucUnCompressedData = new byte[iByteCount];
+                Marshal.Copy((IntPtr) this.GetDataPtr(), aucUnCompressedData, 0, iByteCount);
+                string sCompressedString = System.Convert.ToBase64String(Jalrono.Net.Compression.Compress(aucUnCompressedData), Base64FormattingOptions.InsertLineBreaks);
                 int height = this.Height;
                 xmlWriter.WriteElementString("Height", height.ToString());
                 int width = this.Width;
@@ -89,7 +89,7 @@ namespace Jalrono.Net
                 xmlWriter.WriteElementString("DataType", dataType.ToString());
                 int pixelType = System.Convert.ToInt32(this.PixelType);
                 xmlWriter.WriteElementString("PixelType", pixelType.ToString());
-                xmlWriter.WriteElementString("Data", s);
+                xmlWriter.WriteElementString("Data", sCompressedString);
                 double lastRatio = Jalrono.Net.Compression.LastRatio;
                 xmlWriter.WriteElementString("CompressionRatio", lastRatio.ToString(CultureInfo.InvariantCulture));
             }
@@ -113,14 +113,14 @@ namespace Jalrono.Net
                 xmlReader.MoveToContent();
                 EPixelType ePixelType = (EPixelType) xmlReader.ReadElementContentAsInt();
                 xmlReader.MoveToContent();
-                byte[] b = System.Convert.FromBase64String(xmlReader.ReadElementContentAsString());
+                byte[] aucCompressedData = System.Convert.FromBase64String(xmlReader.ReadElementContentAsString());
                 xmlReader.MoveToContent();
                 xmlReader.Skip();   // CompressionRatio
                 xmlReader.MoveToContent();
                 this.Create(width, height, ePixelType, eDataType);
                 int iColumnBytes = this.GetBytesPerPixel() * this.Height;
                 int length = this.Width * iColumnBytes;
-                byte[] source = Jalrono.Net.Compression.Decompress(b);
+                byte[] source = Jalrono.Net.Compression.Decompress(aucCompressedData);
                 IntPtr destination = (IntPtr) this.GetDataPtr();
                 Marshal.Copy(source, 0, destination, length);
                 xmlReader.Read();
