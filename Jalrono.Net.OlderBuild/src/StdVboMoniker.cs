@@ -88,14 +88,14 @@ namespace Jalrono.Net
         {
             _Dispose(true);
         }
-        unsafe private void _Dispose(bool t)
+        unsafe private void _Dispose(bool bDisposing)
         {
             
             if (this.bDataOwner)
             {
                 if (this.pxData != null)
                 {
-                    cpp.delete(this.pxData);
+                    NativeHeap.Delete(this.pxData);
                     this.pxData = null;
                     this.bDataOwner = false;
                 }
@@ -108,7 +108,7 @@ namespace Jalrono.Net
         {
             if (this.bDataOwner && this.pxData != null)
             {
-                cpp.delete(this.pxData);
+                NativeHeap.Delete(this.pxData);
                 this.pxData = null;
                 this.bDataOwner = false;
             }
@@ -119,12 +119,12 @@ namespace Jalrono.Net
 
             this.DeleteIndexListArrays();
             this.uIndexListCount = (uint)auIndexListLengths.Length;
-            this.ppuIndexLists = (uint**)cpp.@new((uint)(sizeof(uint*) * this.uIndexListCount));
-            this.puIndexListLengths = (uint*)cpp.@new((uint)(sizeof(uint) * this.uIndexListCount));
+            this.ppuIndexLists = (uint**)NativeHeap.New((uint)(sizeof(uint*) * this.uIndexListCount));
+            this.puIndexListLengths = (uint*)NativeHeap.New((uint)(sizeof(uint) * this.uIndexListCount));
 
             for (uint i = 0; i < this.uIndexListCount; ++i)
             {
-                uint* puIndexList = (uint*)cpp.@new((uint)(sizeof(uint) * auIndexListLengths[i]));
+                uint* puIndexList = (uint*)NativeHeap.New((uint)(sizeof(uint) * auIndexListLengths[i]));
                 *(this.ppuIndexLists + i) = puIndexList;
                 *(this.puIndexListLengths + i) = auIndexListLengths[i];
             }
@@ -138,10 +138,10 @@ namespace Jalrono.Net
             {
                 for (uint i = 0; i < this.uIndexListCount; ++i)
                 {
-                    cpp.delete(*(ppuIndexLists + i));
+                    NativeHeap.Delete(*(ppuIndexLists + i));
                 }
-                cpp.delete(ppuIndexLists);
-                cpp.delete(puIndexListLengths);
+                NativeHeap.Delete(ppuIndexLists);
+                NativeHeap.Delete(puIndexListLengths);
                 this.ppuIndexLists = null;
                 this.puIndexListLengths = null;
                 this.uIndexListCount = 0;
@@ -150,9 +150,9 @@ namespace Jalrono.Net
         }
 
         [HandleProcessCorruptedStateExceptions]
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool t)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool bDisposing)
         {
-            _Dispose(t);
+            _Dispose(bDisposing);
         }
 
         public void Dispose()
