@@ -27,28 +27,28 @@ namespace Jalrono.Net
 
         public void AppendLine(string sText, Color xColor, int iFontSize) {
             Tuple<string, Color, int, bool> tTuple;
-            tTuple = new Tuple<string, Color, int, bool>(sText, xColor, iFontSize, false);;
+            tTuple = new Tuple<string, Color, int, bool>(sText, xColor, iFontSize, false);
             m_lLines.Add(tTuple);
             this.AppendNewLine();
         }
 
         public void AppendLine(string sText, Color xColor) {
             Tuple<string, Color, int, bool> tTuple;
-            tTuple = new Tuple<string, Color, int, bool>(sText, xColor, m_iDefaultFontsize, false);;
+            tTuple = new Tuple<string, Color, int, bool>(sText, xColor, m_iDefaultFontsize, false);
             m_lLines.Add(tTuple);
             this.AppendNewLine();
         }
 
         public void AppendLine(string sText, int iFontSize) {
             Tuple<string, Color, int, bool> tTuple;
-            tTuple = new Tuple<string, Color, int, bool>(sText, m_xDefaultColor, iFontSize, false);;
+            tTuple = new Tuple<string, Color, int, bool>(sText, m_xDefaultColor, iFontSize, false);
             m_lLines.Add(tTuple);
             this.AppendNewLine();
         }
 
         public void AppendLine(string sText) {
             Tuple<string, Color, int, bool> tTuple;
-            tTuple = new Tuple<string, Color, int, bool>(sText, m_xDefaultColor, m_iDefaultFontsize, false);;
+            tTuple = new Tuple<string, Color, int, bool>(sText, m_xDefaultColor, m_iDefaultFontsize, false);
             m_lLines.Add(tTuple);
             this.AppendNewLine();
         }

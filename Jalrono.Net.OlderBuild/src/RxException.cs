@@ -51,12 +51,12 @@ namespace Jalrono.Net
 
         public override string ToString()
         {
-            string str2 = this.Message + " - " + this.m_sFunction + " - " + this.m_sFile + " [" + this.m_uLine + "]";
+            string sText = this.Message + " - " + this.m_sFunction + " - " + this.m_sFile + " [" + this.m_uLine + "]";
             if (this.InnerException != null)
             {
-                return (str2 + "--->\n" + this.InnerException.ToString());
+                return (sText + "--->\n" + this.InnerException.ToString());
             }
-            return str2;
+            return sText;
         }
 
         public virtual string Function

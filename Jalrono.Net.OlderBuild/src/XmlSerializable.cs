@@ -37,27 +37,27 @@ namespace Jalrono.Net
 
         public static XmlSerializableType FromXmlString(string xmlString)
         {
-            XmlSerializableType type;
+            XmlSerializableType xXmlSerializableType;
             XmlSerializer serializer = new XmlSerializer(typeof(XmlSerializableType));
             TextReader reader = new StringReader(xmlString);
-            type = (XmlSerializableType)serializer.Deserialize(reader);
+            xXmlSerializableType = (XmlSerializableType)serializer.Deserialize(reader);
             reader.Close();
-            return type;
+            return xXmlSerializableType;
         }
 
         public static XmlSerializableType FromXmlDocument(XmlDocument xmlDocument)
         {
-            StringWriter w = new StringWriter();
-            XmlWriter writer = XmlWriter.Create(w);
+            StringWriter sw = new StringWriter();
+            XmlWriter writer = XmlWriter.Create(sw);
             xmlDocument.WriteTo(writer);
             writer.Flush();
-            string input = w.GetStringBuilder().ToString();
+            string input = sw.GetStringBuilder().ToString();
             XmlSerializer serializer = new XmlSerializer(typeof(XmlSerializableType));
             TextReader reader = new StringReader(input);
-            XmlSerializableType type = (XmlSerializableType)serializer.Deserialize(reader);
+            XmlSerializableType xXmlSerializableType = (XmlSerializableType)serializer.Deserialize(reader);
             reader.Close();
             writer.Dispose();
-            return type;
+            return xXmlSerializableType;
         }
 
         public static XmlSerializableType FromXmlDocument(string sFile)
