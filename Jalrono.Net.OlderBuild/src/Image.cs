@@ -81,10 +81,8 @@ namespace Jalrono.Net
                 byte[] aucUnCompressedData = new byte[iByteCount];
                 Marshal.Copy((IntPtr) this.GetDataPtr(), aucUnCompressedData, 0, iByteCount);
                 string sCompressedString = System.Convert.ToBase64String(Jalrono.Net.Compression.Compress(aucUnCompressedData), Base64FormattingOptions.InsertLineBreaks);
-                int height = this.Height;
-                xmlWriter.WriteElementString("Height", height.ToString());
-                int width = this.Width;
-                xmlWriter.WriteElementString("Width", width.ToString());
+                xmlWriter.WriteElementString("Height", this.Height.ToString());
+                xmlWriter.WriteElementString("Width", this.Width.ToString());
                 int dataType = System.Convert.ToInt32(this.DataType);
                 xmlWriter.WriteElementString("DataType", dataType.ToString());
                 int pixelType = System.Convert.ToInt32(this.PixelType);
@@ -119,10 +117,10 @@ namespace Jalrono.Net
                 xmlReader.MoveToContent();
                 this.Create(width, height, ePixelType, eDataType);
                 int iColumnBytes = this.GetBytesPerPixel() * this.Height;
-                int length = this.Width * iColumnBytes;
-                byte[] source = Jalrono.Net.Compression.Decompress(aucCompressedData);
-                IntPtr destination = (IntPtr) this.GetDataPtr();
-                Marshal.Copy(source, 0, destination, length);
+                int iByteCount = this.Width * iColumnBytes;
+                byte[] aucUnCompressedData = Jalrono.Net.Compression.Decompress(aucCompressedData);
+                IntPtr xPtr = (IntPtr) this.GetDataPtr();
+                Marshal.Copy(aucUnCompressedData, 0, xPtr, iByteCount);
                 xmlReader.Read();
             }
         }

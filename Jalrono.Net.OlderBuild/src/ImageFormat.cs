@@ -50,7 +50,7 @@ namespace Jalrono.Net
             {
                 return false;
             }
-            return (((this.m_iWidth == xFormat.m_iWidth) && (this.m_iHeight == xFormat.m_iHeight)) && (this.m_ePixelType == xFormat.m_ePixelType)) && (this.m_eDataType == xFormat.m_eDataType);
+            return (this.m_iWidth == xFormat.m_iWidth) && (this.m_iHeight == xFormat.m_iHeight) && (this.m_ePixelType == xFormat.m_ePixelType) && (this.m_eDataType == xFormat.m_eDataType);
         }
 
         public uint GetByteCount()
@@ -73,8 +73,7 @@ namespace Jalrono.Net
 
         public override string ToString()
         {
-            string[] args = new string[] { this.m_iWidth.ToString(), this.m_iHeight.ToString(), this.m_ePixelType.ToString(), this.m_eDataType.ToString() };
-            return string.Format("Size: {0}x{1} - PixelType: {2} - DataType: {3}", args);
+            return string.Format("Size: {0}x{1} - PixelType: {2} - DataType: {3}", this.m_iWidth, this.m_iHeight, this.m_ePixelType, this.m_eDataType);
         }
 
         public int Width

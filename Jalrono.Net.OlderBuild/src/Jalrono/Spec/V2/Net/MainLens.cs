@@ -52,17 +52,13 @@ namespace Jalrono.Spec.V2.Net
         public override bool Equals(object xMainLens)
         {
             MainLens xLens = xMainLens as MainLens;
-            if (((((((xLens != null) &&
-                (this.Vendor == xLens.Vendor)) &&
-                (this.Type == xLens.Type)) &&
-                (this.MinimalAperture == xLens.MinimalAperture)) &&
-                (this.MaximalAperture == xLens.MaximalAperture)) &&
-                (this.MinimalFocalLengthInMM == xLens.MinimalFocalLengthInMM)) &&
-                (this.MaximalFocalLengthInMM == xLens.MaximalFocalLengthInMM))
-            {
-                return true;
-            }
-            return false;
+            return (xLens != null) &&
+                (this.Vendor == xLens.Vendor) &&
+                (this.Type == xLens.Type) &&
+                (this.MinimalAperture == xLens.MinimalAperture) &&
+                (this.MaximalAperture == xLens.MaximalAperture) &&
+                (this.MinimalFocalLengthInMM == xLens.MinimalFocalLengthInMM) &&
+                (this.MaximalFocalLengthInMM == xLens.MaximalFocalLengthInMM);
         }
     }
 }
