@@ -36,10 +36,10 @@ namespace Jalrono.Net
             m_xFormat = new ImageFormat(xFormat);
             if (m_xFormat.GetBytesPerPixel() <= 0)
             {
-                m_xFormat = (new ImageFormat(0, 0, default(EPixelType), default(EDataType)));
+                m_xFormat = new ImageFormat(0, 0, EPixelType.Unknown, EDataType.Unknown);
                 return false;
             }
-            m_pvData = (void*)IntPtr.Zero;
+            m_pvData = null;
             return true;
         }
 
@@ -64,9 +64,9 @@ namespace Jalrono.Net
         {
             m_xFormat.Width = 0;
             m_xFormat.Height = 0;
-            m_xFormat.PixelType = default(EPixelType);
-            m_xFormat.DataType = default(EDataType);
-            m_pvData = (void*)IntPtr.Zero;
+            m_xFormat.PixelType = EPixelType.Unknown;
+            m_xFormat.DataType = EDataType.Unknown;
+            m_pvData = null;
             return true;
         }
 
@@ -153,8 +153,8 @@ namespace Jalrono.Net
         ///     </summary>
         public unsafe ImageMoniker()
         {
-            this.m_xFormat = new ImageFormat(0, 0, default(EPixelType), default(EDataType));
-            this.m_pvData = (void*)IntPtr.Zero;
+            this.m_xFormat = new ImageFormat(0, 0, EPixelType.Unknown, EDataType.Unknown);
+            this.m_pvData = null;
         }
 
         #endregion
