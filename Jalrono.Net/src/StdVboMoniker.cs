@@ -46,7 +46,7 @@ namespace Jalrono.Net
 			this.pxData = null;
 			this.bDataOwner = false;
 			this.bIndexListOwner = false;
-			this.eMode = default(EGlDrawMode.ID);
+			this.eMode = EGlDrawMode.ID.POINTS;
 			this.iCount = 0;
 			this.ppuIndexLists = null;
 			this.puIndexListLengths = null;
