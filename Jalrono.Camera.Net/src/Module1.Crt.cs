@@ -11,18 +11,18 @@ using System.Threading;
 internal partial class Module1
 {
 	// start-up state: default domain initialized, native vtables initialized, native library initialized
-	internal static bool ge;
-	internal static bool gh;
-	internal static bool gl;
-	internal static bool gg;
+	internal static bool defaultDomainInitialized;
+	internal static bool nativeVtablesInitialized;
+	internal static bool nativeLibraryInitialized;
+	internal static bool moduleInitialized;
 	// domains using the module
-	internal static int gi;
+	internal static int domainCount;
 	// exit list of the process (begin, end, capacity)
-	internal unsafe static delegate*<void>* gv;
-	internal unsafe static delegate*<void>* gw;
-	internal static ulong gu;
+	internal unsafe static delegate*<void>* __onexitbegin_m;
+	internal unsafe static delegate*<void>* __onexitend_m;
+	internal static ulong __exit_list_size_m;
 	// facet list head
-	internal unsafe static std._Fac_node* gt;
+	internal unsafe static std._Fac_node* facetListHead;
 
 	internal static uint __native_dllmain_reason = uint.MaxValue;
 	internal static uint __native_vcclrit_reason = uint.MaxValue;
@@ -32,55 +32,55 @@ internal partial class Module1
 	private static GCHandle s_xThreadState;
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool hx()
+	internal static bool IsDefaultDomain()
 	{
 		return AppDomain.CurrentDomain.IsDefaultAppDomain();
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool hy()
+	internal static bool IsNativeDllMainCalled()
 	{
 		return __native_dllmain_reason != uint.MaxValue;
 	}
 
 	// initializes the default domain's part of the module
-	internal static void ib()
+	internal static void InitializeDefaultDomain()
 	{
-		ge = true;
+		defaultDomainInitialized = true;
 	}
 
 	// runs the module's initialization in this domain
-	internal unsafe static void ir(LanguageSupport* t)
+	internal unsafe static void InitializeModule(LanguageSupport* t)
 	{
 		if (AppDomain.CurrentDomain.IsDefaultAppDomain())
-			ib();
-		gg = true;
+			InitializeDefaultDomain();
+		moduleInitialized = true;
 	}
 
 	// uninitializes the module when its last domain goes
-	internal static void iv()
+	internal static void UninitializeModule()
 	{
-		gg = false;
+		moduleInitialized = false;
 	}
 
 	// destroys a facet node
-	internal unsafe static void jf(std._Fac_node* f)
+	internal unsafe static void DestroyFacetNode(std._Fac_node* f)
 	{
 	}
 
-	internal static void jm(object value)
+	internal static void SetThreadStateObject(object value)
 	{
 		if (s_xThreadState.IsAllocated)
 			s_xThreadState.Free();
 		s_xThreadState = GCHandle.Alloc(value);
 	}
 
-	internal static object jn()
+	internal static object GetThreadStateObject()
 	{
 		return s_xThreadState.IsAllocated ? s_xThreadState.Target : null;
 	}
 
-	internal static void jo()
+	internal static void FreeThreadStateObject()
 	{
 		if (s_xThreadState.IsAllocated)
 			s_xThreadState.Free();

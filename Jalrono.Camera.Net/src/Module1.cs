@@ -720,13 +720,13 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool ShouldRunStartupCleanup()
 	{
-		return (hx() && !ge) || (hy() && !gh && __native_startup_state == __enative_startup_state.__uninitialized);
+		return (IsDefaultDomain() && !defaultDomainInitialized) || (IsNativeDllMainCalled() && !nativeVtablesInitialized && __native_startup_state == __enative_startup_state.__uninitialized);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsInitialized()
 	{
-		return gg;
+		return moduleInitialized;
 	}
 
 	internal static void ClearUnloadRequested()
@@ -768,7 +768,7 @@ internal partial class Module1
 	internal unsafe static void OnAppDomainInitFailed(LanguageSupport* t)
 	{
 		SetGCHandleTarget((NativeRecord8*)t, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-		ib();
+		InitializeDefaultDomain();
 	}
 
 	[SecurityCritical]
@@ -789,14 +789,14 @@ internal partial class Module1
 	internal unsafe static int ProcessExitCallback(void* cookie)
 	{
 		_exit_callback();
-		ge = false;
-		if (gl)
+		defaultDomainInitialized = false;
+		if (nativeLibraryInitialized)
 		{
 			_cexit();
 			__native_startup_state = __enative_startup_state.__uninitialized;
-			gl = false;
+			nativeLibraryInitialized = false;
 		}
-		gh = false;
+		nativeVtablesInitialized = false;
 		return 0;
 	}
 
@@ -807,11 +807,11 @@ internal partial class Module1
 	{
 		if (unloadRequested != 0 && Interlocked.Exchange(ref unloadLatch, 1) == 0)
 		{
-			bool lastReference = Interlocked.Decrement(ref gi) == 0;
+			bool lastReference = Interlocked.Decrement(ref domainCount) == 0;
 			RunAppExitCallback();
 			if (lastReference)
 			{
-				iv();
+				UninitializeModule();
 			}
 		}
 	}
@@ -823,11 +823,11 @@ internal partial class Module1
 	{
 		try
 		{
-			bool lastReference = Interlocked.Decrement(ref gi) == 0;
+			bool lastReference = Interlocked.Decrement(ref domainCount) == 0;
 			RunAppExitCallback();
 			if (lastReference)
 			{
-				iv();
+				UninitializeModule();
 			}
 		}
 		catch (Exception nestedException)
@@ -869,10 +869,10 @@ internal partial class Module1
 			}
 			finally
 			{
-				Interlocked.Increment(ref gi);
+				Interlocked.Increment(ref domainCount);
 				flag = true;
 			}
-			ir(t);
+			InitializeModule(t);
 		}
 		catch (Exception ex)
 		{
@@ -949,10 +949,10 @@ internal partial class Module1
 				EnterFacetLock(num);
 				flag = true;
 			}
-			while (gt != null)
+			while (facetListHead != null)
 			{
-				_Fac_node* ptr = gt;
-				gt = *(_Fac_node**)gt;
+				_Fac_node* ptr = facetListHead;
+				facetListHead = *(_Fac_node**)facetListHead;
 				ReleaseFacNode(ptr, 1u);
 			}
 		}
@@ -967,7 +967,7 @@ internal partial class Module1
 
 	internal unsafe static void* ReleaseFacNode(_Fac_node* f, uint flags)
 	{
-		jf(f);
+		DestroyFacetNode(f);
 		if ((flags & 1) != 0)
 		{
 			delete(f);
@@ -1002,7 +1002,7 @@ internal partial class Module1
 	internal unsafe static void SetThreadStateValue(object value)
 	{
 		threadStateHandle = null;
-		jm(value);
+		SetThreadStateObject(value);
 	}
 
 	[SecuritySafeCritical]
@@ -1010,7 +1010,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool HasThreadState()
 	{
-		return jn() != null;
+		return GetThreadStateObject() != null;
 	}
 
 	[SecurityCritical]
@@ -1032,7 +1032,7 @@ internal partial class Module1
 		threadRefCount = threadRefCount - 1;
 		if (threadRefCount == 0)
 		{
-			jo();
+			FreeThreadStateObject();
 		}
 	}
 
@@ -1040,14 +1040,14 @@ internal partial class Module1
 	[SecurityCritical]
 	internal static void EnterStateLock()
 	{
-		Monitor.Enter(jn());
+		Monitor.Enter(GetThreadStateObject());
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
 	internal static void ExitStateLock()
 	{
-		Monitor.Exit(jn());
+		Monitor.Exit(GetThreadStateObject());
 	}
 
 	[SecurityCritical]
@@ -1102,9 +1102,9 @@ internal partial class Module1
 		if (AcquireAndCheck())
 		{
 			IntPtr intPtr = Marshal.AllocHGlobal(256);
-			gv = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
-			gw = gv;
-			gu = 32uL;
+			__onexitbegin_m = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+			__onexitend_m = __onexitbegin_m;
+			__exit_list_size_m = 32uL;
 			num = 1;
 		}
 		return num;
