@@ -167,7 +167,7 @@ internal class ModuleUninitializer : Stack<EventHandler>
 
 [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct LanguageSupport { }
 [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeRecord8 { }
-[StructLayout(LayoutKind.Sequential, Size = 72)] internal struct NativeBlock { }
+[StructLayout(LayoutKind.Sequential, Size = 72)] internal struct NativeMatrix3x3 { }
 [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct _EXCEPTION_POINTERS { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct HINSTANCE__ { }
 [StructLayout(LayoutKind.Sequential, Size = 32)] internal struct _s__ThrowInfo { }
@@ -183,17 +183,14 @@ namespace std
 	}
 }
 
-namespace b
-{
-	// strings, string arrays, matrices and vectors of the calibration types
-	[StructLayout(LayoutKind.Sequential, Size = 32)] internal struct aa { }
-	[StructLayout(LayoutKind.Sequential, Size = 32)] internal struct aw { }
-	[StructLayout(LayoutKind.Sequential, Size = 96)] internal struct az { }
-	[StructLayout(LayoutKind.Sequential, Size = 16)] internal struct ba { }
-	[StructLayout(LayoutKind.Sequential, Size = 80)] internal struct bb { }
-	[StructLayout(LayoutKind.Sequential, Size = 24)] internal struct bc { }
-	[StructLayout(LayoutKind.Sequential, Size = 48)] internal struct bd { }
-	[StructLayout(LayoutKind.Sequential, Size = 40)] internal struct be { }
-	[StructLayout(LayoutKind.Sequential, Size = 16)] internal struct bf { }
-	[StructLayout(LayoutKind.Sequential, Size = 16)] internal struct bj { }
-}
+// strings, string arrays, matrices and vectors of the calibration types
+[StructLayout(LayoutKind.Sequential, Size = 32)] internal struct NativeString { }
+[StructLayout(LayoutKind.Sequential, Size = 32)] internal struct NativeStringArray { }
+[StructLayout(LayoutKind.Sequential, Size = 96)] internal struct NativeMatrix3x4 { }
+[StructLayout(LayoutKind.Sequential, Size = 16)] internal struct NativeVector2 { }
+[StructLayout(LayoutKind.Sequential, Size = 80)] internal struct NativeVector10 { }
+[StructLayout(LayoutKind.Sequential, Size = 24)] internal struct NativeVector3 { }
+[StructLayout(LayoutKind.Sequential, Size = 48)] internal struct NativeVector6 { }
+[StructLayout(LayoutKind.Sequential, Size = 40)] internal struct NativeVector5 { }
+[StructLayout(LayoutKind.Sequential, Size = 16)] internal struct NativePair { }
+[StructLayout(LayoutKind.Sequential, Size = 16)] internal struct NativeVector2Base { }

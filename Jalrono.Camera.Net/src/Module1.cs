@@ -17,7 +17,6 @@ using Jalrono.Camera;
 using Jalrono.Core.Network;
 using Jalrono.Interop.Runtime30;
 using Jalrono.Interop.Runtime30.Camera;
-using b;
 using std;
 
 internal partial class Module1
@@ -276,139 +275,139 @@ internal partial class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal static extern unsafe aa* AssignAaString(aa* p0, sbyte* p1);
+	internal static extern unsafe NativeString* AssignNativeString(NativeString* p0, sbyte* p1);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal static extern unsafe void FreeAaString(aa* p0);
+	internal static extern unsafe void FreeNativeString(NativeString* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal static extern unsafe sbyte* GetAaBuffer(aa* p0);
+	internal static extern unsafe sbyte* GetNativeStringBuffer(NativeString* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal static extern unsafe ulong GetAaLength(aa* p0);
+	internal static extern unsafe ulong GetNativeStringLength(NativeString* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe aw* CreateAw(aw* p0);
+	internal static extern unsafe NativeStringArray* CreateNativeStringArray(NativeStringArray* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void FreeAw(aw* p0);
+	internal static extern unsafe void FreeNativeStringArray(NativeStringArray* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe aw* AssignAw(aw* p0, aw* p1);
+	internal static extern unsafe NativeStringArray* AssignNativeStringArray(NativeStringArray* p0, NativeStringArray* p1);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal static extern unsafe NativeBlock* ConstructMatrix3x3(NativeBlock* p0);
+	internal static extern unsafe NativeMatrix3x3* ConstructMatrix3x3(NativeMatrix3x3* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe NativeBlock* ConstructMatrix3x3(NativeBlock* p0, NativeBlock* p1);
+	internal static extern unsafe NativeMatrix3x3* ConstructMatrix3x3(NativeMatrix3x3* p0, NativeMatrix3x3* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe double* GetMatrix3x3Element(NativeBlock* p0, int p1, int p2);
+	internal static extern unsafe double* GetMatrix3x3Element(NativeMatrix3x3* p0, int p1, int p2);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal static extern unsafe NativeBlock* ResetMatrix3x3(NativeBlock* p0);
+	internal static extern unsafe NativeMatrix3x3* ResetMatrix3x3(NativeMatrix3x3* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe bc* CreateBc(bc* p0);
+	internal static extern unsafe NativeVector3* CreateVector3(NativeVector3* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal static extern unsafe bc* ResetBc(bc* p0);
+	internal static extern unsafe NativeVector3* ResetVector3(NativeVector3* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe ba* CreateBa(ba* p0);
+	internal static extern unsafe NativeVector2* CreateVector2(NativeVector2* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal static extern unsafe bj* ResetBa(bj* p0);
+	internal static extern unsafe NativeVector2Base* ResetVector2(NativeVector2Base* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe az* CreateAz(az* p0);
+	internal static extern unsafe NativeMatrix3x4* CreateMatrix3x4(NativeMatrix3x4* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal static extern unsafe az* ResetAz(az* p0);
+	internal static extern unsafe NativeMatrix3x4* ResetMatrix3x4(NativeMatrix3x4* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal static extern unsafe double* GetAzElement(az* p0, ulong p1);
+	internal static extern unsafe double* GetMatrix3x4Element(NativeMatrix3x4* p0, ulong p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe bb* CreateBb(bb* p0);
+	internal static extern unsafe NativeVector10* CreateVector10(NativeVector10* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal static extern unsafe bb* ResetBb(bb* p0);
+	internal static extern unsafe NativeVector10* ResetVector10(NativeVector10* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe bd* CreateBd(bd* p0);
+	internal static extern unsafe NativeVector6* CreateVector6(NativeVector6* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void ResetBd(bd* p0);
+	internal static extern unsafe void ResetVector6(NativeVector6* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal static extern unsafe double* GetBdElement(bd* p0, int p1);
+	internal static extern unsafe double* GetVector6Element(NativeVector6* p0, int p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe be* CreateBe(be* p0);
+	internal static extern unsafe NativeVector5* CreateVector5(NativeVector5* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal static extern unsafe void ResetBe(be* p0);
+	internal static extern unsafe void ResetVector5(NativeVector5* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal static extern unsafe bf* CreateBf(bf* p0);
+	internal static extern unsafe NativePair* CreatePair(NativePair* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void ResetBf(bf* p0);
+	internal static extern unsafe void ResetPair(NativePair* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe double* GetBfElement(bf* p0, int p1);
+	internal static extern unsafe double* GetPairElement(NativePair* p0, int p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe ba* MultiplyBa(ba* p0, ba* p1, double* p2);
+	internal static extern unsafe NativeVector2* MultiplyVector2(NativeVector2* p0, NativeVector2* p1, double* p2);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe double GetBaScalar(ba* p0);
+	internal static extern unsafe double GetVector2Scalar(NativeVector2* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe double* GetBcElement(bc* p0, int p1);
+	internal static extern unsafe double* GetVector3Element(NativeVector3* p0, int p1);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal static extern unsafe double* GetBjElement(bj* p0, int p1);
+	internal static extern unsafe double* GetVector2Element(NativeVector2Base* p0, int p1);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal static extern unsafe double* GetBbElement(bb* p0, ulong p1);
+	internal static extern unsafe double* GetVector10Element(NativeVector10* p0, ulong p1);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal static extern unsafe double* GetBeElement(be* p0, int p1);
+	internal static extern unsafe double* GetVector5Element(NativeVector5* p0, int p1);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -422,7 +421,7 @@ internal partial class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal static extern unsafe void EncodeFrame(CEncode* p0, aa* p1, aa* p2, void* p3, uint p4, int p5, uint p6, uint p7);
+	internal static extern unsafe void EncodeFrame(CEncode* p0, NativeString* p1, NativeString* p2, void* p3, uint p4, int p5, uint p6, uint p7);
 
 	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -431,7 +430,7 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void EncodeWithMemory(CEncode* p0, aa* p1, aa* p2, IMemory* p3, uint p4, uint p5);
+	internal static extern unsafe void EncodeWithMemory(CEncode* p0, NativeString* p1, NativeString* p2, IMemory* p3, uint p4, uint p5);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -550,29 +549,29 @@ internal partial class Module1
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal static extern unsafe void* CopyMemory(void* p0, void* p1, ulong p2);
 
-	internal static unsafe ba* SetVector2Values(ba* t, double[] aValues)
+	internal static unsafe NativeVector2* SetVector2Values(NativeVector2* t, double[] aValues)
 	{
-		CreateBa(t);
-		ResetBa((bj*)t);
+		CreateVector2(t);
+		ResetVector2((NativeVector2Base*)t);
 		for (int i = 0; i < Math.Min(2, aValues.Length); i++)
 		{
-			*GetBjElement((bj*)t, i) = aValues[i];
+			*GetVector2Element((NativeVector2Base*)t, i) = aValues[i];
 		}
 		return t;
 	}
 
-	internal static unsafe az* SetMatrix3x4Values(az* t, double[] aValues)
+	internal static unsafe NativeMatrix3x4* SetMatrix3x4Values(NativeMatrix3x4* t, double[] aValues)
 	{
-		CreateAz(t);
-		ResetAz(t);
+		CreateMatrix3x4(t);
+		ResetMatrix3x4(t);
 		for (int i = 0; i < Math.Min(12, aValues.Length); i++)
 		{
-			*GetAzElement(t, (ulong)i) = aValues[i];
+			*GetMatrix3x4Element(t, (ulong)i) = aValues[i];
 		}
 		return t;
 	}
 
-	internal static unsafe NativeBlock* SetMatrix3x3Values(NativeBlock* t, double[] aValues)
+	internal static unsafe NativeMatrix3x3* SetMatrix3x3Values(NativeMatrix3x3* t, double[] aValues)
 	{
 		ConstructMatrix3x3(t);
 		ResetMatrix3x3(t);
@@ -589,62 +588,62 @@ internal partial class Module1
 		return t;
 	}
 
-	internal static unsafe bb* SetVector10Values(bb* t, double[] aValues)
+	internal static unsafe NativeVector10* SetVector10Values(NativeVector10* t, double[] aValues)
 	{
-		CreateBb(t);
-		ResetBb(t);
+		CreateVector10(t);
+		ResetVector10(t);
 		for (int i = 0; i < Math.Min(10, aValues.Length); i++)
 		{
-			*GetBbElement(t, (ulong)i) = aValues[i];
+			*GetVector10Element(t, (ulong)i) = aValues[i];
 		}
 		return t;
 	}
 
-	internal static unsafe bc* SetVector3Values(bc* t, double[] aValues)
+	internal static unsafe NativeVector3* SetVector3Values(NativeVector3* t, double[] aValues)
 	{
-		CreateBc(t);
-		ResetBc(t);
+		CreateVector3(t);
+		ResetVector3(t);
 		for (int i = 0; i < Math.Min(3, aValues.Length); i++)
 		{
-			*GetBcElement(t, i) = aValues[i];
+			*GetVector3Element(t, i) = aValues[i];
 		}
 		return t;
 	}
 
-	internal static unsafe bd* SetVector6Values(bd* t, double[] aValues)
+	internal static unsafe NativeVector6* SetVector6Values(NativeVector6* t, double[] aValues)
 	{
-		CreateBd(t);
-		ResetBd(t);
+		CreateVector6(t);
+		ResetVector6(t);
 		for (int i = 0; i < Math.Min(6, aValues.Length); i++)
 		{
-			*GetBdElement(t, i) = aValues[i];
+			*GetVector6Element(t, i) = aValues[i];
 		}
 		return t;
 	}
 
-	internal static unsafe be* SetVector5Values(be* t, double[] aValues)
+	internal static unsafe NativeVector5* SetVector5Values(NativeVector5* t, double[] aValues)
 	{
-		CreateBe(t);
-		ResetBe(t);
+		CreateVector5(t);
+		ResetVector5(t);
 		for (int i = 0; i < Math.Min(5, aValues.Length); i++)
 		{
-			*GetBeElement(t, i) = aValues[i];
+			*GetVector5Element(t, i) = aValues[i];
 		}
 		return t;
 	}
 
-	internal static unsafe bf* SetPairValues(bf* t, double[] aValues)
+	internal static unsafe NativePair* SetPairValues(NativePair* t, double[] aValues)
 	{
-		CreateBf(t);
-		ResetBf(t);
+		CreatePair(t);
+		ResetPair(t);
 		for (int i = 0; i < Math.Min(2, aValues.Length); i++)
 		{
-			*GetBfElement(t, i) = aValues[i];
+			*GetPairElement(t, i) = aValues[i];
 		}
 		return t;
 	}
 
-	internal static unsafe double[] GetMatrix3x3Values(NativeBlock* tMat)
+	internal static unsafe double[] GetMatrix3x3Values(NativeMatrix3x3* tMat)
 	{
 		double[] array = new double[9];
 		array[0] = *GetMatrix3x3Element(tMat, 0, 0);
