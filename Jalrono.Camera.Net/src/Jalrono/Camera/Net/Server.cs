@@ -58,11 +58,10 @@ namespace Jalrono.Camera.Net
         if( !dcs.DontUse )
         {
           string sStatus = "found \"" + dcs.Filename + "\"";
-          string s0 = "Camera Server";
-          StatusMessageHandler handler1 = StatusMessageEvent;
-          if( handler1 != null )
+          StatusMessageHandler st = StatusMessageEvent;
+          if( st != null )
           {
-            handler1( EStatusSource.ECG_CameraServer, EStatusMessage.Info, s0, sStatus, 1 );
+            st( EStatusSource.ECG_CameraServer, EStatusMessage.Info, "Camera Server", sStatus, 1 );
           }
 
           try
@@ -241,15 +240,15 @@ namespace Jalrono.Camera.Net
       }
 
       // remove old drivers, that exist with a new version
-      foreach( DeviceDLL newerEntry in driverInfos )
+      foreach( DeviceDLL xDriverDLL in driverInfos )
       {
-        foreach( DeviceDLL olderEntry in driverInfos )
+        foreach( DeviceDLL xCompDLL in driverInfos )
         {
-          if( newerEntry.Type == olderEntry.Type )
+          if( xDriverDLL.Type == xCompDLL.Type )
           {
-            if( newerEntry.FileVersion < olderEntry.FileVersion )
+            if( xDriverDLL.FileVersion < xCompDLL.FileVersion )
             {
-              newerEntry.DontUse = true;
+              xDriverDLL.DontUse = true;
             }
           }
         }
