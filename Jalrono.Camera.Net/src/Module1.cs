@@ -660,9 +660,9 @@ internal partial class Module1
 
 	internal static double[] ToDoubleArray(float[] aArrayToClone)
 	{
-		int num = aArrayToClone.Length;
-		double[] array = new double[num];
-		for (int i = 0; i < num; i++)
+		int length = aArrayToClone.Length;
+		double[] array = new double[length];
+		for (int i = 0; i < length; i++)
 		{
 			array[i] = aArrayToClone[i];
 		}
@@ -672,13 +672,10 @@ internal partial class Module1
 	internal static double[] FillDoubleArray(double tValue)
 	{
 		double[] array = new double[12];
-		uint num = 0u;
-		do
+		for (int i = 0; i < 12; i++)
 		{
-			array[(int)num] = tValue;
-			num++;
+			array[i] = tValue;
 		}
-		while (num < 12);
 		return array;
 	}
 
@@ -857,7 +854,7 @@ internal partial class Module1
 	[SecurityCritical]
 	internal unsafe static void RunModuleLoad(LanguageSupport* t)
 	{
-		bool flag = false;
+		bool domainCountRaised = false;
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
@@ -869,13 +866,13 @@ internal partial class Module1
 			finally
 			{
 				Interlocked.Increment(ref domainCount);
-				flag = true;
+				domainCountRaised = true;
 			}
 			InitializeModule(t);
 		}
 		catch (Exception ex)
 		{
-			if (flag)
+			if (domainCountRaised)
 			{
 				SafeUnloadCleanup(t, ex);
 			}
@@ -883,7 +880,7 @@ internal partial class Module1
 		}
 		catch
 		{
-			if (flag)
+			if (domainCountRaised)
 			{
 				SafeUnloadCleanup(t, null);
 			}
@@ -934,8 +931,8 @@ internal partial class Module1
 
 	internal unsafe static void RunAtExitFacetCleanup()
 	{
-		bool flag = false;
-		int num = 0;
+		bool lockTaken = false;
+		int localeLock = 0;
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
@@ -945,8 +942,8 @@ internal partial class Module1
 			}
 			finally
 			{
-				EnterFacetLock(num);
-				flag = true;
+				EnterFacetLock(localeLock);
+				lockTaken = true;
 			}
 			while (facetListHead != null)
 			{
@@ -957,9 +954,9 @@ internal partial class Module1
 		}
 		finally
 		{
-			if (flag)
+			if (lockTaken)
 			{
-				ExitFacetLock(num);
+				ExitFacetLock(localeLock);
 			}
 		}
 	}
@@ -1097,16 +1094,16 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal unsafe static int _initatexit_m()
 	{
-		int num = 0;
+		int result = 0;
 		if (AcquireAndCheck())
 		{
 			IntPtr intPtr = Marshal.AllocHGlobal(256);
 			__onexitbegin_m = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
 			__onexitend_m = __onexitbegin_m;
 			__exit_list_size_m = 32uL;
-			num = 1;
+			result = 1;
 		}
-		return num;
+		return result;
 	}
 
 	[DebuggerStepThrough]
