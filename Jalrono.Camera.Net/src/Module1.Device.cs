@@ -12,39 +12,39 @@ internal partial class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport(Lib, EntryPoint = "InitializeDevice")]
-	internal static extern unsafe void InitializeDevice(CNativeDeviceBase* p0);
+	internal static extern unsafe void InitializeDevice(CNativeDeviceBase* pxBase);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport(Lib, EntryPoint = "IsDeviceInitialized")]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static extern unsafe bool IsDeviceInitialized(CNativeDeviceBase* p0);
+	internal static extern unsafe bool IsDeviceInitialized(CNativeDeviceBase* pxBase);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport(Lib, EntryPoint = "OpenDevice")]
-	internal static extern unsafe void OpenDevice(CNativeDeviceBase* p0);
+	internal static extern unsafe void OpenDevice(CNativeDeviceBase* pxBase);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport(Lib, EntryPoint = "CloseDevice")]
-	internal static extern unsafe void CloseDevice(CNativeDeviceBase* p0);
+	internal static extern unsafe void CloseDevice(CNativeDeviceBase* pxBase);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport(Lib, EntryPoint = "StartDeviceCapture")]
-	internal static extern unsafe void StartDeviceCapture(CNativeDeviceBase* p0);
+	internal static extern unsafe void StartDeviceCapture(CNativeDeviceBase* pxBase);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport(Lib, EntryPoint = "StopDeviceCapture")]
-	internal static extern unsafe void StopDeviceCapture(CNativeDeviceBase* p0);
+	internal static extern unsafe void StopDeviceCapture(CNativeDeviceBase* pxBase);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport(Lib, EntryPoint = "DoCapture")]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static extern unsafe bool DoCapture(CNativeDeviceBase* p0, void* p1, int p2, int p3, int p4, double* p5, uint* p6);
+	internal static extern unsafe bool DoCapture(CNativeDeviceBase* pxBase, void* pvData, int iWidth, int iHeight, int iBytesPerPixel, double* pdTemperature, uint* puTemperatureStatus);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport(Lib, EntryPoint = "ReleaseDevice")]
-	internal static extern unsafe void ReleaseDevice(CNativeDeviceBase* p0);
+	internal static extern unsafe void ReleaseDevice(CNativeDeviceBase* pxBase);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport(Lib, EntryPoint = "GetDeviceException")]
-	internal static extern unsafe CIException* GetDeviceException(CNativeDeviceBase* p0);
+	internal static extern unsafe CIException* GetDeviceException(CNativeDeviceBase* pxBase);
 }

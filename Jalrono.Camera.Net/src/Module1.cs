@@ -83,7 +83,7 @@ internal partial class Module1
 	[DllImport(Lib, EntryPoint = "ConstructIPv4Value")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe CRxIPv4* ConstructIPv4(CRxIPv4* p0, uint p1);
+	internal static extern unsafe CRxIPv4* ConstructIPv4(CRxIPv4* pxIp, uint uAddress);
 
 	[DllImport(Lib, EntryPoint = "ConstructSubnetmask")]
 	[SuppressUnmanagedCodeSecurity]
@@ -107,12 +107,12 @@ internal partial class Module1
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe int* GetArrayIntData(CRxArrayInt* p0, ulong p1);
+	internal static extern unsafe int* GetArrayIntData(CRxArrayInt* pxArray, ulong uIndex);
 
 	[DllImport(Lib, EntryPoint = "GetDeviceProperty")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void GetDeviceProperty(CNativeDeviceBase* p0, EProperty.ID p1, CRxArrayInt* p2);
+	internal static extern unsafe void GetDeviceProperty(CNativeDeviceBase* pxBase, EProperty.ID eProperty, CRxArrayInt* pxValues);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
@@ -132,7 +132,7 @@ internal partial class Module1
 	[DllImport(Lib, EntryPoint = "SetDeviceProperty")]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal static extern unsafe void SetDeviceProperty(CNativeDeviceBase* p0, EProperty.ID p1, CRxString* p2);
+	internal static extern unsafe void SetDeviceProperty(CNativeDeviceBase* pxBase, EProperty.ID eProperty, CRxString* pxValue);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
@@ -146,28 +146,28 @@ internal partial class Module1
 	[DllImport(Lib, EntryPoint = "GetNetworkSettings")]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal static extern unsafe void GetNetworkSettings(CNativeDeviceBase* p0, CRxIPv4* p1, CRxIPv4Subnetmask* p2, CRxIPv4* p3, EThreeState.ID* p4, EThreeState.ID* p5, CRxMAC* p6);
+	internal static extern unsafe void GetNetworkSettings(CNativeDeviceBase* pxBase, CRxIPv4* pxIp, CRxIPv4Subnetmask* pxSubnet, CRxIPv4* pxGateway, EThreeState.ID* peDhcp, EThreeState.ID* pePersistentIp, CRxMAC* pxMac);
 
 	[DllImport(Lib, EntryPoint = "SetIpConfiguration")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe ESetIpCode.ID SetIpConfiguration(CNativeDeviceBase* p0);
+	internal static extern unsafe ESetIpCode.ID SetIpConfiguration(CNativeDeviceBase* pxBase);
 
 	[DllImport(Lib, EntryPoint = "SetIpConfigurationValues")]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal static extern unsafe ESetIpCode.ID SetIpConfiguration(CNativeDeviceBase* p0, CRxIPv4* p1, CRxIPv4Subnetmask* p2, CRxIPv4* p3, [MarshalAs(UnmanagedType.U1)] bool p4);
+	internal static extern unsafe ESetIpCode.ID SetIpConfiguration(CNativeDeviceBase* pxBase, CRxIPv4* pxIp, CRxIPv4Subnetmask* pxSubnet, CRxIPv4* pxGateway, [MarshalAs(UnmanagedType.U1)] bool bPersistent);
 
 	[DllImport(Lib, EntryPoint = "GetAdapterNetworkSettings")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void GetNetworkSettings(CNativeDeviceBase* p0, CRxIPv4* p1, CRxIPv4Subnetmask* p2, CRxMAC* p3);
+	internal static extern unsafe void GetNetworkSettings(CNativeDeviceBase* pxBase, CRxIPv4* pxIp, CRxIPv4Subnetmask* pxSubnet, CRxMAC* pxMac);
 
 	[DllImport(Lib, EntryPoint = "IsDeviceConnected")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe bool IsDeviceConnected(CNativeDeviceBase* p0, int p1);
+	internal static extern unsafe bool IsDeviceConnected(CNativeDeviceBase* pxBase, int iTimeoutMs);
 
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -181,17 +181,17 @@ internal partial class Module1
 	[DllImport(Lib, EntryPoint = "GetPixelType")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe Jalrono.Interop.Runtime28.EPixelType.ID GetPixelType(CNativeDeviceBase* p0);
+	internal static extern unsafe Jalrono.Interop.Runtime28.EPixelType.ID GetPixelType(CNativeDeviceBase* pxBase);
 
 	[DllImport(Lib, EntryPoint = "GetDataType")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe Jalrono.Interop.Runtime28.EDataType.ID GetDataType(CNativeDeviceBase* p0);
+	internal static extern unsafe Jalrono.Interop.Runtime28.EDataType.ID GetDataType(CNativeDeviceBase* pxBase);
 
 	[DllImport(Lib, EntryPoint = "ResetDevice")]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal static extern unsafe void ResetDevice(CNativeDeviceBase* p0);
+	internal static extern unsafe void ResetDevice(CNativeDeviceBase* pxBase);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -221,7 +221,7 @@ internal partial class Module1
 	[DllImport(Lib, EntryPoint = "AttachDeviceCallback")]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	internal static extern unsafe CNativeDeviceBase* AttachDeviceCallback(CNativeDeviceBase* p0, INativeDeviceDo* p1, [MarshalAs(UnmanagedType.U1)] bool p2);
+	internal static extern unsafe CNativeDeviceBase* AttachDeviceCallback(CNativeDeviceBase* pxBase, INativeDeviceDo* pxDeviceDo, [MarshalAs(UnmanagedType.U1)] bool bOwner);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
@@ -231,7 +231,7 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, EntryPoint = "CreateStringText", SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	internal static extern unsafe CRxString* CreateString(CRxString* p0, sbyte* p1);
+	internal static extern unsafe CRxString* CreateString(CRxString* pxString, sbyte* pcText);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -241,7 +241,7 @@ internal partial class Module1
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport(Lib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void* @new(ulong p0);
+	internal static extern unsafe void* @new(ulong uSize);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
