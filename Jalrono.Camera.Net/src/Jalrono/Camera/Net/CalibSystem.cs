@@ -204,24 +204,23 @@ namespace Jalrono.Camera.Net
         /// <param name="sGUID">Calibration to delete (GUID as string).</param>
         public void DeleteCalibration(string sGUID)
         {
-            CalibCamera cl = _FindCalibration(sGUID);
+            CalibCamera xCalib = _FindCalibration(sGUID);
 
             //delete all associated images.
-            var imgs = cl.CalibImages;
-            if (null != imgs)
+            var lImages = xCalib.CalibImages;
+            if (null != lImages)
             {
-                foreach (CalibImage ci in imgs)
-                    if (System.IO.File.Exists(m_sCurrentVersionPath + System.IO.Path.DirectorySeparatorChar + ci.Filename))
-                        System.IO.File.Delete(m_sCurrentVersionPath + System.IO.Path.DirectorySeparatorChar + ci.Filename);
+                foreach (CalibImage xImage in lImages)
+                    if (System.IO.File.Exists(m_sCurrentVersionPath + System.IO.Path.DirectorySeparatorChar + xImage.Filename))
+                        System.IO.File.Delete(m_sCurrentVersionPath + System.IO.Path.DirectorySeparatorChar + xImage.Filename);
             }
 
             //-> Changing Default UID to another existing UID.
-            CalibDatabase db2 = m_xCalibDatabase;
-            if (sGUID == db2.DefaultCalibrationUID)
+            if (sGUID == m_xCalibDatabase.DefaultCalibrationUID)
             {
                 foreach (CalibCamera xOther in m_xCalibDatabase.Calibrations)
                 {
-                    if (xOther != cl)
+                    if (xOther != xCalib)
                     {
                         string sTmpGUID = xOther.UniqueID.ToString();
                         m_xCalibDatabase.DefaultCalibrationUID = sTmpGUID;
@@ -230,7 +229,7 @@ namespace Jalrono.Camera.Net
                 }
             }
 
-            m_xCalibDatabase.Calibrations.Remove(cl);
+            m_xCalibDatabase.Calibrations.Remove(xCalib);
         }
 
         /// <summary>
@@ -248,8 +247,8 @@ namespace Jalrono.Camera.Net
             }
             else
             {
-                CalibCamera cli = _FindCalibration(sGUID);
-                ToLFCameraFormat(rxLFCameraFormat, cli, m_xCalibDatabase.MasterCalibration);
+                CalibCamera xCalib = _FindCalibration(sGUID);
+                ToLFCameraFormat(rxLFCameraFormat, xCalib, m_xCalibDatabase.MasterCalibration);
             }
         }
 
