@@ -55,9 +55,9 @@ namespace Jalrono.Camera.Net
         [return: MarshalAs(UnmanagedType.U1)]
         public bool DoCapture(Jalrono.InteropNet.Runtime28.IImage xImage)
         {
-            uint tuiTemperatureStatus = 0;
-            double dTemps = 0;
-            return DoCapture(xImage, ref dTemps, ref tuiTemperatureStatus);
+            uint uiTemperatureStatus = 0;
+            double dTemperature = 0;
+            return DoCapture(xImage, ref dTemperature, ref uiTemperatureStatus);
         }
 
         /// <summary>
