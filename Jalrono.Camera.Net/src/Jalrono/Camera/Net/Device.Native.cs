@@ -30,7 +30,7 @@ namespace Jalrono.Camera.Net
             m_sDriverName = sDriverName;
             DriverName = sDriverName;
             CNativeDeviceBase* pxBase = (CNativeDeviceBase*)Module1.@new((ulong)sizeof(CNativeDeviceBase));
-            m_xNativeDeviceBase = new NativeDeviceWrapper(Module1.AttachDeviceCallback(pxBase, (Jalrono.Interop.Runtime30.Camera.INativeDeviceDo*)pxDeviceDo, true));
+            m_xNativeDeviceBase = new NativeDeviceWrapper(Module1.AttachDeviceCallback(pxBase, pxDeviceDo, true));
         }
 
         /// <summary>
