@@ -166,7 +166,7 @@ internal class ModuleUninitializer : Stack<EventHandler>
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct LanguageSupport { }
-[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeRecord8 { }
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct GCHandleSlot { }
 [StructLayout(LayoutKind.Sequential, Size = 72)] internal struct NativeMatrix3x3 { }
 [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct _EXCEPTION_POINTERS { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct HINSTANCE__ { }

@@ -763,7 +763,7 @@ internal partial class Module1
 	[SecurityCritical]
 	internal unsafe static void OnAppDomainInitFailed(LanguageSupport* t)
 	{
-		SetGCHandleTarget((NativeRecord8*)t, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		SetGCHandleTarget((GCHandleSlot*)t, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
 		InitializeDefaultDomain();
 	}
 
@@ -771,7 +771,7 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal unsafe static void OnUnloadRegistrationFailed(LanguageSupport* t)
 	{
-		SetGCHandleTarget((NativeRecord8*)t, "The C++ module failed to load during registration for the unload events.\n");
+		SetGCHandleTarget((GCHandleSlot*)t, "The C++ module failed to load during registration for the unload events.\n");
 		RegisterUninitializer(OnAppDomainUnload);
 	}
 
@@ -839,14 +839,14 @@ internal partial class Module1
 	[SecurityCritical]
 	internal unsafe static LanguageSupport* InitNativeHandle(LanguageSupport* t)
 	{
-		AllocGCHandle((NativeRecord8*)t);
+		AllocGCHandle((GCHandleSlot*)t);
 		return t;
 	}
 
 	[SecurityCritical]
 	internal unsafe static void ReleaseNativeHandle(LanguageSupport* t)
 	{
-		FreeGCHandle((NativeRecord8*)t);
+		FreeGCHandle((GCHandleSlot*)t);
 	}
 
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
@@ -858,7 +858,7 @@ internal partial class Module1
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
-			SetGCHandleTarget((NativeRecord8*)t, "The C++ module failed to load.\n");
+			SetGCHandleTarget((GCHandleSlot*)t, "The C++ module failed to load.\n");
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try
 			{
@@ -876,7 +876,7 @@ internal partial class Module1
 			{
 				SafeUnloadCleanup(t, ex);
 			}
-			ThrowModuleLoadFailure(GetGCHandleTarget((NativeRecord8*)t), ex);
+			ThrowModuleLoadFailure(GetGCHandleTarget((GCHandleSlot*)t), ex);
 		}
 		catch
 		{
@@ -884,13 +884,13 @@ internal partial class Module1
 			{
 				SafeUnloadCleanup(t, null);
 			}
-			ThrowModuleLoadFailure(GetGCHandleTarget((NativeRecord8*)t), null);
+			ThrowModuleLoadFailure(GetGCHandleTarget((GCHandleSlot*)t), null);
 		}
 	}
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal unsafe static NativeRecord8* AllocGCHandle(NativeRecord8* t)
+	internal unsafe static GCHandleSlot* AllocGCHandle(GCHandleSlot* t)
 	{
 		long* ptr = (long*)t;
 		IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
@@ -900,33 +900,33 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void FreeGCHandle(NativeRecord8* t)
+	internal unsafe static void FreeGCHandle(GCHandleSlot* t)
 	{
 		long* ptr = (long*)t;
 		IntPtr intPtr = new IntPtr(*ptr);
-		GCHandle gCHandle = (GCHandle)intPtr;
-		gCHandle.Free();
+		GCHandle handle = (GCHandle)intPtr;
+		handle.Free();
 		*ptr = 0L;
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static NativeRecord8* SetGCHandleTarget(NativeRecord8* t, string state)
+	internal unsafe static GCHandleSlot* SetGCHandleTarget(GCHandleSlot* t, string state)
 	{
 		long* ptr = (long*)t;
 		IntPtr intPtr = new IntPtr(*ptr);
-		GCHandle gCHandle = (GCHandle)intPtr;
-		gCHandle.Target = state;
+		GCHandle handle = (GCHandle)intPtr;
+		handle.Target = state;
 		return t;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static string GetGCHandleTarget(NativeRecord8* t)
+	internal unsafe static string GetGCHandleTarget(GCHandleSlot* t)
 	{
 		long* ptr = (long*)t;
 		IntPtr intPtr = new IntPtr(*ptr);
-		GCHandle gCHandle = (GCHandle)intPtr;
-		return (string)gCHandle.Target;
+		GCHandle handle = (GCHandle)intPtr;
+		return (string)handle.Target;
 	}
 
 	internal unsafe static void RunAtExitFacetCleanup()
