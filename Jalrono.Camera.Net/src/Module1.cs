@@ -1018,14 +1018,14 @@ internal partial class Module1
 			SetThreadStateValue(new object());
 			threadRefCount = 0;
 		}
-		threadRefCount = threadRefCount + 1;
+		threadRefCount++;
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
 	internal static void ReleaseThreadState()
 	{
-		threadRefCount = threadRefCount - 1;
+		threadRefCount--;
 		if (threadRefCount == 0)
 		{
 			FreeThreadStateObject();
