@@ -970,7 +970,7 @@ namespace RxCameraNetConfig
 		private void backgroundWorker_TestAcq_DoWork(object sender, DoWorkEventArgs e)
 		{
 			WorkerArgs args = (WorkerArgs)e.Argument;
-			CamInfo camInfo = (CamInfo)args.camInfo;
+			CamInfo camInfo = args.camInfo;
 			Jalrono.Net.Image image = new Jalrono.Net.Image();
 
 			double timestamp = 0;
@@ -1309,7 +1309,7 @@ namespace RxCameraNetConfig
 				rxCheckedListBox_FilterDriver.Items.Add(filter.Description);
 				if (activeSel)
 				{
-					FilterDriver fd = (FilterDriver)activeFilter.Current;
+					FilterDriver fd = activeFilter.Current;
 					if (filter.Description == fd.Description)
 					{
 						rxCheckedListBox_FilterDriver.SetItemChecked(rxCheckedListBox_FilterDriver.Items.IndexOf(filter.Description), true);
