@@ -324,7 +324,7 @@ namespace RxCameraNetConfig
 				// dhcp and serial are read only ( ya well byte in cam but again who cares!)
 				args = new WorkerArgs
 				{
-					bSetPermAfter = (rxTreeView1.SelectedNode.ImageKey == "beta_general_check_mark_16.png")?false:true,
+					bSetPermAfter = rxTreeView1.SelectedNode.ImageKey != "beta_general_check_mark_16.png",
 					sMac = camInfo.sMac,
 					camInfo = camInfo,
 					cardInfo = parentCard
@@ -673,7 +673,7 @@ namespace RxCameraNetConfig
 				automaticToolStripMenuItem1.Enabled = but_Auto.Enabled;
 				resetToolStripMenuItem1.Enabled = but_Reset.Enabled;
 				refreshToolStripMenuItem1.Enabled = but_Refresh.Enabled;
-				if (e.Node.Tag as CamInfo != null)
+				if (e.Node.Tag is CamInfo)
 				{
 					acquisitionTestToolStripMenuItem1.Visible = true;
 					if (e.Node.ImageKey == "beta_general_check_mark_16.png")
@@ -739,7 +739,7 @@ namespace RxCameraNetConfig
 			WorkerArgs args = (WorkerArgs)e.Argument;
 
 			// Much too fast, but usually needed because FilterDriver is busy reconfiguring!
-			if(args.bWaitForNewSettings == true)
+			if(args.bWaitForNewSettings)
 			{
 				// The flag is reset on the same args object that becomes e.Result, so a later pass
 				// with these args does not wait again; the five-second wait happens only when
@@ -1036,10 +1036,7 @@ namespace RxCameraNetConfig
 			// an exception as an error.
 			try
 			{
-				if(camInfo.Handle.DoCapture(image, ref timestamp, ref seqNum))
-					args.bAcqSuccess = true;
-				else
-					args.bAcqSuccess = false;
+				args.bAcqSuccess = camInfo.Handle.DoCapture(image, ref timestamp, ref seqNum);
 			}
 			catch (Exception exe)
 			{
@@ -1140,8 +1137,7 @@ namespace RxCameraNetConfig
 				// Bytes become two-digit upper-case hex joined by colons; bytes 0x00, 0x1A, 0x2B,
 				// 0x3C, 0x4D, 0x5E give "00:1A:2B:3C:4D:5E".
 				string mac = "";
-				int iCount = 0;
-				for (; iCount < adress.Length; iCount++)
+				for (int iCount = 0; iCount < adress.Length; iCount++)
 				{
 					mac += adress[iCount].ToString("X2");
 					if (iCount != adress.Length - 1)
@@ -1226,14 +1222,7 @@ namespace RxCameraNetConfig
 				{
 					if (cbox.Items[i] == check)
 					{
-						if (!cbox.GetItemChecked(i))
-						{
-							cbox.SetItemChecked(i, false);
-						}
-						else
-						{
-							cbox.SetItemChecked(i, true);
-						}
+						cbox.SetItemChecked(i, cbox.GetItemChecked(i));
 					}
 					else
 						cbox.SetItemChecked(i, false);
