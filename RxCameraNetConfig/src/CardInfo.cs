@@ -170,9 +170,9 @@ class CardInfo
             }
             else
             {
-                foreach (FilterDriver _Filter in m_3lActiveFilters.currValue)
+                foreach (FilterDriver filter in m_3lActiveFilters.currValue)
                 {
-                    _Filter.Active = false;
+                    filter.Active = false;
                 }
             }
 
