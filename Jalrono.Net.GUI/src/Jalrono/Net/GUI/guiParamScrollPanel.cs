@@ -107,7 +107,7 @@ namespace Jalrono.Net.GUI
         /// Disposes the components container only when it is non-null; it is called only from
         /// Dispose when disposing is true.
         /// </summary>
-        private void dw()
+        private void _DisposeComponents()
         {
             if (components != null)
             {
@@ -155,7 +155,7 @@ namespace Jalrono.Net.GUI
             if (disposing) {
 
                 try {
-                    dw();
+                    _DisposeComponents();
                 }
                 finally {
                     base.Dispose(true);
