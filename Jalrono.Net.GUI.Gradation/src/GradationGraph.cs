@@ -221,7 +221,7 @@ namespace Jalrono.Net.GUI
 		}
 
 
-		private float _F(float fX)
+		private float _ApplyGradation(float fX)
 		{	// gradation changes only in
 
 			// bounds; get y [0,1] from
@@ -470,7 +470,7 @@ namespace Jalrono.Net.GUI
                 {
                     Single x = (float)(e.Location.X - m_fX0)
                         / m_fW;
-                    Single gx = _F(x);
+                    Single gx = _ApplyGradation(x);
 
                     string s = string.Format("In: {0:F0}; Out: {1:F0}", 255 * x, 255 * gx);
                     if (m_xTooltip.GetToolTip(this) != s)

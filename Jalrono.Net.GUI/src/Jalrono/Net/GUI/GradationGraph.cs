@@ -178,7 +178,7 @@ namespace Jalrono.Net.GUI
 			_UpdateLine(bWithEvent);
 		}
 
-		private float _F(float fX)
+		private float _ApplyGradation(float fX)
 		{
 			float min = (float)((m_xPointF_1.X - m_fX0) / m_fW);
 			float max = (float)((m_xPointF_3.X - m_fX0) / m_fW);
@@ -348,7 +348,7 @@ namespace Jalrono.Net.GUI
 					var iPoint = e.Location;
 
 					float in_ = (float)(((float)iPoint.X - m_fX0) / m_fW);
-					float out_ = _F(in_);
+					float out_ = _ApplyGradation(in_);
 
 					string strNew = string.Format("In: {0:F0}; Out: {1:F0}", in_ * 255, out_ * 255);
 					if (m_xTooltip.GetToolTip(this) != strNew)
