@@ -319,18 +319,18 @@ namespace Jalrono.Net.GUI
 
 			if (Enabled)
 			{
-				Brush black = (m_iMouseDownID == 1) ? Brushes.SteelBlue : Brushes.White;
-				Brush red = (m_iMouseDownID == 2) ? Brushes.SteelBlue : Brushes.White;
-				Brush black2 = (m_iMouseDownID == 3) ? Brushes.SteelBlue : Brushes.White;
+				Brush xBrush1 = (m_iMouseDownID == 1) ? Brushes.SteelBlue : Brushes.White;
+				Brush xBrush2 = (m_iMouseDownID == 2) ? Brushes.SteelBlue : Brushes.White;
+				Brush xBrush3 = (m_iMouseDownID == 3) ? Brushes.SteelBlue : Brushes.White;
 
 				e.Graphics.FillEllipse(Brushes.SteelBlue, m_xRectF_1.X + 1, m_xRectF_1.Y + 1, m_xRectF_1.Width - 2, m_xRectF_1.Height - 2);
-				e.Graphics.FillEllipse(black, m_xRectF_1.X + 3, m_xRectF_1.Y + 3, m_xRectF_1.Width - 6, m_xRectF_1.Height - 6);
+				e.Graphics.FillEllipse(xBrush1, m_xRectF_1.X + 3, m_xRectF_1.Y + 3, m_xRectF_1.Width - 6, m_xRectF_1.Height - 6);
 
 				e.Graphics.FillEllipse(Brushes.SteelBlue, m_xRectF_2.X + 1, m_xRectF_2.Y + 1, m_xRectF_2.Width - 2, m_xRectF_2.Height - 2);
-				e.Graphics.FillEllipse(red, m_xRectF_2.X + 3, m_xRectF_2.Y + 3, m_xRectF_2.Width - 6, m_xRectF_2.Height - 6);
+				e.Graphics.FillEllipse(xBrush2, m_xRectF_2.X + 3, m_xRectF_2.Y + 3, m_xRectF_2.Width - 6, m_xRectF_2.Height - 6);
 
 				e.Graphics.FillEllipse(Brushes.SteelBlue, m_xRectF_3.X + 1, m_xRectF_3.Y + 1, m_xRectF_3.Width - 2, m_xRectF_3.Height - 2);
-				e.Graphics.FillEllipse(black2, m_xRectF_3.X + 3, m_xRectF_3.Y + 3, m_xRectF_3.Width - 6, m_xRectF_3.Height - 6);
+				e.Graphics.FillEllipse(xBrush3, m_xRectF_3.X + 3, m_xRectF_3.Y + 3, m_xRectF_3.Width - 6, m_xRectF_3.Height - 6);
 			}
 			e.Graphics.FillRectangle(m_xGradBrushB, m_xRectFGradB);
 			e.Graphics.FillRectangle(m_xGradBrushL, m_xRectFGradL);
