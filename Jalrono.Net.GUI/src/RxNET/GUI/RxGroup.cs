@@ -16,7 +16,7 @@ namespace RxNET.GUI
 	{
 		public RxGroup()
 		{
-			bool flag = false;
+			bool bConstructed = false;
 			try
 			{
 				InitializeComponent();
@@ -28,11 +28,11 @@ namespace RxNET.GUI
 				// Checked starts false, so this fires chkBoxTitle_CheckedChanged, which enables
 				// the flow panel before any listener can be attached.
 				chkBoxTitle.Checked = true;
-				flag = true;
+				bConstructed = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!bConstructed)
 				{
 					Dispose(true);
 				}

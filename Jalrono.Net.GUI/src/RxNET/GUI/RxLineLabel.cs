@@ -17,7 +17,7 @@ namespace RxNET.GUI
 	{
 		public RxLineLabel()
 		{
-			bool flag = false;
+			bool bConstructed = false;
 			try
 			{
 				InitializeComponent();
@@ -26,11 +26,11 @@ namespace RxNET.GUI
 				// This is read after InitializeComponent, so the line starts in the control's
 				// SteelBlue fore color.
 				m_xLineColor = ForeColor;
-				flag = true;
+				bConstructed = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!bConstructed)
 				{
 					Dispose(true);
 				}

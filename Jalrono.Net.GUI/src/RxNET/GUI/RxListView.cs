@@ -13,17 +13,17 @@ namespace RxNET.GUI
 	{
 		public RxListView()
 		{
-			bool flag = false;
+			bool bConstructed = false;
 			try
 			{
 				SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
 				FullRowSelect = true;
 				Font = new Font("Segoe UI", 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
-				flag = true;
+				bConstructed = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!bConstructed)
 				{
 					Dispose(true);
 				}

@@ -13,15 +13,15 @@ namespace RxNET.GUI
 	{
 		public RxMenu()
 		{
-			bool flag = false;
+			bool bConstructed = false;
 			try
 			{
 				InitializeComponent();
-				flag = true;
+				bConstructed = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!bConstructed)
 				{
 					Dispose(true);
 				}

@@ -27,7 +27,7 @@ namespace Jalrono.Net.GUI {
 
     public DropDownLabel()
     {
-      bool flag = false;
+      bool bConstructed = false;
       try
       {
         this.InitializeComponent();
@@ -38,11 +38,11 @@ namespace Jalrono.Net.GUI {
         this.m_bEventsEnabled = true;
         using (Graphics graphics = this.CreateGraphics())
           this.m_xFontSize = TextRenderer.MeasureText((IDeviceContext)graphics, this.m_sText, this.Font);
-        flag = true;
+        bConstructed = true;
       }
       finally
       {
-        if (!flag)
+        if (!bConstructed)
           this.Dispose(true);
       }
     }

@@ -67,7 +67,7 @@ namespace Jalrono.Net.GUI {
 
     public FlatButton()
     {
-      bool flag = false;
+      bool bConstructed = false;
       try
       {
         base.BackColor = Color.FromArgb(251, 251, 251);
@@ -78,11 +78,11 @@ namespace Jalrono.Net.GUI {
         base.FlatAppearance.CheckedBackColor = Color.WhiteSmoke;
         base.FlatAppearance.MouseDownBackColor = Color.Gainsboro;
         base.FlatAppearance.MouseOverBackColor = Color.White;
-        flag = true;
+        bConstructed = true;
       }
       finally
       {
-        if (!flag)
+        if (!bConstructed)
           this.Dispose(true);
       }
     }

@@ -13,15 +13,15 @@ namespace Jalrono.Net.GUI
 	{
 		public RxListBox()
 		{
-			bool flag = false;
+			bool bConstructed = false;
 			try
 			{
 				SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
-				flag = true;
+				bConstructed = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!bConstructed)
 				{
 					Dispose(true);
 				}

@@ -16,15 +16,15 @@ namespace Jalrono.Net.GUI
 	{
 		public RxMenuStrip()
 		{
-			bool flag = false;
+			bool bConstructed = false;
 			try
 			{
 				_Init();
-				flag = true;
+				bConstructed = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!bConstructed)
 				{
 					Dispose(true);
 				}

@@ -124,7 +124,7 @@ namespace Jalrono.Net.GUI
 
     public Screens()
     {
-      bool flag = false;
+      bool bConstructed = false;
       try
       {
         this.SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint | ControlStyles.ResizeRedraw | ControlStyles.UserPaint, true);
@@ -150,11 +150,11 @@ namespace Jalrono.Net.GUI
         {
           this.m_xPreviewForm.Opacity = 0.25;
         }
-        flag = true;
+        bConstructed = true;
       }
       finally
       {
-        if (!flag)
+        if (!bConstructed)
         {
           this.Dispose(true);
         }
@@ -238,19 +238,19 @@ namespace Jalrono.Net.GUI
     protected override void OnMouseMove(MouseEventArgs e)
     {
       this.m_xInsideScreen = (Screens.ScreenInfo)null;
-      bool flag = false;
+      bool bChanged = false;
       foreach (Screens.ScreenInfo screenInfo in this.m_lxScreens)
       {
         bool inside = this._GetRectF(screenInfo.FormScreen).Contains((PointF)e.Location);
         if (screenInfo.Inside != inside)
         {
           screenInfo.Inside = inside;
-          flag = true;
+          bChanged = true;
         }
         if (inside)
           this.m_xInsideScreen = screenInfo;
       }
-      if (flag)
+      if (bChanged)
       {
         if (this.m_xInsideScreen != null)
         {
