@@ -37,7 +37,7 @@ namespace Jalrono.Net.GUI {
         this.m_bAutoSize = false;
         this.m_bEventsEnabled = true;
         using (Graphics graphics = this.CreateGraphics())
-          this.m_xFontSize = TextRenderer.MeasureText((IDeviceContext)graphics, this.m_sText, this.Font);
+          this.m_xFontSize = TextRenderer.MeasureText(graphics, this.m_sText, this.Font);
         bConstructed = true;
       }
       finally
@@ -58,7 +58,7 @@ namespace Jalrono.Net.GUI {
       {
         this.m_sText = value;
         using (Graphics graphics = this.CreateGraphics())
-          this.m_xFontSize = TextRenderer.MeasureText((IDeviceContext)graphics, this.m_sText, this.Font);
+          this.m_xFontSize = TextRenderer.MeasureText(graphics, this.m_sText, this.Font);
         this._SetSize();
         this.Invalidate();
       }
@@ -168,7 +168,7 @@ namespace Jalrono.Net.GUI {
     {
       base.OnFontChanged(e);
       using (Graphics graphics = this.CreateGraphics())
-        this.m_xFontSize = TextRenderer.MeasureText((IDeviceContext)graphics, this.m_sText, this.Font);
+        this.m_xFontSize = TextRenderer.MeasureText(graphics, this.m_sText, this.Font);
       this._SetSize();
     }
 
@@ -197,32 +197,32 @@ namespace Jalrono.Net.GUI {
       int height = this.Height;
       Color color = !this.m_bOver ? this.ForeColor : this.m_xHoverColor;
       int x = this.Padding.Left;
-      int num1 = this.m_xFontSize.Width + x + 2;
-      int num2 = height / 2;
-      Point p = new Point(x, num2 - this.m_xFontSize.Height / 2);
-      TextRenderer.DrawText((IDeviceContext)e.Graphics, this.m_sText, this.Font, p, color);
+      int iArrowX = this.m_xFontSize.Width + x + 2;
+      int iCenterY = height / 2;
+      Point p = new Point(x, iCenterY - this.m_xFontSize.Height / 2);
+      TextRenderer.DrawText(e.Graphics, this.m_sText, this.Font, p, color);
       SolidBrush solidBrush = !this.m_bOver ? new SolidBrush(Color.DimGray) : new SolidBrush(this.m_xHoverColor);
       if (!this.m_bRightArrow)
       {
         Point[] points = new Point[3];
-        Point point1 = new Point(num1, num2 - 1);
+        Point point1 = new Point(iArrowX, iCenterY - 1);
         points.SetValue(point1, 0);
-        Point point2 = new Point(num1 + 6, num2 - 1);
+        Point point2 = new Point(iArrowX + 6, iCenterY - 1);
         points.SetValue(point2, 1);
-        Point point3 = new Point(num1 + 3, num2 + 3);
+        Point point3 = new Point(iArrowX + 3, iCenterY + 3);
         points.SetValue(point3, 2);
-        e.Graphics.FillPolygon((Brush)solidBrush, points);
+        e.Graphics.FillPolygon(solidBrush, points);
       }
       else
       {
         Point[] points = new Point[3];
-        Point point1 = new Point(num1, num2 - 2);
+        Point point1 = new Point(iArrowX, iCenterY - 2);
         points.SetValue(point1, 0);
-        Point point2 = new Point(num1 + 4, num2 + 1);
+        Point point2 = new Point(iArrowX + 4, iCenterY + 1);
         points.SetValue(point2, 1);
-        Point point3 = new Point(num1, num2 + 4);
+        Point point3 = new Point(iArrowX, iCenterY + 4);
         points.SetValue(point3, 2);
-        e.Graphics.FillPolygon((Brush)solidBrush, points);
+        e.Graphics.FillPolygon(solidBrush, points);
       }
       if (solidBrush == null)
         return;
@@ -247,7 +247,7 @@ namespace Jalrono.Net.GUI {
     {
       if (this.ContextMenuStrip == null)
         return;
-      this.ContextMenuStrip.Show((Control)this, this.Padding.Left, this.Height);
+      this.ContextMenuStrip.Show(this, this.Padding.Left, this.Height);
     }
 
     private void InitializeComponent()
