@@ -74,26 +74,20 @@ namespace Jalrono.Net.GUI
 				// The line sits on the last pixel row: at a Height of 24 the header gets width ×
 				// 23 and the line runs from (0, 23) to (width, 23). Any other enum value paints no
 				// header.
-				int num = Height - 1;
+				int nHeight = Height - 1;
 				int width = Width;
 				switch (m_gradientColor)
 				{
 				case RxMenuStripColor.Black:
 				{
-					Size size = new Size(width, num);
-					RxDraw.HeaderBlue(e.Graphics, size);
-					Point point = new Point(width, num);
-					Point point2 = new Point(0, num);
-					e.Graphics.DrawLine(RxPens.MenuLine, point2, point);
+					RxDraw.HeaderBlue(e.Graphics, new Size(width, nHeight));
+					e.Graphics.DrawLine(RxPens.MenuLine, new Point(0, nHeight), new Point(width, nHeight));
 					break;
 				}
 				case RxMenuStripColor.Gray:
 				{
-					Size size2 = new Size(width, num);
-					RxDraw.HeaderGray(e.Graphics, size2);
-					Point point3 = new Point(width, num);
-					Point point4 = new Point(0, num);
-					e.Graphics.DrawLine(RxPens.Border, point4, point3);
+					RxDraw.HeaderGray(e.Graphics, new Size(width, nHeight));
+					e.Graphics.DrawLine(RxPens.Border, new Point(0, nHeight), new Point(width, nHeight));
 					break;
 				}
 				}
