@@ -86,25 +86,21 @@ namespace Jalrono.Net.GUI
     public void UpdateScreens()
     {
       this.m_lxScreens = new List<Screens.ScreenInfo>();
-      int num = 0;
+      int iScreen = 0;
       foreach (Screen screen in Screen.AllScreens)
       {
-        Screens.ScreenInfo item = new Screens.ScreenInfo(screen);
-        this.m_lxScreens.Add(item);
-        if (num == 0)
+        this.m_lxScreens.Add(new Screens.ScreenInfo(screen));
+        if (iScreen == 0)
         {
-          Rectangle bounds = screen.Bounds;
-          this.m_xFullBounds = bounds;
+          this.m_xFullBounds = screen.Bounds;
         }
         else
         {
-          Rectangle bounds = screen.Bounds;
-          this.m_xFullBounds = Rectangle.Union(this.m_xFullBounds, bounds);
+          this.m_xFullBounds = Rectangle.Union(this.m_xFullBounds, screen.Bounds);
         }
-        ++num;
+        ++iScreen;
       }
-      Point point = new Point(-this.m_xFullBounds.X, -this.m_xFullBounds.Y);
-      this.m_xOffset = point;
+      this.m_xOffset = new Point(-this.m_xFullBounds.X, -this.m_xFullBounds.Y);
       this.m_xFullBounds.Offset(this.m_xOffset);
     }
 
@@ -189,10 +185,9 @@ namespace Jalrono.Net.GUI
 
     public void Reset()
     {
-      List<Screens.ScreenInfo> m_lxScreens = this.m_lxScreens;
-      if (m_lxScreens == null)
+      if (this.m_lxScreens == null)
         return;
-      foreach (Screens.ScreenInfo screenInfo in m_lxScreens)
+      foreach (Screens.ScreenInfo screenInfo in this.m_lxScreens)
         screenInfo.Inside = false;
       this.Invalidate();
     }
@@ -208,21 +203,21 @@ namespace Jalrono.Net.GUI
       {
         Screen formScreen = screenInfo.FormScreen;
         RectangleF rectf = this._GetRectF(formScreen);
-        string str = string.Format("{0} x {1}", (object)formScreen.Bounds.Width, (object)formScreen.Bounds.Height);
+        string str = string.Format("{0} x {1}", formScreen.Bounds.Width, formScreen.Bounds.Height);
         using (LinearGradientBrush linearGradientBrush = new LinearGradientBrush(rectf, this.m_xColor1, this.m_xColor2, 45f))
-          e.Graphics.FillRectangle((Brush)linearGradientBrush, rectf.X, rectf.Y, rectf.Width, rectf.Height);
+          e.Graphics.FillRectangle(linearGradientBrush, rectf.X, rectf.Y, rectf.Width, rectf.Height);
         if (screenInfo.Inside)
         {
           using (LinearGradientBrush brush = new LinearGradientBrush(rectf, this.m_xColor3, this.m_xColor2, 45f))
-            e.Graphics.FillRectangle((Brush)brush, rectf.X, rectf.Y, rectf.Width, rectf.Height);
+            e.Graphics.FillRectangle(brush, rectf.X, rectf.Y, rectf.Width, rectf.Height);
         }
-        if (Screen.FromControl((Control)this).Equals((object)formScreen))
+        if (Screen.FromControl(this).Equals(formScreen))
           str += "*";
         string text = str + "\n" + screenInfo.GetName().Replace(" (Standard)", "");
         e.Graphics.DrawRectangle(Pens.LightGray, rectf.X, rectf.Y, rectf.Width, rectf.Height);
         Color foreColor = this.ForeColor;
         Rectangle rectangle = Rectangle.Round(rectf);
-        TextRenderer.DrawText((IDeviceContext)e.Graphics, text, this.Font, rectangle, foreColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis | TextFormatFlags.TextBoxControl | TextFormatFlags.WordBreak);
+        TextRenderer.DrawText(e.Graphics, text, this.Font, rectangle, foreColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis | TextFormatFlags.TextBoxControl | TextFormatFlags.WordBreak);
       }
     }
 
@@ -237,11 +232,11 @@ namespace Jalrono.Net.GUI
 
     protected override void OnMouseMove(MouseEventArgs e)
     {
-      this.m_xInsideScreen = (Screens.ScreenInfo)null;
+      this.m_xInsideScreen = null;
       bool bChanged = false;
       foreach (Screens.ScreenInfo screenInfo in this.m_lxScreens)
       {
-        bool inside = this._GetRectF(screenInfo.FormScreen).Contains((PointF)e.Location);
+        bool inside = this._GetRectF(screenInfo.FormScreen).Contains(e.Location);
         if (screenInfo.Inside != inside)
         {
           screenInfo.Inside = inside;
@@ -284,13 +279,13 @@ namespace Jalrono.Net.GUI
     {
       if (e.Button != MouseButtons.Left)
       {
-        this.m_xSelectedScreen = (Screen)null;
+        this.m_xSelectedScreen = null;
       }
       else
       {
         foreach (Screens.ScreenInfo screenInfo in this.m_lxScreens)
         {
-          if (this._GetRectF(screenInfo.FormScreen).Contains((PointF)e.Location))
+          if (this._GetRectF(screenInfo.FormScreen).Contains(e.Location))
           {
             if (this.m_xPreviewForm != null && !this.m_xPreviewForm.IsDisposed)
             {
@@ -301,16 +296,16 @@ namespace Jalrono.Net.GUI
             return;
           }
         }
-        this.m_xSelectedScreen = (Screen)null;
+        this.m_xSelectedScreen = null;
       }
     }
 
-    protected void raise_ScreenClicked(object value0, EventArgs value1)
+    protected void raise_ScreenClicked(object sender, EventArgs e)
     {
       EventHandler screenClickedEvent = this.ScreenClicked;
       if (screenClickedEvent == null)
         return;
-      screenClickedEvent((object)value0, (EventArgs)value1);
+      screenClickedEvent(sender, e);
     }
   }
 }
