@@ -41,12 +41,12 @@ namespace RxNET.GUI
 
 		public event EventHandler ControlsEnabledChanged;
 
-		protected void raise_ControlsEnabledChanged(object value0, EventArgs value1)
+		protected void raise_ControlsEnabledChanged(object sender, EventArgs e)
 		{
 			EventHandler controlsEnabledChanged = ControlsEnabledChanged;
 			if (controlsEnabledChanged != null)
 			{
-				controlsEnabledChanged(value0, value1);
+				controlsEnabledChanged(sender, e);
 			}
 		}
 

@@ -29,11 +29,11 @@ namespace Jalrono.Net.GUI {
         }
         
         [global::System.Runtime.CompilerServices.SpecialName()]
-        protected virtual void raise_ValueChanged(object value0, System.EventArgs value1) {
+        protected virtual void raise_ValueChanged(object sender, System.EventArgs e) {
             System.EventHandler handler;
             handler = this.m_xValueChangedHandler;
             if ((handler != null)) {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
         
@@ -54,11 +54,11 @@ namespace Jalrono.Net.GUI {
         }
         
         [global::System.Runtime.CompilerServices.SpecialName()]
-        protected void raise_ValueCompletely(object value0, System.EventArgs value1) {
+        protected void raise_ValueCompletely(object sender, System.EventArgs e) {
             System.EventHandler handler;
             handler = this.m_xValueCompletelyHandler;
             if ((handler != null)) {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
         
@@ -77,11 +77,11 @@ namespace Jalrono.Net.GUI {
         }
         
         [global::System.Runtime.CompilerServices.SpecialName()]
-        protected string raise_ValueToString(double value0) {
+        protected string raise_ValueToString(double dValue) {
             ValueToStringHandler handler;
             handler = this.m_xValueToStringHandler;
             if ((handler != null)) {
-                return handler(value0);
+                return handler(dValue);
             }
             return null;
         }
