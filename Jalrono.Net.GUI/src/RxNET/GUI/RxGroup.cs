@@ -63,8 +63,7 @@ namespace RxNET.GUI
 			set
 			{
 				chkBoxTitle.ThreeState = value;
-				CheckState checkState = value ? CheckState.Indeterminate : CheckState.Checked;
-				chkBoxTitle.CheckState = checkState;
+				chkBoxTitle.CheckState = value ? CheckState.Indeterminate : CheckState.Checked;
 				chkBoxTitle.Enabled = !value;
 			}
 		}
@@ -124,8 +123,7 @@ namespace RxNET.GUI
 		{
 			get
 			{
-				Size result = new Size(this.m_iHorizControlCount, this.m_iVertControlCount);
-				return result;
+				return new Size(this.m_iHorizControlCount, this.m_iVertControlCount);
 			}
 			set
 			{

@@ -210,8 +210,7 @@ namespace Jalrono.Net.GUI
 			sm_xDict[ETheme.Light] = new LightTheme();
 			sm_xDict[ETheme.Dark] = new DarkTheme();
 			sm_eTheme = ETheme.Light;
-			ETheme key = sm_eTheme;
-			sm_xTheme = sm_xDict[key];
+			sm_xTheme = sm_xDict[sm_eTheme];
 		}
 
 		public static void Select(ETheme eTheme)

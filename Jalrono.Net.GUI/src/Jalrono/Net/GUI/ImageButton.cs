@@ -227,9 +227,7 @@ namespace Jalrono.Net.GUI
 				{
 					if (Enabled)
 					{
-						Graphics graphics2 = e.Graphics;
-						int width = image.Width;
-						graphics2.DrawImageUnscaled(image, Width/2 - width/2, 0);
+						e.Graphics.DrawImageUnscaled(image, Width/2 - image.Width/2, 0);
 					}
 					else
 					{
@@ -243,8 +241,7 @@ namespace Jalrono.Net.GUI
 						e.Graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
 						e.Graphics.PixelOffsetMode = PixelOffsetMode.HighQuality;
 						Rectangle rectangle = new Rectangle(Width/2 - m_xFontSize.Width/2, image.Height + ImageButton.sm_iTextDistance, m_xFontSize.Width, m_xFontSize.Height);
-						Rectangle rectangle2 = rectangle;
-						TextRenderer.DrawText(e.Graphics, m_sCaption, Font, rectangle2, ForeColor, BackColor);
+						TextRenderer.DrawText(e.Graphics, m_sCaption, Font, rectangle, ForeColor, BackColor);
 					}
 				}
 				brush.Dispose();
@@ -262,8 +259,7 @@ namespace Jalrono.Net.GUI
 			{
 				if (string.IsNullOrEmpty(m_sCaption))
 				{
-					Size size = ImageNormal.Size;
-					base.Size = size;
+					base.Size = ImageNormal.Size;
 				}
 				else
 				{
