@@ -249,7 +249,7 @@ namespace RxNET.GUI
 			set
 			{ 
 				pbIcon.Image = value;
-				ShowIcon = ( value == null )? false: true;
+				ShowIcon = value != null;
 			}
 
 		}

@@ -282,7 +282,7 @@ namespace Jalrono.Net.GUI
 			}
 			if (s.Length > 2 || (s.Length == 2 && i > 25))
 			{
-				TextBox textBox = ((TextBox)((TextBox)((TextBox)((TextBox)sender).Tag)));
+				TextBox textBox = (TextBox)((TextBox)sender).Tag;
 				textBox.Focus();
 				textBox.SelectAll();
 			}

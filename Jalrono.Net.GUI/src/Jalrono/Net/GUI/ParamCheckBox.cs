@@ -341,7 +341,7 @@ namespace Jalrono.Net.GUI
 				if (m_xRectBox.Contains(e.Location) || m_xRectCaption.Contains(e.Location))
 				{
 					// toggle checked property
-					this.Checked = ((this.Checked==true) ? false : true);
+					this.Checked = !this.Checked;
 				}
 			}
 			base.OnMouseClick(e);

@@ -217,7 +217,7 @@ namespace Jalrono.Net.GUI
         /// </summary>
         public override bool CanParent(Control xControl)
         {
-            return (xControl as ParamGroupCollection) != null ? true : false;
+            return xControl is ParamGroupCollection;
         }
 
         // Private
