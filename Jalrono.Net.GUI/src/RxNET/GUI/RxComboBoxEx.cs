@@ -79,7 +79,7 @@ namespace RxNET.GUI
 
                 Rectangle dest = new Rectangle(0, 0, bounds.Width, bounds.Height);
 
-                RxComboBoxExItem recombex = (RxComboBoxExItem)Items[e.Index];
+                RxComboBoxExItem xItem = (RxComboBoxExItem)Items[e.Index];
                 Font normalFont = e.Font;
                 // The description font is half a point smaller than the control font and always
                 // regular.
@@ -98,9 +98,9 @@ namespace RxNET.GUI
                         //Selected item
                         doubleBufferGraphics.FillRectangle(SystemBrushes.Highlight, dest);
 
-                        TextRenderer.DrawText(doubleBufferGraphics, recombex.HeaderText, normalFont,
+                        TextRenderer.DrawText(doubleBufferGraphics, xItem.HeaderText, normalFont,
                                                                             new Point(32, 0), SystemColors.HighlightText, SystemColors.Highlight);
-                        TextRenderer.DrawText(doubleBufferGraphics, recombex.DescriptionText, smallerFont,
+                        TextRenderer.DrawText(doubleBufferGraphics, xItem.DescriptionText, smallerFont,
                                                                             new Point(33, dest.Height / 2 - 1), SystemColors.HighlightText, SystemColors.Highlight);
                     }
                     else
@@ -112,18 +112,18 @@ namespace RxNET.GUI
                         {
                             doubleBufferGraphics.FillRectangle(Brushes.White, dest);
 
-                            TextRenderer.DrawText(doubleBufferGraphics, recombex.HeaderText, normalFont,
+                            TextRenderer.DrawText(doubleBufferGraphics, xItem.HeaderText, normalFont,
                                                                                     new Point(32, 0), Color.Black, Color.White);
-                            TextRenderer.DrawText(doubleBufferGraphics, recombex.DescriptionText, smallerFont,
+                            TextRenderer.DrawText(doubleBufferGraphics, xItem.DescriptionText, smallerFont,
                                                                                     new Point(33, dest.Height / 2 - 1), Color.Chocolate, Color.White);
                         }
                         else
                         {
                             doubleBufferGraphics.FillRectangle(Brushes.White, dest);
 
-                            TextRenderer.DrawText(doubleBufferGraphics, recombex.HeaderText, normalFont,
+                            TextRenderer.DrawText(doubleBufferGraphics, xItem.HeaderText, normalFont,
                                                                                     new Point(32, 0), Color.Gray, Color.White);
-                            TextRenderer.DrawText(doubleBufferGraphics, recombex.DescriptionText, smallerFont,
+                            TextRenderer.DrawText(doubleBufferGraphics, xItem.DescriptionText, smallerFont,
                                                                                     new Point(33, dest.Height / 2 - 1), Color.Gray, Color.White);
                         }
                         dest.Inflate(0, -1);
@@ -137,18 +137,18 @@ namespace RxNET.GUI
                     {
                         doubleBufferGraphics.FillRectangle(Brushes.White, dest);
 
-                        TextRenderer.DrawText(doubleBufferGraphics, recombex.HeaderText, normalFont,
+                        TextRenderer.DrawText(doubleBufferGraphics, xItem.HeaderText, normalFont,
                                                                                 new Point(32, 0), Color.Black, Color.White);
-                        TextRenderer.DrawText(doubleBufferGraphics, recombex.DescriptionText, smallerFont,
+                        TextRenderer.DrawText(doubleBufferGraphics, xItem.DescriptionText, smallerFont,
                                                                                 new Point(33, dest.Height / 2 - 1), Color.Chocolate, Color.White);
                     }
                     else
                     {
                         doubleBufferGraphics.FillRectangle(Brushes.White, dest);
 
-                        TextRenderer.DrawText(doubleBufferGraphics, recombex.HeaderText, normalFont,
+                        TextRenderer.DrawText(doubleBufferGraphics, xItem.HeaderText, normalFont,
                                                                                 new Point(32, 0), Color.Gray, Color.White);
-                        TextRenderer.DrawText(doubleBufferGraphics, recombex.DescriptionText, smallerFont,
+                        TextRenderer.DrawText(doubleBufferGraphics, xItem.DescriptionText, smallerFont,
                                                                                 new Point(33, dest.Height / 2 - 1), Color.Gray, Color.White);
                     }
 
@@ -163,12 +163,12 @@ namespace RxNET.GUI
                     // control is disabled, the icon is drawn faded with a white tint instead.
                     if (this.Enabled == true)
                     {
-                        doubleBufferGraphics.DrawImage(ItemImages.Images[recombex.ImageIndex], 3, 3);
+                        doubleBufferGraphics.DrawImage(ItemImages.Images[xItem.ImageIndex], 3, 3);
                     }
                     else
                     {
                         Color tintColor = Color.White;
-                        ControlPaint.DrawImageDisabled(doubleBufferGraphics, ItemImages.Images[recombex.ImageIndex], 3, 3,
+                        ControlPaint.DrawImageDisabled(doubleBufferGraphics, ItemImages.Images[xItem.ImageIndex], 3, 3,
                                                                 tintColor);
                     }
                 }
