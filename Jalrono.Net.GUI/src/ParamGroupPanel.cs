@@ -15,7 +15,7 @@ public class ParamGroupPanel : Panel
 	/// <summary>
 	/// Internal padding stored
 	/// </summary>
-	private Padding m_libPadding;
+	private Padding m_xPadding;
 	#endregion
 	#region properties
 	/// <summary>
@@ -28,11 +28,11 @@ public class ParamGroupPanel : Panel
 	{
 		get
 		{
-			return this.m_libPadding;
+			return this.m_xPadding;
 		}
 		set
 		{
-			this.m_libPadding = value;
+			this.m_xPadding = value;
 			return;
 		}
 	}
