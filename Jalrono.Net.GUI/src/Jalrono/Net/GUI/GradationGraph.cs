@@ -199,27 +199,16 @@ namespace Jalrono.Net.GUI
 		{
 			float fM, fB, fY0, fY1, fX0, fX1;
 
-			PointF xPointF_2;
-
-			RectangleF xRectF_1;
-			RectangleF xRectF_2;
-			RectangleF xRectF_3;
-
 			float fDeltaY, fDeltaX;
 
 			fDeltaY = (m_xPointF_1.Y - m_xPointF_3.Y) / 2.0f;
 			fDeltaX = (m_xPointF_3.X - m_xPointF_1.X) / 2.0f;
 
-			xPointF_2 = new PointF(m_xPointF_1.X + fDeltaX, m_xPointF_3.Y + fDeltaY);
-			m_xPointF_2 = xPointF_2;
+			m_xPointF_2 = new PointF(m_xPointF_1.X + fDeltaX, m_xPointF_3.Y + fDeltaY);
 
-			xRectF_1 = new RectangleF(m_xPointF_1.X - 5, m_xPointF_1.Y - 5, 10, 10);
-			xRectF_2 = new RectangleF(xPointF_2.X - 5, xPointF_2.Y - 5, 10, 10);
-			xRectF_3 = new RectangleF(m_xPointF_3.X - 5, m_xPointF_3.Y - 5, 10, 10);
-
-			m_xRectF_1 = xRectF_1;
-			m_xRectF_2 = xRectF_2;
-			m_xRectF_3 = xRectF_3;
+			m_xRectF_1 = new RectangleF(m_xPointF_1.X - 5, m_xPointF_1.Y - 5, 10, 10);
+			m_xRectF_2 = new RectangleF(m_xPointF_2.X - 5, m_xPointF_2.Y - 5, 10, 10);
+			m_xRectF_3 = new RectangleF(m_xPointF_3.X - 5, m_xPointF_3.Y - 5, 10, 10);
 
 			Refresh();
 
