@@ -176,16 +176,13 @@ namespace Jalrono.Net.GUI
 			m_fX1 = m_fX0 + m_fW;
 			m_fY1 = m_fH + fY0;
 
-			RectangleF xRectF = new RectangleF(m_fX0, fY0, m_fW, m_fH);
-			m_xBorderRectF = xRectF;
+			m_xBorderRectF = new RectangleF(m_fX0, fY0, m_fW, m_fH);
 
-			RectangleF xRectFGradB = new RectangleF(
+			m_xRectFGradB = new RectangleF(
 				m_fX0, m_fY1 + 7, m_fW+1, 10);
-			m_xRectFGradB = xRectFGradB;
 
-			RectangleF xRectFGradL = new RectangleF(
+			m_xRectFGradL = new RectangleF(
 				m_fX0-17, m_fY0, 10, m_fH);
-			m_xRectFGradL = xRectFGradL;
 
 			// need new gradient brushes
 			if (m_xGradBrushB != null)
@@ -193,15 +190,11 @@ namespace Jalrono.Net.GUI
 			if (m_xGradBrushL != null)
 				m_xGradBrushL.Dispose();
 
-			Color xW = Color.White;
-			Color xB = Color.Black;
 			m_xGradBrushB = new LinearGradientBrush(
-				m_xRectFGradB, xB, xW, 0.0f);
+				m_xRectFGradB, Color.Black, Color.White, 0.0f);
 
-			Color xBB = Color.Black;
-			Color xWW = Color.White;
 			m_xGradBrushL = new LinearGradientBrush(
-                m_xRectFGradL, xBB, xWW, 270.0f);
+                m_xRectFGradL, Color.Black, Color.White, 270.0f);
         }
 
 		/// <summary>
