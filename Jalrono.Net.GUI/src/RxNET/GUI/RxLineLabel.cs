@@ -132,8 +132,7 @@ namespace RxNET.GUI
 		private void guiPictureDrawing_SizeChanged(object sender, EventArgs e)
 		{
 			UpdatePen();
-			Size size = guiPictureDrawing.Size;
-			if (m_lastSize != size)
+			if (m_lastSize != guiPictureDrawing.Size)
 			{
 				guiPictureDrawing.Invalidate();
 			}
@@ -142,8 +141,7 @@ namespace RxNET.GUI
 		private void guiLabelInner_SizeChanged(object sender, EventArgs e)
 		{
 			UpdatePen();
-			Size size = guiPictureDrawing.Size;
-			if (m_lastSize != size)
+			if (m_lastSize != guiPictureDrawing.Size)
 			{
 				guiPictureDrawing.Invalidate();
 			}
