@@ -124,7 +124,7 @@ namespace Jalrono.Net.GUI
             {
                 int iDif = Control.MousePosition.X - m_xStartXScreen;
                 int iNewSliderLeft = iDif + m_iStartSliderLeft;
-                if ((uint)(iNewSliderLeft + 100) > 280)
+                if (iNewSliderLeft < -100 || iNewSliderLeft > 180)
                 {
                     Value = m_decMouseDownValue;
                     return;
