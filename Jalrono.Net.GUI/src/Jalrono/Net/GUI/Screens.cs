@@ -140,7 +140,7 @@ namespace Jalrono.Net.GUI
         {
           int windowLong = WinSDK.GetWindowLong(this.m_xPreviewForm.Handle, GWL_EXSTYLE) | WS_EX_NOACTIVATE | WS_EX_LAYERED | WS_EX_TOOLWINDOW | WS_EX_TRANSPARENT;
           WinSDK.SetWindowLong(this.m_xPreviewForm.Handle, GWL_EXSTYLE, windowLong);
-          WinSDK.SetLayeredWindowAttributes(this.m_xPreviewForm.Handle, (uint)(0), 64, LWA_ALPHA);
+          WinSDK.SetLayeredWindowAttributes(this.m_xPreviewForm.Handle, 0, 64, LWA_ALPHA);
         }
         catch (Exception xRefused) when (xRefused is EntryPointNotFoundException || xRefused is DllNotFoundException)
         {
