@@ -105,7 +105,7 @@ internal partial class Module1
     private static unsafe Jalrono.Camera.Net.Device _Camera(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, out EProperty eProp)
     {
         eProp = cjn(xThis, ePar);
-        if (eProp == (EProperty)0 || Jalrono.ApiLF.Static.m_CamServ == null || uCamera >= (uint)Jalrono.ApiLF.Static.m_CamServ.DeviceCount)
+        if (eProp == EProperty.None || Jalrono.ApiLF.Static.m_CamServ == null || uCamera >= (uint)Jalrono.ApiLF.Static.m_CamServ.DeviceCount)
             throw new ArgumentException("Parameter " + ePar + " is no parameter of camera " + uCamera);
         return Jalrono.ApiLF.Static.m_CamServ.GetDevice((int)uCamera);
     }
@@ -113,7 +113,7 @@ internal partial class Module1
     internal static unsafe void cka(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, bool* pbSupported)
     {
         EProperty eProp = cjn(xThis, ePar);
-        *pbSupported = eProp != (EProperty)0 && Jalrono.ApiLF.Static.m_CamServ != null && uCamera < (uint)Jalrono.ApiLF.Static.m_CamServ.DeviceCount;
+        *pbSupported = eProp != EProperty.None && Jalrono.ApiLF.Static.m_CamServ != null && uCamera < (uint)Jalrono.ApiLF.Static.m_CamServ.DeviceCount;
     }
 
     internal static unsafe void ckb(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, CRxString* pxValue)

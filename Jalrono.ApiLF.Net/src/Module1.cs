@@ -64,53 +64,53 @@ internal partial class Module1
 		switch ((int)ePar - 131077)
 		{
 		case 0:
-			return (EProperty)196608;
+			return EProperty.Exposure;
 		case 1:
-			return (EProperty)262148;
+			return EProperty.TapBalance;
 		case 2:
-			return (EProperty)262144;
+			return EProperty.Gain;
 		case 3:
-			return (EProperty)262145;
+			return EProperty.GainRed;
 		case 4:
-			return (EProperty)262146;
+			return EProperty.GainGreen;
 		case 5:
-			return (EProperty)262147;
+			return EProperty.GainBlue;
 		case 6:
-			return (EProperty)131076;
+			return EProperty.IsColor;
 		case 7:
-			return (EProperty)131077;
+			return EProperty.IsBayer;
 		case 8:
-			return (EProperty)327682;
+			return EProperty.Width;
 		case 9:
-			return (EProperty)327683;
+			return EProperty.Height;
 		case 10:
-			return (EProperty)327680;
+			return EProperty.OffsetX;
 		case 11:
-			return (EProperty)327681;
+			return EProperty.OffsetY;
 		case 12:
-			return (EProperty)196609;
+			return EProperty.Framerate;
 		case 13:
-			return (EProperty)196610;
+			return EProperty.ActualFramerate;
 		case 14:
-			return (EProperty)458753;
+			return EProperty.Focus;
 		case 15:
-			return (EProperty)458754;
+			return EProperty.Iris;
 		case 17:
-			return (EProperty)262149;
+			return EProperty.TapBalanceMode;
 		case 18:
-			return (EProperty)1048576;
+			return EProperty.PIVMode;
 		case 19:
-			return (EProperty)131074;
+			return EProperty.IsOpen;
 		case 20:
-			return (EProperty)131075;
+			return EProperty.IsCapturing;
 		case 21:
-			return (EProperty)65540;
+			return EProperty.Temperature;
 		case 22:
-			return (EProperty)131078;
+			return EProperty.TriggerMode;
 		case 24:
-			return (EProperty)1245184;
+			return EProperty.HasIPConfig;
 		}
-		return (EProperty)0;
+		return EProperty.None;
 	}
 
 	internal static unsafe void IsParameterSupported(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, bool* bSupported)
