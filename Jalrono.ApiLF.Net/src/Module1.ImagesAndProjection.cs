@@ -13,32 +13,32 @@ partial class Module1
 		{
 			case (EPar.ID.LEVEL_CAMERA):
 			{
-				cmi(_This, EImgID.ID.FULL_BAND);
-				cmi(_This, EImgID.ID.FULL_BAND_EXCLVIGNETTING);
-				cmi(_This, EImgID.ID.FULL_BAND_WBALANCING);
+				InvalidateImage(_This, EImgID.ID.FULL_BAND);
+				InvalidateImage(_This, EImgID.ID.FULL_BAND_EXCLVIGNETTING);
+				InvalidateImage(_This, EImgID.ID.FULL_BAND_WBALANCING);
 			}
 			break;
 
 			case (EPar.ID.LEVEL_REFOCUS):
 			{
-				cmi(_This, EImgID.ID.NORMALIZED_SUBAPERTURE);
-				cmi(_This, EImgID.ID.NORMALIZED_SUBAPERTURE_EXCLVIGNETTING);
-				cmi(_This, EImgID.ID.NORMALIZED_SUBAPERTURE_WBALANCING);
-				cmi(_This, EImgID.ID.ALL_INFOCUS_IMAGE);
-				cmi(_This, EImgID.ID.ALL_INFOCUS_IMAGE_EXCLVIGNETTING);
-				cmi(_This, EImgID.ID.ALL_INFOCUS_IMAGE_WBALANCING);
-				cmi(_This, EImgID.ID.REFOCUS_LAYER_BASE);
+				InvalidateImage(_This, EImgID.ID.NORMALIZED_SUBAPERTURE);
+				InvalidateImage(_This, EImgID.ID.NORMALIZED_SUBAPERTURE_EXCLVIGNETTING);
+				InvalidateImage(_This, EImgID.ID.NORMALIZED_SUBAPERTURE_WBALANCING);
+				InvalidateImage(_This, EImgID.ID.ALL_INFOCUS_IMAGE);
+				InvalidateImage(_This, EImgID.ID.ALL_INFOCUS_IMAGE_EXCLVIGNETTING);
+				InvalidateImage(_This, EImgID.ID.ALL_INFOCUS_IMAGE_WBALANCING);
+				InvalidateImage(_This, EImgID.ID.REFOCUS_LAYER_BASE);
 			}
 			break;
 
 			case (EPar.ID.LEVEL_FULLBAND):
 			{
-				cmi(_This, EImgID.ID.ALL_INFOCUS_IMAGE_EXCLVIGNETTING);
-				cmi(_This, EImgID.ID.FULL_BAND_EXCLVIGNETTING);
-				cmi(_This, EImgID.ID.NORMALIZED_SUBAPERTURE_EXCLVIGNETTING);
-				cmi(_This, EImgID.ID.ALL_INFOCUS_IMAGE_WBALANCING);
-				cmi(_This, EImgID.ID.FULL_BAND_WBALANCING);
-				cmi(_This, EImgID.ID.NORMALIZED_SUBAPERTURE_WBALANCING);
+				InvalidateImage(_This, EImgID.ID.ALL_INFOCUS_IMAGE_EXCLVIGNETTING);
+				InvalidateImage(_This, EImgID.ID.FULL_BAND_EXCLVIGNETTING);
+				InvalidateImage(_This, EImgID.ID.NORMALIZED_SUBAPERTURE_EXCLVIGNETTING);
+				InvalidateImage(_This, EImgID.ID.ALL_INFOCUS_IMAGE_WBALANCING);
+				InvalidateImage(_This, EImgID.ID.FULL_BAND_WBALANCING);
+				InvalidateImage(_This, EImgID.ID.NORMALIZED_SUBAPERTURE_WBALANCING);
 			}
 			break;
 
@@ -46,7 +46,7 @@ partial class Module1
 			case (EPar.ID.LEVEL_IMAGEARRAY):
 			case (EPar.ID.LEVEL_SUBAPERTURE):
 			{
-				cmi(_This, EImgID.ID.VERIFICATION_BAND);
+				InvalidateImage(_This, EImgID.ID.VERIFICATION_BAND);
 			}
 			break;
 
@@ -58,7 +58,7 @@ partial class Module1
 					|| (ePar >= EPar.ID.LEVEL_FILE && ePar <= EPar.ID.FILE_LAST)
 					|| (ePar >= EPar.ID.LEVEL_VIEW && ePar <= EPar.ID.VIEW_LAST))
 				{
-					cmi(_This, EImgID.ID.VERIFICATION_BAND);
+					InvalidateImage(_This, EImgID.ID.VERIFICATION_BAND);
 				}
 			}
 			break;

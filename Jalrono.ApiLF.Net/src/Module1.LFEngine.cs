@@ -29,8 +29,7 @@ internal partial class Module1
     [DllImport(E, EntryPoint = "lf_delete")] internal static extern unsafe void delete(void* p);
     [DllImport(E, EntryPoint = "lf_convert_image")] internal static extern unsafe void cfi(R28.IImage* xDst, R28.IImage* xSrc, R28.EPixelType.ID ePix, R28.EDataType.ID eData, [MarshalAs(UnmanagedType.U1)] bool bScale);
     [DllImport(E, EntryPoint = "lf_convert_image")] internal static extern unsafe void crh(R28.IImage* xDst, R28.IImage* xSrc, R28.EPixelType.ID ePix, R28.EDataType.ID eData, [MarshalAs(UnmanagedType.U1)] bool bScale);
-    [DllImport(E, EntryPoint = "lf_image_invalidate")] internal static extern unsafe void cmi(CImageManager* pThis, EImgID.ID eImg);
-    [DllImport(E, EntryPoint = "lf_image_invalidate")] internal static extern unsafe void cyg(CImageManager* pThis, EImgID.ID eImg);
+    [DllImport(E, EntryPoint = "lf_image_invalidate")] internal static extern unsafe void InvalidateImage(CImageManager* pThis, EImgID.ID eImg);
 
     // Buffers: constructors, destructors and copies of the engine's strings and containers.
     [DllImport(E, EntryPoint = "lf_buf_init")] internal static extern unsafe void ckf(gy* p);

@@ -170,48 +170,47 @@ internal partial class Module1
 
 	internal static unsafe void InvalidateImagesForParameter(Jalrono.ApiLF.CImageManager* pThis, Jalrono.ApiLF.EPar.ID ePar)
 	{
-		int iPar = (int)ePar;
-		if (iPar == 2097153)
+		if (ePar == Jalrono.ApiLF.EPar.ID.LEVEL_CAMERA)
 		{
-			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)16384);
-			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)32768);
-			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)8192);
+			InvalidateImage(pThis, Jalrono.ApiLF.EImgID.ID.FULL_BAND);
+			InvalidateImage(pThis, Jalrono.ApiLF.EImgID.ID.FULL_BAND_EXCLVIGNETTING);
+			InvalidateImage(pThis, Jalrono.ApiLF.EImgID.ID.FULL_BAND_WBALANCING);
 		}
-		else if (iPar == 2228224)
+		else if (ePar == Jalrono.ApiLF.EPar.ID.LEVEL_REFOCUS)
 		{
-			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)128);
-			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)256);
-			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)64);
-			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)1024);
-			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)2048);
-			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)512);
-			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)4096);
+			InvalidateImage(pThis, Jalrono.ApiLF.EImgID.ID.NORMALIZED_SUBAPERTURE);
+			InvalidateImage(pThis, Jalrono.ApiLF.EImgID.ID.NORMALIZED_SUBAPERTURE_EXCLVIGNETTING);
+			InvalidateImage(pThis, Jalrono.ApiLF.EImgID.ID.NORMALIZED_SUBAPERTURE_WBALANCING);
+			InvalidateImage(pThis, Jalrono.ApiLF.EImgID.ID.ALL_INFOCUS_IMAGE);
+			InvalidateImage(pThis, Jalrono.ApiLF.EImgID.ID.ALL_INFOCUS_IMAGE_EXCLVIGNETTING);
+			InvalidateImage(pThis, Jalrono.ApiLF.EImgID.ID.ALL_INFOCUS_IMAGE_WBALANCING);
+			InvalidateImage(pThis, Jalrono.ApiLF.EImgID.ID.REFOCUS_LAYER_BASE);
 		}
-		else if (iPar == 2228496)
+		else if (ePar == Jalrono.ApiLF.EPar.ID.LEVEL_FULLBAND)
 		{
-			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)2048);
-			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)32768);
-			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)256);
-			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)512);
-			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)8192);
-			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)64);
+			InvalidateImage(pThis, Jalrono.ApiLF.EImgID.ID.ALL_INFOCUS_IMAGE_EXCLVIGNETTING);
+			InvalidateImage(pThis, Jalrono.ApiLF.EImgID.ID.FULL_BAND_EXCLVIGNETTING);
+			InvalidateImage(pThis, Jalrono.ApiLF.EImgID.ID.NORMALIZED_SUBAPERTURE_EXCLVIGNETTING);
+			InvalidateImage(pThis, Jalrono.ApiLF.EImgID.ID.ALL_INFOCUS_IMAGE_WBALANCING);
+			InvalidateImage(pThis, Jalrono.ApiLF.EImgID.ID.FULL_BAND_WBALANCING);
+			InvalidateImage(pThis, Jalrono.ApiLF.EImgID.ID.NORMALIZED_SUBAPERTURE_WBALANCING);
 		}
-		else if (IsImageParameter(iPar))
+		else if (IsImageParameter(ePar))
 		{
-			cyg(pThis, (Jalrono.ApiLF.EImgID.ID)4);
+			InvalidateImage(pThis, Jalrono.ApiLF.EImgID.ID.VERIFICATION_BAND);
 		}
 	}
 
-	private static bool IsImageParameter(int iPar)
+	private static bool IsImageParameter(Jalrono.ApiLF.EPar.ID ePar)
 	{
-		return iPar == 2228480
-			|| iPar == 2228483
-			|| (iPar >= 2228488 && iPar <= 2228493)
-			|| iPar == 2228497
-			|| (iPar >= 2228501 && iPar <= 2228509)
-			|| (iPar >= 2228736 && iPar <= 2228753)
-			|| (iPar >= 2228755 && iPar <= 2228757)
-			|| (iPar >= 2228992 && iPar <= 2228997);
+		return ePar == Jalrono.ApiLF.EPar.ID.LEVEL_IMAGE
+			|| ePar == Jalrono.ApiLF.EPar.ID.LEVEL_IMAGEARRAY
+			|| (ePar >= Jalrono.ApiLF.EPar.ID.FULLBAND_FLEXGRID && ePar <= Jalrono.ApiLF.EPar.ID.FULLBAND_Z_ESTIMATE)
+			|| ePar == Jalrono.ApiLF.EPar.ID.LEVEL_SUBAPERTURE
+			|| (ePar >= Jalrono.ApiLF.EPar.ID.FULLBAND_RECENTERING && ePar <= Jalrono.ApiLF.EPar.ID.FULLBAND_CURVE180)
+			|| (ePar >= Jalrono.ApiLF.EPar.ID.LEVEL_ALLINFOCUSLAYER && ePar <= Jalrono.ApiLF.EPar.ID.ALLINFOCUSLAYER_LAST)
+			|| (ePar >= Jalrono.ApiLF.EPar.ID.LEVEL_FILE && ePar <= Jalrono.ApiLF.EPar.ID.FILE_LAST)
+			|| (ePar >= Jalrono.ApiLF.EPar.ID.LEVEL_VIEW && ePar <= Jalrono.ApiLF.EPar.ID.VIEW_LAST);
 	}
 
 	internal static unsafe void SetProjectionType(Jalrono.ApiLF.CProjectionManager* pThis, Jalrono.ApiLF.EProjectionType.ID eProjectionType)

@@ -174,17 +174,17 @@ namespace Tests.ApiLF
                 Assert.Equal(M.GetCameraProperty(null, (EPar.ID)iPar), M.cjn(null, (EPar.ID)iPar));
             Assert.Equal(Jalrono.InteropNet.Runtime30.Camera.EProperty.Exposure, M.cjn(null, (EPar.ID)0x20005));
 
-            CImageManager x007, x008;
+            CImageManager xNamed, xTwin;
             foreach (int iPar in new[] { 0x200001, 0x220000 }.Concat(Range(0x2200F0, 0x220320)))
             {
-                x007._uValidImages = x008._uValidImages = uint.MaxValue;
-                M.InvalidateImagesForParameter(&x007, (EPar.ID)iPar);
-                M.cmn(&x008, (EPar.ID)iPar);
-                Assert.True(x007._uValidImages == x008._uValidImages, "parameter 0x" + iPar.ToString("X"));
+                xNamed._uValidImages = xTwin._uValidImages = uint.MaxValue;
+                M.InvalidateImagesForParameter(&xNamed, (EPar.ID)iPar);
+                M.cmn(&xTwin, (EPar.ID)iPar);
+                Assert.True(xNamed._uValidImages == xTwin._uValidImages, "parameter 0x" + iPar.ToString("X"));
             }
-            x007._uValidImages = uint.MaxValue;
-            M.InvalidateImagesForParameter(&x007, EPar.ID.LEVEL_CAMERA);
-            Assert.Equal(uint.MaxValue & ~(16384u | 32768u | 8192u), x007._uValidImages);
+            xNamed._uValidImages = uint.MaxValue;
+            M.InvalidateImagesForParameter(&xNamed, EPar.ID.LEVEL_CAMERA);
+            Assert.Equal(uint.MaxValue & ~(16384u | 32768u | 8192u), xNamed._uValidImages);
         }
 
         private static IEnumerable<int> Range(int iFrom, int iTo)
