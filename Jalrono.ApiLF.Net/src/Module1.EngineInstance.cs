@@ -286,47 +286,47 @@ internal partial class Module1
     }
     unsafe internal static void cka(Jalrono.ApiLF.CRxLibLF * xThis, EPar.ID ePar, bool* pbSupported)
     {
-        cka(xThis, dbk(xThis), ePar, pbSupported);
+        IsParameterSupported(xThis, GetCameraIndex(xThis), ePar, pbSupported);
     }
     unsafe internal static void ckb(Jalrono.ApiLF.CRxLibLF * xThis, EPar.ID ePar, Jalrono.CRxString * pxValue)
     {
-        ckb(xThis, dbk(xThis), ePar, pxValue);
+        GetParameter(xThis, GetCameraIndex(xThis), ePar, pxValue);
     }
     unsafe internal static void ckb(Jalrono.ApiLF.CRxLibLF * xThis, EPar.ID ePar, uint * puValue)
     {
-        ckb(xThis, dbk(xThis), ePar, puValue);
+        GetParameter(xThis, GetCameraIndex(xThis), ePar, puValue);
     }
     unsafe internal static void ckb(Jalrono.ApiLF.CRxLibLF * xThis, EPar.ID ePar, double * pdValue)
     {
-        ckb(xThis, dbk(xThis), ePar, pdValue);
+        GetParameter(xThis, GetCameraIndex(xThis), ePar, pdValue);
     }
     unsafe internal static void ckb(Jalrono.ApiLF.CRxLibLF * xThis, EPar.ID ePar, Jalrono.CRxArrayString * paxValues)
     {
-        ckb(xThis, dbk(xThis), ePar, paxValues);
+        GetParameter(xThis, GetCameraIndex(xThis), ePar, paxValues);
     }
     unsafe internal static void ckc(Jalrono.ApiLF.CRxLibLF * xThis, EPar.ID ePar, Jalrono.CRxString * pxValue)
     {
-        ckc(xThis, dbk(xThis), ePar, pxValue);
+        SetParameter(xThis, GetCameraIndex(xThis), ePar, pxValue);
     }
     unsafe internal static void ckc(Jalrono.ApiLF.CRxLibLF * xThis, EPar.ID ePar, uint * puValue)
     {
-        ckc(xThis, dbk(xThis), ePar, puValue);
+        SetParameter(xThis, GetCameraIndex(xThis), ePar, puValue);
     }
     unsafe internal static void ckc(Jalrono.ApiLF.CRxLibLF * xThis, EPar.ID ePar, double * pdValue)
     {
-        ckc(xThis, dbk(xThis), ePar, pdValue);
+        SetParameter(xThis, GetCameraIndex(xThis), ePar, pdValue);
     }
     unsafe internal static void ckd(Jalrono.ApiLF.CRxLibLF * xThis, EPar.ID ePar, uint * puMin, uint * puMax)
     {
-        ckd(xThis, dbk(xThis), ePar, puMin, puMax);
+        GetParameterRange(xThis, GetCameraIndex(xThis), ePar, puMin, puMax);
     }
     unsafe internal static void ckd(Jalrono.ApiLF.CRxLibLF * xThis, EPar.ID ePar, double * pdMin, double * pdMax)
     {
-        ckd(xThis, dbk(xThis), ePar, pdMin, pdMax);
+        GetParameterRange(xThis, GetCameraIndex(xThis), ePar, pdMin, pdMax);
     }
     unsafe internal static void ckd(Jalrono.ApiLF.CRxLibLF * xThis, EPar.ID ePar, Jalrono.CRxArrayUInt * paxValues)
     {
-        ckd(xThis, dbk(xThis), ePar, paxValues);
+        GetParameterRange(xThis, GetCameraIndex(xThis), ePar, paxValues);
     }
     unsafe internal static void cke(std.gx * xRet)
     {

@@ -22,7 +22,6 @@ internal partial class Module1
 {
     const string E = "LFEngine";
 
-    [DllImport(E, EntryPoint = "lf_camera_index")] internal static extern unsafe uint dbk(CRxLibLF* pThis);
     [DllImport(E, EntryPoint = "lf_string_text")] internal static extern unsafe sbyte* ddk(cb* pThis);
     [DllImport(E, EntryPoint = "lf_lib_release")] internal static extern unsafe void czk(CRxLibLF* pThis);
     [DllImport(E, EntryPoint = "lf_lib_release")] internal static extern unsafe void dbj(CRxLibLF* pThis);
@@ -109,55 +108,55 @@ internal partial class Module1
         return Jalrono.ApiLF.Static.m_CamServ.GetDevice((int)uCamera);
     }
 
-    internal static unsafe void cka(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, bool* pbSupported)
+    internal static unsafe void IsParameterSupported(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, bool* pbSupported)
     {
         EProperty eProp = cjn(xThis, ePar);
         *pbSupported = eProp != EProperty.None && Jalrono.ApiLF.Static.m_CamServ != null && uCamera < (uint)Jalrono.ApiLF.Static.m_CamServ.DeviceCount;
     }
 
-    internal static unsafe void ckb(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, CRxString* pxValue)
+    internal static unsafe void GetParameter(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, CRxString* pxValue)
     {
         EProperty eProp;
         ToNativeString(_Camera(xThis, uCamera, ePar, out eProp).GetProperty(eProp).ToString(System.Globalization.CultureInfo.InvariantCulture), pxValue);
     }
 
-    internal static unsafe void ckb(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, uint* puValue)
+    internal static unsafe void GetParameter(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, uint* puValue)
     {
         EProperty eProp;
         *puValue = (uint)_Camera(xThis, uCamera, ePar, out eProp).GetProperty(eProp);
     }
 
-    internal static unsafe void ckb(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, double* pdValue)
+    internal static unsafe void GetParameter(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, double* pdValue)
     {
         EProperty eProp;
         *pdValue = _Camera(xThis, uCamera, ePar, out eProp).GetProperty(eProp);
     }
 
-    internal static unsafe void ckb(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, CRxArrayString* paxValues)
+    internal static unsafe void GetParameter(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, CRxArrayString* paxValues)
     {
         throw new NotSupportedException("Parameter " + ePar + " has no list of values");
     }
 
-    internal static unsafe void ckc(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, CRxString* pxValue)
+    internal static unsafe void SetParameter(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, CRxString* pxValue)
     {
         EProperty eProp;
         Jalrono.Camera.Net.Device xCam = _Camera(xThis, uCamera, ePar, out eProp);
         xCam.SetProperty(eProp, int.Parse(new string(ddk((cb*)pxValue)), System.Globalization.CultureInfo.InvariantCulture));
     }
 
-    internal static unsafe void ckc(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, uint* puValue)
+    internal static unsafe void SetParameter(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, uint* puValue)
     {
         EProperty eProp;
         _Camera(xThis, uCamera, ePar, out eProp).SetProperty(eProp, (int)*puValue);
     }
 
-    internal static unsafe void ckc(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, double* pdValue)
+    internal static unsafe void SetParameter(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, double* pdValue)
     {
         EProperty eProp;
         _Camera(xThis, uCamera, ePar, out eProp).SetProperty(eProp, (int)Math.Round(*pdValue));
     }
 
-    internal static unsafe void ckd(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, uint* puMin, uint* puMax)
+    internal static unsafe void GetParameterRange(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, uint* puMin, uint* puMax)
     {
         EProperty eProp;
         _Camera(xThis, uCamera, ePar, out eProp);
@@ -165,7 +164,7 @@ internal partial class Module1
         *puMax = int.MaxValue;
     }
 
-    internal static unsafe void ckd(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, double* pdMin, double* pdMax)
+    internal static unsafe void GetParameterRange(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, double* pdMin, double* pdMax)
     {
         EProperty eProp;
         _Camera(xThis, uCamera, ePar, out eProp);
@@ -173,7 +172,7 @@ internal partial class Module1
         *pdMax = int.MaxValue;
     }
 
-    internal static unsafe void ckd(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, CRxArrayUInt* paxValues)
+    internal static unsafe void GetParameterRange(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, CRxArrayUInt* paxValues)
     {
         throw new NotSupportedException("Parameter " + ePar + " has no list of values");
     }

@@ -115,57 +115,57 @@ internal partial class Module1
 
 	internal static unsafe void IsParameterSupported(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, bool* bSupported)
 	{
-		cka(pThis, GetCameraIndex(pThis), ePar, bSupported);
+		IsParameterSupported(pThis, GetCameraIndex(pThis), ePar, bSupported);
 	}
 
 	internal static unsafe void GetParameter(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, Jalrono.CRxString* sxValue)
 	{
-		ckb(pThis, GetCameraIndex(pThis), ePar, sxValue);
+		GetParameter(pThis, GetCameraIndex(pThis), ePar, sxValue);
 	}
 
 	internal static unsafe void GetParameter(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, uint* uValue)
 	{
-		ckb(pThis, GetCameraIndex(pThis), ePar, uValue);
+		GetParameter(pThis, GetCameraIndex(pThis), ePar, uValue);
 	}
 
 	internal static unsafe void GetParameter(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, double* dValue)
 	{
-		ckb(pThis, GetCameraIndex(pThis), ePar, dValue);
+		GetParameter(pThis, GetCameraIndex(pThis), ePar, dValue);
 	}
 
 	internal static unsafe void GetParameter(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, Jalrono.CRxArrayString* aValue)
 	{
-		ckb(pThis, GetCameraIndex(pThis), ePar, aValue);
+		GetParameter(pThis, GetCameraIndex(pThis), ePar, aValue);
 	}
 
 	internal static unsafe void SetParameter(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, Jalrono.CRxString* sxValue)
 	{
-		ckc(pThis, GetCameraIndex(pThis), ePar, sxValue);
+		SetParameter(pThis, GetCameraIndex(pThis), ePar, sxValue);
 	}
 
 	internal static unsafe void SetParameter(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, uint* uValue)
 	{
-		ckc(pThis, GetCameraIndex(pThis), ePar, uValue);
+		SetParameter(pThis, GetCameraIndex(pThis), ePar, uValue);
 	}
 
 	internal static unsafe void SetParameter(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, double* dValue)
 	{
-		ckc(pThis, GetCameraIndex(pThis), ePar, dValue);
+		SetParameter(pThis, GetCameraIndex(pThis), ePar, dValue);
 	}
 
 	internal static unsafe void GetParameterRange(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, uint* uMin, uint* uMax)
 	{
-		ckd(pThis, GetCameraIndex(pThis), ePar, uMin, uMax);
+		GetParameterRange(pThis, GetCameraIndex(pThis), ePar, uMin, uMax);
 	}
 
 	internal static unsafe void GetParameterRange(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, double* dMin, double* dMax)
 	{
-		ckd(pThis, GetCameraIndex(pThis), ePar, dMin, dMax);
+		GetParameterRange(pThis, GetCameraIndex(pThis), ePar, dMin, dMax);
 	}
 
 	internal static unsafe void GetParameterRange(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar, Jalrono.CRxArrayUInt* auValues)
 	{
-		ckd(pThis, GetCameraIndex(pThis), ePar, auValues);
+		GetParameterRange(pThis, GetCameraIndex(pThis), ePar, auValues);
 	}
 
 	internal static unsafe void InvalidateImagesForParameter(Jalrono.ApiLF.CImageManager* pThis, Jalrono.ApiLF.EPar.ID ePar)
