@@ -126,7 +126,7 @@ partial class Module1
 		float dVD = -1.0f;
 
 		if (_This->_eProjectionType == EProjectionType.ID.ACQUISITION)
-			dVD = cpf(&_This->_xProjectionAcquisition, fRelativeDepth, _This->_eSpace);
+			dVD = VirtualDepthFromRelative(&_This->_xProjectionAcquisition, fRelativeDepth, _This->_eSpace);
 
 		return dVD;
 	}
@@ -149,7 +149,7 @@ partial class Module1
 	unsafe internal static void coq(CProjectionManager *_This, CRxLFCameraFormat *xLF)
 	{
 		if (_This->_eProjectionType == EProjectionType.ID.ACQUISITION)
-			cou(&_This->_xProjectionAcquisition, xLF);
+			SetProjectionFormat(&_This->_xProjectionAcquisition, xLF);
 	}
 
 	unsafe internal static void cor(hh *e) { }
@@ -164,7 +164,7 @@ partial class Module1
 			{
 				*dScale = 1.0f;
 
-				return cpu(e, vfSpcXPX_pxa, vfSpc2MM_s, xF);
+				return MmToCamera(e, vfSpcXPX_pxa, vfSpc2MM_s, xF);
 			}
 			case (ESpace.ID.RELATIVE):
 			{
@@ -172,11 +172,11 @@ partial class Module1
 			}
 			case (ESpace.ID.ABSOLUTE):
 			{
-				return cpv(e, vfSpcXPX_pxa, *dScale, vfSpc2MM_s, xF);
+				return MmToAbsolute(e, vfSpcXPX_pxa, *dScale, vfSpc2MM_s, xF);
 			}
 			case (ESpace.ID.GRID):
 			{
-				return cpw(e, vfSpcXPX_pxa, dScale, vfSpc2MM_s, xF);
+				return MmToGrid(e, vfSpcXPX_pxa, dScale, vfSpc2MM_s, xF);
 			}
 		}
 		return false;
@@ -192,7 +192,7 @@ partial class Module1
 			{
 				*dScale = 1.0f;
 
-				return cpx(e, vfSpc2MM_s, vfSpcXPX_pxa, xF);
+				return CameraToMm(e, vfSpc2MM_s, vfSpcXPX_pxa, xF);
 			}
 			case (ESpace.ID.RELATIVE):
 			{
@@ -202,11 +202,11 @@ partial class Module1
 			}
 			case (ESpace.ID.ABSOLUTE):
 			{
-				return cpy(e, vfSpc2MM_s, dScale, vfSpcXPX_pxa, xF);
+				return AbsoluteToMm(e, vfSpc2MM_s, dScale, vfSpcXPX_pxa, xF);
 			}
 			case (ESpace.ID.GRID):
 			{
-				return cpz(e, vfSpc2MM_s, dScale, vfSpcXPX_pxa, xF);
+				return GridToMm(e, vfSpc2MM_s, dScale, vfSpcXPX_pxa, xF);
 			}
 		}
 

@@ -78,21 +78,15 @@ internal partial class Module1
     internal static unsafe EImgID.ID* des(ib* pVal) { return (EImgID.ID*)pVal; }
 
     // Projection: virtual depth and the transforms between millimetres and the spaces.
-    [DllImport(E, EntryPoint = "lf_vd_from_relative")] internal static extern unsafe float cpf(hh* e, float fRelativeDepth, ESpace.ID eSpace);
-    [DllImport(E, EntryPoint = "lf_projection_set_format")] internal static extern unsafe void cou(hh* e, CRxLFCameraFormat* xLF);
-    [DllImport(E, EntryPoint = "lf_mm_to_camera")] internal static extern unsafe bool cpu(hh* e, hi* vOut, hi* vIn, Jalrono.CRxImageFormat* xF);
-    [DllImport(E, EntryPoint = "lf_mm_to_camera")] internal static extern unsafe bool dbr(hh* e, hi* vOut, hi* vIn, Jalrono.CRxImageFormat* xF);
-    [DllImport(E, EntryPoint = "lf_mm_to_absolute")] internal static extern unsafe bool cpv(hh* e, hi* vOut, float fScale, hi* vIn, Jalrono.CRxImageFormat* xF);
-    [DllImport(E, EntryPoint = "lf_mm_to_absolute")] internal static extern unsafe bool dbs(hh* e, hi* vOut, float fScale, hi* vIn, Jalrono.CRxImageFormat* xF);
-    [DllImport(E, EntryPoint = "lf_mm_to_grid")] internal static extern unsafe bool cpw(hh* e, hi* vOut, float* pfScale, hi* vIn, Jalrono.CRxImageFormat* xF);
-    [DllImport(E, EntryPoint = "lf_mm_to_grid")] internal static extern unsafe bool dbt(hh* e, hi* vOut, float* pfScale, hi* vIn, Jalrono.CRxImageFormat* xF);
-    [DllImport(E, EntryPoint = "lf_camera_to_mm")] internal static extern unsafe bool cpx(hh* e, hi* vOut, hi* vIn, Jalrono.CRxImageFormat* xF);
-    [DllImport(E, EntryPoint = "lf_camera_to_mm")] internal static extern unsafe bool dbv(hh* e, hi* vOut, hi* vIn, Jalrono.CRxImageFormat* xF);
-    [DllImport(E, EntryPoint = "lf_absolute_to_mm")] internal static extern unsafe bool cpy(hh* e, hi* vOut, float* pfScale, hi* vIn, Jalrono.CRxImageFormat* xF);
-    [DllImport(E, EntryPoint = "lf_absolute_to_mm")] internal static extern unsafe bool dbw(hh* e, hi* vOut, float* pfScale, hi* vIn, Jalrono.CRxImageFormat* xF);
-    [DllImport(E, EntryPoint = "lf_grid_to_mm")] internal static extern unsafe bool cpz(hh* e, hi* vOut, float* pfScale, hi* vIn, Jalrono.CRxImageFormat* xF);
-    [DllImport(E, EntryPoint = "lf_grid_to_mm")] internal static extern unsafe bool dbx(hh* e, hi* vOut, float* pfScale, hi* vIn, Jalrono.CRxImageFormat* xF);
-    [DllImport(E, EntryPoint = "lf_frame_compose")] internal static extern unsafe void ebt(cr* pThis, cr* pRight, cr* pResult);
+    [DllImport(E, EntryPoint = "lf_vd_from_relative")] internal static extern unsafe float VirtualDepthFromRelative(hh* e, float fRelativeDepth, ESpace.ID eSpace);
+    [DllImport(E, EntryPoint = "lf_projection_set_format")] internal static extern unsafe void SetProjectionFormat(hh* e, CRxLFCameraFormat* xLF);
+    [DllImport(E, EntryPoint = "lf_mm_to_camera")] internal static extern unsafe bool MmToCamera(hh* e, hi* vOut, hi* vIn, Jalrono.CRxImageFormat* xF);
+    [DllImport(E, EntryPoint = "lf_mm_to_absolute")] internal static extern unsafe bool MmToAbsolute(hh* e, hi* vOut, float fScale, hi* vIn, Jalrono.CRxImageFormat* xF);
+    [DllImport(E, EntryPoint = "lf_mm_to_grid")] internal static extern unsafe bool MmToGrid(hh* e, hi* vOut, float* pfScale, hi* vIn, Jalrono.CRxImageFormat* xF);
+    [DllImport(E, EntryPoint = "lf_camera_to_mm")] internal static extern unsafe bool CameraToMm(hh* e, hi* vOut, hi* vIn, Jalrono.CRxImageFormat* xF);
+    [DllImport(E, EntryPoint = "lf_absolute_to_mm")] internal static extern unsafe bool AbsoluteToMm(hh* e, hi* vOut, float* pfScale, hi* vIn, Jalrono.CRxImageFormat* xF);
+    [DllImport(E, EntryPoint = "lf_grid_to_mm")] internal static extern unsafe bool GridToMm(hh* e, hi* vOut, float* pfScale, hi* vIn, Jalrono.CRxImageFormat* xF);
+    [DllImport(E, EntryPoint = "lf_frame_compose")] internal static extern unsafe void ComposeFrames(cr* pThis, cr* pRight, cr* pResult);
 
     internal static double floor(double d) { return Math.Floor(d); }
 

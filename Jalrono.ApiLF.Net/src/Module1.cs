@@ -231,13 +231,13 @@ internal partial class Module1
 		case 0:
 		case 4:
 			*dScale = 1f;
-			return dbr(pThis, vfSpcXPX_pxa, vfSpc2MM_s, xF);
+			return MmToCamera(pThis, vfSpcXPX_pxa, vfSpc2MM_s, xF);
 		case 1:
 			return false;
 		case 2:
-			return dbs(pThis, vfSpcXPX_pxa, *dScale, vfSpc2MM_s, xF);
+			return MmToAbsolute(pThis, vfSpcXPX_pxa, *dScale, vfSpc2MM_s, xF);
 		case 3:
-			return dbt(pThis, vfSpcXPX_pxa, dScale, vfSpc2MM_s, xF);
+			return MmToGrid(pThis, vfSpcXPX_pxa, dScale, vfSpc2MM_s, xF);
 		}
 		return false;
 	}
@@ -250,21 +250,21 @@ internal partial class Module1
 		case 0:
 		case 4:
 			*dScale = 1f;
-			return dbv(pThis, vfSpc2MM_s, vfSpcXPX_pxa, xF);
+			return CameraToMm(pThis, vfSpc2MM_s, vfSpcXPX_pxa, xF);
 		case 1:
 			*dScale = 0f;
 			return false;
 		case 2:
-			return dbw(pThis, vfSpc2MM_s, dScale, vfSpcXPX_pxa, xF);
+			return AbsoluteToMm(pThis, vfSpc2MM_s, dScale, vfSpcXPX_pxa, xF);
 		case 3:
-			return dbx(pThis, vfSpc2MM_s, dScale, vfSpcXPX_pxa, xF);
+			return GridToMm(pThis, vfSpc2MM_s, dScale, vfSpcXPX_pxa, xF);
 		}
 		return false;
 	}
 
 	internal static unsafe Jalrono.cr* Compose(Jalrono.cr* pThis, Jalrono.cr* pRight, Jalrono.cr* xSencondFrame_l_sf)
 	{
-		ebt(pThis, pRight, xSencondFrame_l_sf);
+		ComposeFrames(pThis, pRight, xSencondFrame_l_sf);
 		return pRight;
 	}
 
