@@ -33,7 +33,7 @@ internal partial class Module1
     }
     unsafe internal static void* ccd(Jalrono.ApiLF.CRxLibLF * xV, uint iFlags)
     {
-        czk(xV);
+        ReleaseLib(xV);
         if ((iFlags & 1u) != 0u)
         {
             delete((void*)xV);
@@ -42,7 +42,7 @@ internal partial class Module1
     }
     unsafe internal static void cfi(Jalrono.CRxImage * xDstImage, Jalrono.CRxImage * xSrcImage, Jalrono.Interop.Runtime28.EPixelType.ID eDstPixelType, Jalrono.Interop.Runtime28.EDataType.ID eDstDataType)
     {
-        cfi((Jalrono.Interop.Runtime28.IImage *)xDstImage, (Jalrono.Interop.Runtime28.IImage *)xSrcImage, eDstPixelType, eDstDataType, true);
+        ConvertNativeImage((Jalrono.Interop.Runtime28.IImage *)xDstImage, (Jalrono.Interop.Runtime28.IImage *)xSrcImage, eDstPixelType, eDstDataType, true);
     }
     unsafe internal static void chk(Jalrono.ApiLF.CRxLibLF * xThis, int * aiKeys)
     {
@@ -281,7 +281,7 @@ internal partial class Module1
     }
     unsafe internal static void cjz(Jalrono.ApiLF.CRxLibLF * xThis)
     {
-        dbj(xThis);
+        ReleaseLib(xThis);
         *(int*)((byte*)xThis + 58176) = 0;
     }
     unsafe internal static void cka(Jalrono.ApiLF.CRxLibLF * xThis, EPar.ID ePar, bool* pbSupported)
@@ -351,7 +351,7 @@ internal partial class Module1
     unsafe internal static void ckl(Jalrono.ApiLF.CRxLibLF * xThis, int * aiKeys)
     {
         Jalrono.ApiLF.Static.m_lAllCalibSystems = new List<CalibSystem>();
-        string text = new string(ddk((std.cb *)((byte*)xThis + 58084)));
+        string text = new string(GetStringText((std.cb *)((byte*)xThis + 58084)));
         DirectoryInfo directoryInfo = new DirectoryInfo(text);
         if (!directoryInfo.Exists)
         {

@@ -22,12 +22,10 @@ internal partial class Module1
 {
     const string E = "LFEngine";
 
-    [DllImport(E, EntryPoint = "lf_string_text")] internal static extern unsafe sbyte* ddk(cb* pThis);
-    [DllImport(E, EntryPoint = "lf_lib_release")] internal static extern unsafe void czk(CRxLibLF* pThis);
-    [DllImport(E, EntryPoint = "lf_lib_release")] internal static extern unsafe void dbj(CRxLibLF* pThis);
+    [DllImport(E, EntryPoint = "lf_string_text")] internal static extern unsafe sbyte* GetStringText(cb* pThis);
+    [DllImport(E, EntryPoint = "lf_lib_release")] internal static extern unsafe void ReleaseLib(CRxLibLF* pThis);
     [DllImport(E, EntryPoint = "lf_delete")] internal static extern unsafe void delete(void* p);
-    [DllImport(E, EntryPoint = "lf_convert_image")] internal static extern unsafe void cfi(R28.IImage* xDst, R28.IImage* xSrc, R28.EPixelType.ID ePix, R28.EDataType.ID eData, [MarshalAs(UnmanagedType.U1)] bool bScale);
-    [DllImport(E, EntryPoint = "lf_convert_image")] internal static extern unsafe void crh(R28.IImage* xDst, R28.IImage* xSrc, R28.EPixelType.ID ePix, R28.EDataType.ID eData, [MarshalAs(UnmanagedType.U1)] bool bScale);
+    [DllImport(E, EntryPoint = "lf_convert_image")] internal static extern unsafe void ConvertNativeImage(R28.IImage* xDst, R28.IImage* xSrc, R28.EPixelType.ID ePix, R28.EDataType.ID eData, [MarshalAs(UnmanagedType.U1)] bool bScale);
     [DllImport(E, EntryPoint = "lf_image_invalidate")] internal static extern unsafe void InvalidateImage(CImageManager* pThis, EImgID.ID eImg);
 
     // Buffers: constructors, destructors and copies of the engine's strings and containers.
@@ -91,7 +89,7 @@ internal partial class Module1
     internal static double floor(double d) { return Math.Floor(d); }
 
     /// <summary>Seconds on the engine's clock (the log's time stamps).</summary>
-    internal static double dhl() { return System.Diagnostics.Stopwatch.GetTimestamp() / (double)System.Diagnostics.Stopwatch.Frequency; }
+    internal static double GetClockSeconds() { return System.Diagnostics.Stopwatch.GetTimestamp() / (double)System.Diagnostics.Stopwatch.Frequency; }
 
     // Camera parameters by camera index: the parameter's camera property on the camera server's device.
     private static unsafe Jalrono.Camera.Net.Device _Camera(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, out EProperty eProp)
@@ -135,7 +133,7 @@ internal partial class Module1
     {
         EProperty eProp;
         Jalrono.Camera.Net.Device xCam = _Camera(xThis, uCamera, ePar, out eProp);
-        xCam.SetProperty(eProp, int.Parse(new string(ddk((cb*)pxValue)), System.Globalization.CultureInfo.InvariantCulture));
+        xCam.SetProperty(eProp, int.Parse(new string(GetStringText((cb*)pxValue)), System.Globalization.CultureInfo.InvariantCulture));
     }
 
     internal static unsafe void SetParameter(CRxLibLF* xThis, uint uCamera, EPar.ID ePar, uint* puValue)

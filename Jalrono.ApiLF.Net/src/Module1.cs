@@ -50,7 +50,7 @@ internal partial class Module1
 
 	internal static unsafe void ConvertImage(Jalrono.CRxImage* xDstImage, Jalrono.CRxImage* xSrcImage, Jalrono.Interop.Runtime28.EPixelType.ID eDstPixelType, Jalrono.Interop.Runtime28.EDataType.ID eDstDataType)
 	{
-		crh((Jalrono.Interop.Runtime28.IImage*)xDstImage, (Jalrono.Interop.Runtime28.IImage*)xSrcImage, eDstPixelType, eDstDataType, true);
+		ConvertNativeImage((Jalrono.Interop.Runtime28.IImage*)xDstImage, (Jalrono.Interop.Runtime28.IImage*)xSrcImage, eDstPixelType, eDstDataType, true);
 	}
 
 	internal static unsafe void Initialize(Jalrono.ApiLF.CRxLibLF* pThis, int* piKeys)

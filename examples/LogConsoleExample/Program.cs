@@ -92,7 +92,7 @@ namespace LogConsoleExample
             Console.WriteLine("Press Enter to end.");
             Console.ReadLine();
             StaticData.xLogWndMgr.End();
-            Module1.czk(pxLib);
+            Module1.ReleaseLib(pxLib);
             Marshal.FreeHGlobal((IntPtr)pxLib);
         }
     }

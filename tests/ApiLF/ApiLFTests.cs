@@ -60,7 +60,7 @@ namespace Tests.ApiLF
 
         public void Dispose()
         {
-            M.czk(Lib);
+            M.ReleaseLib(Lib);
             Marshal.FreeHGlobal((IntPtr)Lib);
         }
     }
@@ -158,7 +158,7 @@ namespace Tests.ApiLF
                         M.GetParameter(xEngine.Lib, eGain, &dRead);
                         ApiLF::Jalrono.CRxString xText;
                         M.GetParameter(xEngine.Lib, eExposure, &xText);
-                        Assert.Equal(new object[] { 1234u, 7.0, "1234" }, new object[] { uRead, dRead, new string(M.ddk((ApiLF::std.cb*)&xText)) });
+                        Assert.Equal(new object[] { 1234u, 7.0, "1234" }, new object[] { uRead, dRead, new string(M.GetStringText((ApiLF::std.cb*)&xText)) });
                         M.dma(&xText);
                         Static.m_CamServ = null;
                     }

@@ -16,7 +16,7 @@ namespace Jalrono.Net
                 OnStatusProgress(eSource, eMsg, sSourceName, sMessage, iValue);
                 return;
             }
-            double dNow = global::Module1.dhl();
+            double dNow = global::Module1.GetClockSeconds();
             ListViewItem xItem = new ListViewItem(new string[] { eMsg.ToString(), sMessage, sSourceName,
                 (dNow - m_dLastTime).ToString("0.000", CultureInfo.InvariantCulture) });
             m_dLastTime = dNow;

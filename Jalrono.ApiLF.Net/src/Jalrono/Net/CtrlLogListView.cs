@@ -1,7 +1,7 @@
 /*
  * Defines a user control that stacks a four-column details list above a progress bar and routes
  * progress-type status messages to progress-bar handlers. The constructor builds the controls and
- * records a start value from Module1.dhl. OnStatusProgress filters on the PROGRESS flag before it
+ * records a start value from Module1.GetClockSeconds. OnStatusProgress filters on the PROGRESS flag before it
  * dispatches, and Dispose(bool) releases the component container before the base control.
  */
 namespace Jalrono.Net
@@ -24,7 +24,7 @@ namespace Jalrono.Net
         private System.Windows.Forms.ProgressBar progBarLog;
         private System.Windows.Forms.SplitContainer splitContainer1;
         /// <summary>
-        /// Set once in the constructor from Module1.dhl, after the child controls exist.
+        /// Set once in the constructor from Module1.GetClockSeconds, after the child controls exist.
         /// </summary>
         protected double m_dLastTime;
 
@@ -35,7 +35,7 @@ namespace Jalrono.Net
             try
             {
                 InitializeComponent();
-                m_dLastTime = global::Module1.dhl();
+                m_dLastTime = global::Module1.GetClockSeconds();
             }
             catch (Exception)
             {
