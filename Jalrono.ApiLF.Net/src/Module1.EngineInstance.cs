@@ -51,41 +51,41 @@ internal partial class Module1
     }
     unsafe internal static void chs(std.cy * xThis)
     {
-        dai((std.da *)xThis);
+        ReleaseBuffer((std.da *)xThis);
     }
     unsafe internal static Jalrono.dh * chw(Jalrono.dh * xRet)
     {
-        dak((std.dn *)xRet);
+        InitBuffer((std.dn *)xRet);
         return xRet;
     }
     unsafe internal static Jalrono.di * chx(Jalrono.di * xRet)
     {
-        dap((std.dp *)xRet);
+        InitBuffer((std.dp *)xRet);
         return xRet;
     }
     unsafe internal static Jalrono.dj * chy(Jalrono.dj * xRet)
     {
-        dam((std.dq *)xRet);
+        InitBuffer((std.dq *)xRet);
         return xRet;
     }
     unsafe internal static Jalrono.dk * chz(Jalrono.dk * xRet)
     {
-        dar((std.dr *)xRet);
+        InitBuffer((std.dr *)xRet);
         return xRet;
     }
     unsafe internal static Jalrono.dl * cia(Jalrono.dl * xRet)
     {
-        dat((std.ds *)xRet);
+        InitBuffer((std.ds *)xRet);
         return xRet;
     }
     unsafe internal static Jalrono.dm * cib(Jalrono.dm * xRet)
     {
-        dav((std.dt *)xRet);
+        InitBuffer((std.dt *)xRet);
         return xRet;
     }
     unsafe internal static void* cic(std.dg * xThis, uint iFlags)
     {
-        dao((std.dw *)xThis);
+        ReleaseBuffer((std.dw *)xThis);
         if ((iFlags & 1u) != 0u)
         {
             delete((void*)xThis);
@@ -94,7 +94,7 @@ internal partial class Module1
     }
     unsafe internal static void* cid(Jalrono.dh * xThis, uint iFlags)
     {
-        dal((std.dx *)xThis);
+        ReleaseBuffer((std.dx *)xThis);
         if ((iFlags & 1u) != 0u)
         {
             delete((void*)xThis);
@@ -103,7 +103,7 @@ internal partial class Module1
     }
     unsafe internal static void* cie(Jalrono.di * xThis, uint iFlags)
     {
-        daq((std.dy *)xThis);
+        ReleaseBuffer((std.dy *)xThis);
         if ((iFlags & 1u) != 0u)
         {
             delete((void*)xThis);
@@ -112,7 +112,7 @@ internal partial class Module1
     }
     unsafe internal static void* cif(Jalrono.dj * xThis, uint iFlags)
     {
-        dan((std.dz *)xThis);
+        ReleaseBuffer((std.dz *)xThis);
         if ((iFlags & 1u) != 0u)
         {
             delete((void*)xThis);
@@ -121,7 +121,7 @@ internal partial class Module1
     }
     unsafe internal static void* cig(Jalrono.dk * xThis, uint iFlags)
     {
-        das((std.ea *)xThis);
+        ReleaseBuffer((std.ea *)xThis);
         if ((iFlags & 1u) != 0u)
         {
             delete((void*)xThis);
@@ -130,7 +130,7 @@ internal partial class Module1
     }
     unsafe internal static void* cih(Jalrono.dl * xThis, uint iFlags)
     {
-        dau((std.eb *)xThis);
+        ReleaseBuffer((std.eb *)xThis);
         if ((iFlags & 1u) != 0u)
         {
             delete((void*)xThis);
@@ -139,7 +139,7 @@ internal partial class Module1
     }
     unsafe internal static void* cii(Jalrono.dm * xThis, uint iFlags)
     {
-        daw((std.ec *)xThis);
+        ReleaseBuffer((std.ec *)xThis);
         if ((iFlags & 1u) != 0u)
         {
             delete((void*)xThis);
@@ -148,11 +148,11 @@ internal partial class Module1
     }
     unsafe internal static void cik(std.cz * xThis)
     {
-        daj((std.dc *)xThis);
+        ReleaseBuffer((std.dc *)xThis);
     }
     unsafe internal static void* cim(std.dd * xThis, uint iFlags)
     {
-        day((std.du *)((byte*)xThis + 4));
+        ReleaseBuffer((std.du *)((byte*)xThis + 4));
         if ((iFlags & 1u) != 0u)
         {
             delete((void*)xThis);
@@ -161,7 +161,7 @@ internal partial class Module1
     }
     unsafe internal static void* cin(std.de * xThis, uint iFlags)
     {
-        daz((std.dv *)((byte*)xThis + 4));
+        ReleaseBuffer((std.dv *)((byte*)xThis + 4));
         if ((iFlags & 1u) != 0u)
         {
             delete((void*)xThis);
@@ -170,7 +170,7 @@ internal partial class Module1
     }
     unsafe internal static void* cio(std.ee * xThis, uint iFlags)
     {
-        cit(xThis);
+        ReleaseBuffer(xThis);
         if ((iFlags & 1u) != 0u)
         {
             delete((void*)xThis);
@@ -179,7 +179,7 @@ internal partial class Module1
     }
     unsafe internal static void* cip(std.ed * xThis, uint iFlags)
     {
-        civ((std.ek *)xThis);
+        ReleaseBuffer((std.ek *)xThis);
         if ((iFlags & 1u) != 0u)
         {
             delete((void*)xThis);
@@ -188,7 +188,7 @@ internal partial class Module1
     }
     unsafe internal static void* ciq(std.ef * xThis, uint iFlags)
     {
-        ciw((std.em *)xThis);
+        ReleaseBuffer((std.em *)xThis);
         if ((iFlags & 1u) != 0u)
         {
             delete((void*)xThis);
@@ -197,7 +197,7 @@ internal partial class Module1
     }
     unsafe internal static void* cir(std.eg * xThis, uint iFlags)
     {
-        cix((std.en *)xThis);
+        ReleaseBuffer((std.en *)xThis);
         if ((iFlags & 1u) != 0u)
         {
             delete((void*)xThis);
@@ -206,7 +206,7 @@ internal partial class Module1
     }
     unsafe internal static void* cis(std.eh * xThis, uint iFlags)
     {
-        ciy((std.eo *)xThis);
+        ReleaseBuffer((std.eo *)xThis);
         if ((iFlags & 1u) != 0u)
         {
             delete((void*)xThis);
@@ -218,11 +218,11 @@ internal partial class Module1
         *(byte*)xThis = *(byte*)xW;
         *((byte*)xThis + 1) = *((byte*)xW + 1);
         *((byte*)xThis + 2) = *((byte*)xW + 2);
-        dcv((std.cb *)((byte*)xThis + 4), (std.cb *)((byte*)xW + 4));
+        CopyBuffer((std.cb *)((byte*)xThis + 4), (std.cb *)((byte*)xW + 4));
         *(int*)((byte*)xThis + 32) = *(int*)((byte*)xW + 32);
         *(int*)((byte*)xThis + 36) = *(int*)((byte*)xW + 36);
-        dby((Jalrono.ct *)((byte*)xThis + 40), (Jalrono.ct *)((byte*)xW + 40));
-        dck((Jalrono.df *)((byte*)xThis + 52), (Jalrono.df *)((byte*)xW + 52));
+        CopyVector((Jalrono.ct *)((byte*)xThis + 40), (Jalrono.ct *)((byte*)xW + 40));
+        CopyBuffer((Jalrono.df *)((byte*)xThis + 52), (Jalrono.df *)((byte*)xW + 52));
         return xThis;
     }
     unsafe internal static EProperty cjn(Jalrono.ApiLF.CRxLibLF * xThis, EPar.ID ePar)
@@ -330,23 +330,23 @@ internal partial class Module1
     }
     unsafe internal static void cke(std.gx * xRet)
     {
-        ckf((std.gy *)xRet);
+        InitBuffer((std.gy *)xRet);
     }
     unsafe internal static void ckh(std.dd * xThis)
     {
-        day((std.du *)((byte*)xThis + 4));
+        ReleaseBuffer((std.du *)((byte*)xThis + 4));
     }
     unsafe internal static void cki(std.de * xThis)
     {
-        daz((std.dv *)((byte*)xThis + 4));
+        ReleaseBuffer((std.dv *)((byte*)xThis + 4));
     }
     unsafe internal static void ckj(std.ei * xThis)
     {
-        day((std.du *)((byte*)xThis + 4));
+        ReleaseBuffer((std.du *)((byte*)xThis + 4));
     }
     unsafe internal static void ckk(std.ej * xThis)
     {
-        daz((std.dv *)((byte*)xThis + 4));
+        ReleaseBuffer((std.dv *)((byte*)xThis + 4));
     }
     unsafe internal static void ckl(Jalrono.ApiLF.CRxLibLF * xThis, int * aiKeys)
     {

@@ -53,7 +53,7 @@ namespace LogConsoleExample
             std.cb xRoot;
             xRoot._pData = (sbyte*)Marshal.StringToHGlobalAnsi(sRoot);
             xRoot._uBytes = (ulong)sRoot.Length + 1;
-            Module1.dcv((std.cb*)((byte*)pxLib + 58084), &xRoot);
+            Module1.CopyBuffer((std.cb*)((byte*)pxLib + 58084), &xRoot);
             Marshal.FreeHGlobal((IntPtr)xRoot._pData);
             int* aiKeys = stackalloc int[] { 1, 2, 3, 4 };
             Send(Jalrono.Net.EStatusSource.API, Jalrono.Net.EStatusMessage.PROGRESS_INIT, "Engine", "", 4);

@@ -159,7 +159,7 @@ namespace Tests.ApiLF
                         ApiLF::Jalrono.CRxString xText;
                         M.GetParameter(xEngine.Lib, eExposure, &xText);
                         Assert.Equal(new object[] { 1234u, 7.0, "1234" }, new object[] { uRead, dRead, new string(M.GetStringText((ApiLF::std.cb*)&xText)) });
-                        M.dma(&xText);
+                        M.ReleaseBuffer(&xText);
                         Static.m_CamServ = null;
                     }
                 }

@@ -40,13 +40,13 @@ namespace Jalrono
 		[System.Runtime.CompilerServices.SpecialName]
 		public static void CopyValue ( CRxString* s0, CRxString* s1 )
 		{
-			global::Module1.dlc ( s0, s1 );
+			global::Module1.CopyBuffer ( s0, s1 );
 		}
 		
 		[System.Runtime.CompilerServices.SpecialName]
 		public static void Release ( CRxString* _0 )
 		{
-			global::Module1.dma ( _0 );
+			global::Module1.ReleaseBuffer ( _0 );
 		}
 	}
 }
@@ -67,13 +67,13 @@ namespace std
 		[System.Runtime.CompilerServices.SpecialName]
 		public static void CopyValue ( NativeBlock40* s0, NativeBlock40* s1 )
 		{
-			global::Module1.dhv ( s0, s1 );
+			global::Module1.CopyBuffer ( s0, s1 );
 		}
 		
 		[System.Runtime.CompilerServices.SpecialName]
 		public static void Release ( NativeBlock40* _0 )
 		{
-			global::Module1.dhu ( _0 );
+			global::Module1.ReleaseBuffer ( _0 );
 		}
 	}
 }
@@ -90,13 +90,13 @@ namespace Jalrono
 		[System.Runtime.CompilerServices.SpecialName]
 		public static void CopyValue ( NativeValue24* s0, NativeValue24* s1 )
 		{
-			global::Module1.dnx ( s0, s1 );
+			global::Module1.CopyBuffer ( s0, s1 );
 		}
 		
 		[System.Runtime.CompilerServices.SpecialName]
 		public static void Release ( NativeValue24* _0 )
 		{
-			global::Module1.dme ( _0 );
+			global::Module1.ReleaseBuffer ( _0 );
 		}
 	}
 }
@@ -113,13 +113,13 @@ namespace std
 		[System.Runtime.CompilerServices.SpecialName]
 		public static void CopyValue ( NativeBlock32* s0, NativeBlock32* s1 )
 		{
-			global::Module1.dsb ( s0, s1 );
+			global::Module1.CopyBuffer ( s0, s1 );
 		}
 		
 		[System.Runtime.CompilerServices.SpecialName]
 		public static void Release ( NativeBlock32* _0 )
 		{
-			global::Module1.dmc ( _0 );
+			global::Module1.ReleaseBuffer ( _0 );
 		}
 	}
 }
@@ -136,13 +136,13 @@ namespace Jalrono
 		[System.Runtime.CompilerServices.SpecialName]
 		public static void CopyValue ( NativeRecord24* s0, NativeRecord24* s1 )
 		{
-			global::Module1.doj ( s0, s1 );
+			global::Module1.CopyBuffer ( s0, s1 );
 		}
 		
 		[System.Runtime.CompilerServices.SpecialName]
 		public static void Release ( NativeRecord24* _0 )
 		{
-			global::Module1.dmx ( _0 );
+			global::Module1.ReleaseBuffer ( _0 );
 		}
 	}
 }
@@ -202,7 +202,7 @@ namespace std
 		[System.Runtime.CompilerServices.SpecialName]
 		public static void CopyValue ( NativeCopyHelper* s0, NativeCopyHelper* s1 )
 		{
-			global::Module1.dqn ( s0, s1 );
+			global::Module1.CopyBuffer ( s0, s1 );
 		}
 	}
 }
