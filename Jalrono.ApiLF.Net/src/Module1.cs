@@ -15,36 +15,24 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsLogWindowAvailable()
 	{
-		int num;
-		if (Jalrono.ApiLF.Net.StaticData.xLogWndMgr == null)
-		{
-			num = 0;
-		}
-		else
-		{
-			num = 1;
-		}
-		return num != 0;
+		return Jalrono.ApiLF.Net.StaticData.xLogWndMgr != null;
 	}
 
 	internal static unsafe void OnStatusMessage(Jalrono.ApiLF.EStatusSource.ID eSource, Jalrono.ApiLF.EStatusMessage.ID eMsg, sbyte* pcSourceName, sbyte* pcMessage, int iValue, void* pvContext)
 	{
 		if (Jalrono.ApiLF.Net.StaticData.xLogWndMgr != null)
 		{
-			string str;
-			string str2;
-			string empty = "";
-			str2 = empty;
-			str = empty;
+			string sSourceName = "";
+			string sMessage = "";
 			if (pcSourceName != null)
 			{
-				str2 = new string(pcSourceName);
+				sSourceName = new string(pcSourceName);
 			}
 			if (pcMessage != null)
 			{
-				str = new string(pcMessage);
+				sMessage = new string(pcMessage);
 			}
-			Jalrono.ApiLF.Net.StaticData.xLogWndMgr.AddMessage((Jalrono.Net.EStatusSource)eSource, (Jalrono.Net.EStatusMessage)eMsg, str2, str, iValue);
+			Jalrono.ApiLF.Net.StaticData.xLogWndMgr.AddMessage((Jalrono.Net.EStatusSource)eSource, (Jalrono.Net.EStatusMessage)eMsg, sSourceName, sMessage, iValue);
 		}
 	}
 
@@ -275,96 +263,36 @@ internal partial class Module1
 
 	internal static double Abs(double tValue)
 	{
-		double result;
-		if (tValue < 0.0)
-		{
-			result = -tValue;
-		}
-		else
-		{
-			result = tValue;
-		}
-		return result;
+		return tValue < 0.0 ? -tValue : tValue;
 	}
 
 	internal static double Sign(double tA, double tB)
 	{
-		double result;
-		if (tB >= 0.0)
-		{
-			double num;
-			if (tA < 0.0)
-			{
-				num = -tA;
-			}
-			else
-			{
-				num = tA;
-			}
-			result = num;
-		}
-		else
-		{
-			double num2;
-			if (tA < 0.0)
-			{
-				num2 = -tA;
-			}
-			else
-			{
-				num2 = tA;
-			}
-			result = -num2;
-		}
-		return result;
+		double tAbsA = tA < 0.0 ? -tA : tA;
+		return tB >= 0.0 ? tAbsA : -tAbsA;
 	}
 
 	internal static double Max(double tA, double tB)
 	{
-		double result;
-		if (tA >= tB)
-		{
-			result = tA;
-		}
-		else
-		{
-			result = tB;
-		}
-		return result;
+		return tA >= tB ? tA : tB;
 	}
 
 	internal static double Pythag(double tA, double tB)
 	{
-		double num;
-		if (tA < 0.0)
+		double tAbsA = tA < 0.0 ? -tA : tA;
+		double tAbsB = tB < 0.0 ? -tB : tB;
+		double tRatio;
+		if (tAbsA > tAbsB)
 		{
-			num = -tA;
+			tRatio = tAbsB / tAbsA;
+			return Math.Sqrt(tRatio * tRatio + 1.0) * tAbsA;
 		}
-		else
-		{
-			num = tA;
-		}
-		double num2;
-		if (tB < 0.0)
-		{
-			num2 = -tB;
-		}
-		else
-		{
-			num2 = tB;
-		}
-		double num3;
-		if (num > num2)
-		{
-			num3 = num2 / num;
-			return Math.Sqrt(num3 * num3 + 1.0) * num;
-		}
-		if (num2 == 0.0)
+		if (tAbsB == 0.0)
 		{
 			return 0.0;
 		}
-		num3 = num / num2;
-		return Math.Sqrt(num3 * num3 + 1.0) * num2;
+		tRatio = tAbsA / tAbsB;
+		return Math.Sqrt(tRatio * tRatio + 1.0) * tAbsB;
 	}
 
 	internal static unsafe void ToNativeString(string sInput, Jalrono.CRxString* sOutput)
