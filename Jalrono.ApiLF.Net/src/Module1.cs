@@ -214,17 +214,17 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool TransformToSpace(Jalrono.Projection.hh* pThis, Jalrono.hi* vfSpcXPX_pxa, float* dScale, Jalrono.hi* vfSpc2MM_s, Jalrono.Projection.ESpace.ID eTargetSpace, Jalrono.CRxImageFormat* xF)
 	{
-		switch ((int)eTargetSpace)
+		switch (eTargetSpace)
 		{
-		case 0:
-		case 4:
+		case Jalrono.Projection.ESpace.ID.CAMERA:
+		case Jalrono.Projection.ESpace.ID.OPTISPHERE:
 			*dScale = 1f;
 			return MmToCamera(pThis, vfSpcXPX_pxa, vfSpc2MM_s, xF);
-		case 1:
+		case Jalrono.Projection.ESpace.ID.RELATIVE:
 			return false;
-		case 2:
+		case Jalrono.Projection.ESpace.ID.ABSOLUTE:
 			return MmToAbsolute(pThis, vfSpcXPX_pxa, *dScale, vfSpc2MM_s, xF);
-		case 3:
+		case Jalrono.Projection.ESpace.ID.GRID:
 			return MmToGrid(pThis, vfSpcXPX_pxa, dScale, vfSpc2MM_s, xF);
 		}
 		return false;
@@ -233,18 +233,18 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool TransformFromSpace(Jalrono.Projection.hh* pThis, Jalrono.hi* vfSpc2MM_s, float* dScale, Jalrono.hi* vfSpcXPX_pxa, Jalrono.Projection.ESpace.ID eSourceSpace, Jalrono.CRxImageFormat* xF)
 	{
-		switch ((int)eSourceSpace)
+		switch (eSourceSpace)
 		{
-		case 0:
-		case 4:
+		case Jalrono.Projection.ESpace.ID.CAMERA:
+		case Jalrono.Projection.ESpace.ID.OPTISPHERE:
 			*dScale = 1f;
 			return CameraToMm(pThis, vfSpc2MM_s, vfSpcXPX_pxa, xF);
-		case 1:
+		case Jalrono.Projection.ESpace.ID.RELATIVE:
 			*dScale = 0f;
 			return false;
-		case 2:
+		case Jalrono.Projection.ESpace.ID.ABSOLUTE:
 			return AbsoluteToMm(pThis, vfSpc2MM_s, dScale, vfSpcXPX_pxa, xF);
-		case 3:
+		case Jalrono.Projection.ESpace.ID.GRID:
 			return GridToMm(pThis, vfSpc2MM_s, dScale, vfSpcXPX_pxa, xF);
 		}
 		return false;
