@@ -119,9 +119,9 @@ partial class Module1
 	unsafe internal static void cnz(CProjectionManager *_This) { }
 	unsafe internal static void coa(CProjectionManager *_This, EProjectionType.ID eProjectionType) { _This->_eProjectionType = eProjectionType; }
 	unsafe internal static EProjectionType.ID cob(CProjectionManager *_This) { 	return _This->_eProjectionType; }
-	unsafe internal static void coc(CProjectionManager *_This, ESpace.ID eSpace) { _This->_eSpace = eSpace; }
-	unsafe internal static ESpace.ID cod(CProjectionManager *_This) { return _This->_eSpace; }
-	unsafe internal static float cok(CProjectionManager *_This, float fRelativeDepth)
+	unsafe internal static void SetSpace(CProjectionManager *_This, ESpace.ID eSpace) { _This->_eSpace = eSpace; }
+	unsafe internal static ESpace.ID GetSpace(CProjectionManager *_This) { return _This->_eSpace; }
+	unsafe internal static float VirtualDepthFromRelative(CProjectionManager *_This, float fRelativeDepth)
 	{
 		float dVD = -1.0f;
 
@@ -131,7 +131,7 @@ partial class Module1
 		return dVD;
 	}
 
-	unsafe internal static float col(CProjectionManager *_This, float fRelativeDepth)
+	unsafe internal static float InterpolateVirtualDepth(CProjectionManager *_This, float fRelativeDepth)
 	{
 		float dVD = -1;
 
@@ -141,19 +141,19 @@ partial class Module1
 		return dVD;
 	}
 
-	unsafe internal static hh *coo(CProjectionManager *_This)
+	unsafe internal static hh *GetAcquisitionProjection(CProjectionManager *_This)
 	{
 		return &_This->_xProjectionAcquisition;
 	}
 
-	unsafe internal static void coq(CProjectionManager *_This, CRxLFCameraFormat *xLF)
+	unsafe internal static void SetProjectionFormat(CProjectionManager *_This, CRxLFCameraFormat *xLF)
 	{
 		if (_This->_eProjectionType == EProjectionType.ID.ACQUISITION)
 			SetProjectionFormat(&_This->_xProjectionAcquisition, xLF);
 	}
 
 	unsafe internal static void cor(hh *e) { }
-	unsafe internal static cj *cow(hh *e) { return &e->_xProjectionParameter; }
+	unsafe internal static cj *GetProjectionParameter(hh *e) { return &e->_xProjectionParameter; }
 	[return: MarshalAs(UnmanagedType.U1)]
 	unsafe internal static bool cox(hh *e, hi *vfSpcXPX_pxa, float *dScale, hi *vfSpc2MM_s, ESpace.ID eTargetSpace, CRxImageFormat *xF)
 	{
@@ -213,7 +213,7 @@ partial class Module1
 		return false;
 	}
 
-	unsafe internal static float cpg(cj *e, float *dVD, int *iLensTypeIdx)
+	unsafe internal static float VirtualDepthToMm(cj *e, float *dVD, int *iLensTypeIdx)
 	{
 		if (e->_dFDistFnc2 != 0.0)
 		{
@@ -277,7 +277,7 @@ partial class Module1
 		return 0.0f;
 	}
 
-	unsafe internal static float cph(cj *e, float *dZMM, int *iLensTypeIdx)
+	unsafe internal static float MmToVirtualDepth(cj *e, float *dZMM, int *iLensTypeIdx)
 	{
 		switch (*iLensTypeIdx)
 		{
@@ -337,7 +337,7 @@ partial class Module1
 		}
 	}
 
-	unsafe internal static void cqb(cn *e, io* viPosPX_pxa, cg *vfPosMM_s, CRxImageFormat *xF)
+	unsafe internal static void SensorMmToPixel(cn *e, io* viPosPX_pxa, cg *vfPosMM_s, CRxImageFormat *xF)
 	{
 		float fHeightPX;
 		float fWidthPX;

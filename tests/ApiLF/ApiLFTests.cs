@@ -204,20 +204,20 @@ namespace Tests.ApiLF
             xPM._xProjectionAcquisition._dVDMax = 6;
             xPM._xProjectionAcquisition._xProjectionParameter._dFDistFnc2 = 10;
             xPM._xProjectionAcquisition._xProjectionParameter._dFDistFnc7 = 25;
-            Assert.Equal(4f, M.col(&xPM, 0.5f));
-            Assert.Equal(M.col(&xPM, 0.25f), M.cok(&xPM, 0.25f));
+            Assert.Equal(4f, M.InterpolateVirtualDepth(&xPM, 0.5f));
+            Assert.Equal(M.InterpolateVirtualDepth(&xPM, 0.25f), M.VirtualDepthFromRelative(&xPM, 0.25f));
 
             // Virtual depth 3 with lens type 1 is 50 mm, and back; a lens without distance function gives -1.
             float dVD = 3, dMM = 50;
             int iLens = 1;
-            Assert.Equal(50f, M.cpg(&xPM._xProjectionAcquisition._xProjectionParameter, &dVD, &iLens));
-            Assert.Equal(3f, M.cph(&xPM._xProjectionAcquisition._xProjectionParameter, &dMM, &iLens));
+            Assert.Equal(50f, M.VirtualDepthToMm(&xPM._xProjectionAcquisition._xProjectionParameter, &dVD, &iLens));
+            Assert.Equal(3f, M.MmToVirtualDepth(&xPM._xProjectionAcquisition._xProjectionParameter, &dMM, &iLens));
             xPM._xProjectionAcquisition._xProjectionParameter._dFDistFnc2 = 0;
-            Assert.Equal(-1f, M.cpg(&xPM._xProjectionAcquisition._xProjectionParameter, &dVD, &iLens));
+            Assert.Equal(-1f, M.VirtualDepthToMm(&xPM._xProjectionAcquisition._xProjectionParameter, &dVD, &iLens));
 
             CRxLFCameraFormat xLF = default(CRxLFCameraFormat);
             xLF.iWidth = 400; xLF.iHeight = 200; xLF.dMlaPitch = 10;
-            M.coq(&xPM, &xLF);
+            M.SetProjectionFormat(&xPM, &xLF);
             Jalrono.CRxImageFormat xF = default(Jalrono.CRxImageFormat);
             xF.iWidth = 400; xF.iHeight = 200;
             ApiLF::Jalrono.hi vMM = default(ApiLF::Jalrono.hi), vPX, vBack;
@@ -231,7 +231,7 @@ namespace Tests.ApiLF
             }
             float fRel = 1;
             Assert.False(M.cox(&xPM._xProjectionAcquisition, &vPX, &fRel, &vMM, NSpace.ID.RELATIVE, &xF));
-            // In camera space the sensor centre is the image centre (cqb's rule).
+            // In camera space the sensor centre is the image centre (SensorMmToPixel's rule).
             vMM._fX = vMM._fY = 0;
             M.TransformToSpace(&xPM._xProjectionAcquisition, &vPX, &fRel, &vMM, NSpace.ID.CAMERA, &xF);
             Assert.Equal(new[] { 200f, 100f, 1f }, new[] { vPX._fX, vPX._fY, fRel });
