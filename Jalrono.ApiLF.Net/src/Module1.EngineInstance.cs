@@ -47,7 +47,7 @@ internal partial class Module1
     unsafe internal static void chk(Jalrono.ApiLF.CRxLibLF * xThis, int * aiKeys)
     {
         Jalrono.ApiLF.Static.m_CamServ = new Server();
-        ckl(xThis, aiKeys);
+        DiscoverCalibSystems(xThis, aiKeys);
     }
     unsafe internal static void chs(std.cy * xThis)
     {
@@ -348,11 +348,11 @@ internal partial class Module1
     {
         ReleaseBuffer((std.dv *)((byte*)xThis + 4));
     }
-    unsafe internal static void ckl(Jalrono.ApiLF.CRxLibLF * xThis, int * aiKeys)
+    unsafe internal static void DiscoverCalibSystems(Jalrono.ApiLF.CRxLibLF * xThis, int * aiKeys)
     {
         Jalrono.ApiLF.Static.m_lAllCalibSystems = new List<CalibSystem>();
-        string text = new string(GetStringText((std.cb *)((byte*)xThis + 58084)));
-        DirectoryInfo directoryInfo = new DirectoryInfo(text);
+        string sCalibRoot = new string(GetStringText((std.cb *)((byte*)xThis + 58084)));
+        DirectoryInfo directoryInfo = new DirectoryInfo(sCalibRoot);
         if (!directoryInfo.Exists)
         {
             return;
@@ -364,14 +364,14 @@ internal partial class Module1
                 continue;
             }
             char[] separator = new char[1] { '_' };
-            string[] array = item.Name.Split(separator);
-            int num = array.Length;
-            if (num >= 3)
+            string[] asNameParts = item.Name.Split(separator);
+            int iNameParts = asNameParts.Length;
+            if (iNameParts >= 3)
             {
-                string text2 = string.Join("_", array, 2, num - 2);
+                string sSerial = string.Join("_", asNameParts, 2, iNameParts - 2);
                 try
                 {
-                    CalibSystem calibSystem = new CalibSystem(array[1], text2, text, aiKeys[0], aiKeys[1], aiKeys[2], aiKeys[3]);
+                    CalibSystem calibSystem = new CalibSystem(asNameParts[1], sSerial, sCalibRoot, aiKeys[0], aiKeys[1], aiKeys[2], aiKeys[3]);
                     calibSystem.LoadDB();
                     Jalrono.ApiLF.Static.m_lAllCalibSystems.Add(calibSystem);
                 }

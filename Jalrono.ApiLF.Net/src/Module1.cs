@@ -44,7 +44,7 @@ internal partial class Module1
 	internal static unsafe void Initialize(Jalrono.ApiLF.CRxLibLF* pThis, int* piKeys)
 	{
 		Jalrono.ApiLF.Static.m_CamServ = new Jalrono.Camera.Net.Server();
-		ckl(pThis, piKeys);
+		DiscoverCalibSystems(pThis, piKeys);
 	}
 
 	internal static unsafe EProperty GetCameraProperty(Jalrono.ApiLF.CRxLibLF* pThis, Jalrono.ApiLF.EPar.ID ePar)
