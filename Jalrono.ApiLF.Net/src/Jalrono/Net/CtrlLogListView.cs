@@ -46,7 +46,7 @@ namespace Jalrono.Net
 
         private System.ComponentModel.Container components = null;
 
-        private void Dispose1()
+        private void DisposeComponents()
         {
             if (components != null)
             {
@@ -187,7 +187,7 @@ namespace Jalrono.Net
             {
                 try
                 {
-                    Dispose1();
+                    DisposeComponents();
                 }
                 finally
                 {

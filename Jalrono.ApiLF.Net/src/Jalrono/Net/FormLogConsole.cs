@@ -115,7 +115,7 @@ namespace Jalrono.Net
 
         private System.ComponentModel.IContainer components;
 
-        private void Dispose1()
+        private void DisposeComponents()
         {
             if (components != null)
             {
@@ -284,7 +284,7 @@ namespace Jalrono.Net
             {
                 try
                 {
-                    Dispose1();
+                    DisposeComponents();
                 }
                 finally
                 {
