@@ -297,9 +297,8 @@ internal partial class Module1
 
 	internal static unsafe void ToNativeString(string sInput, Jalrono.CRxString* sOutput)
 	{
-		IntPtr intPtr = Marshal.StringToHGlobalAnsi(sInput);
-		sbyte* pcInput = (sbyte*)intPtr.ToPointer();
-		InitString(sOutput, pcInput);
-		Marshal.FreeHGlobal(new IntPtr((void*)pcInput));
+		IntPtr pInput = Marshal.StringToHGlobalAnsi(sInput);
+		InitString(sOutput, (sbyte*)pInput.ToPointer());
+		Marshal.FreeHGlobal(pInput);
 	}
 }
