@@ -65,51 +65,51 @@ partial class Module1
 		}
 	}
 
-	unsafe internal static ia* cmq(hz* _This, ia *_Result)
+	unsafe internal static ia* TreeEnd(hz* _This, ia *_Result)
 	{
 		_Result->_Ptr = _This->_Myhead;
-		dfc((_Iterator_base0 *)_Result, _This);
+		TreeAdopt((_Iterator_base0 *)_Result, _This);
 		return _Result;
 	}
 
-	unsafe internal static void cmt(hz *_This, ie._Node *_Rootnode)
+	unsafe internal static void TreeErase(hz *_This, ie._Node *_Rootnode)
 	{
 		ie._Node *_Node = _Rootnode;
 		if (_Rootnode->_Isnil == 0)
 		{
 			do
 			{
-				cmt(_This, _Node->_Right);
+				TreeErase(_This, _Node->_Right);
 				_Node = _Node->_Left;
-				det(&_This->_Alval, des(&_Rootnode->_Myval));
-				deq(&_This->_Alnod, _Rootnode, 1);
+				TreeDestroyValue(&_This->_Alval, ImageIdOf(&_Rootnode->_Myval));
+				TreeFreeNode(&_This->_Alnod, _Rootnode, 1);
 				_Rootnode = _Node;
 			}
 			while (_Node->_Isnil == 0);
 		}
 	}
-	unsafe internal static ie._Node **cmu(hz* _This) { return &_This->_Myhead->_Parent; }
-	unsafe internal static void cmw(ig* _This) { deq(&_This->_Alnod, _This->_Myhead, 1); }
-	unsafe internal static EImgID.ID* cmx(ie._Node *_Pnode) { return (EImgID.ID*)&_Pnode->_Myval; }
-	unsafe internal static hw* cmy(hw* _This)
+	unsafe internal static ie._Node **TreeRoot(hz* _This) { return &_This->_Myhead->_Parent; }
+	unsafe internal static void TreeFreeHead(ig* _This) { TreeFreeNode(&_This->_Alnod, _This->_Myhead, 1); }
+	unsafe internal static EImgID.ID* TreeNodeImageId(ie._Node *_Pnode) { return (EImgID.ID*)&_Pnode->_Myval; }
+	unsafe internal static hw* TreeIncrement(hw* _This)
 	{
-		cnj((ih *)_This);
+		TreeNext((ih *)_This);
 		return _This;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	unsafe internal static bool cmz(hw* _This, hw *_Right) { return _This->_Ptr == _Right->_Ptr; }
-	unsafe internal static ie._Node *cna(ih *_This) { return _This->_Ptr; }
-	unsafe internal static sbyte *cne(ie._Node *_Pnode) { return &_Pnode->_Isnil; }
-	unsafe internal static ie._Node **cnf(ie._Node *_Pnode) { return &_Pnode->_Left; }
-	unsafe internal static ie._Node **cng(ie._Node * _Pnode) { return &_Pnode->_Parent; }
-	unsafe internal static ie._Node **cnh(ie._Node *_Pnode) { return &_Pnode->_Right; }
-	unsafe internal static ib *cni(ie._Node *_Pnode) { return &_Pnode->_Myval; }
-	unsafe internal static sbyte *cnl(ie._Node *_Pnode) { return &_Pnode->_Color; }
-	unsafe internal static EImgID.ID *cnq(ib *_Val) { return (EImgID.ID *)_Val; }
-	unsafe internal static hw *cnt(hw *_This)
+	unsafe internal static bool TreeIteratorsEqual(hw* _This, hw *_Right) { return _This->_Ptr == _Right->_Ptr; }
+	unsafe internal static ie._Node *TreeIteratorNode(ih *_This) { return _This->_Ptr; }
+	unsafe internal static sbyte *TreeIsNil(ie._Node *_Pnode) { return &_Pnode->_Isnil; }
+	unsafe internal static ie._Node **TreeLeft(ie._Node *_Pnode) { return &_Pnode->_Left; }
+	unsafe internal static ie._Node **TreeParent(ie._Node * _Pnode) { return &_Pnode->_Parent; }
+	unsafe internal static ie._Node **TreeRight(ie._Node *_Pnode) { return &_Pnode->_Right; }
+	unsafe internal static ib *TreeValue(ie._Node *_Pnode) { return &_Pnode->_Myval; }
+	unsafe internal static sbyte *TreeColor(ie._Node *_Pnode) { return &_Pnode->_Color; }
+	unsafe internal static EImgID.ID *ImageIdOf(ib *_Val) { return (EImgID.ID *)_Val; }
+	unsafe internal static hw *TreeDecrement(hw *_This)
 	{
-		cnu((ih *)_This);
+		TreePrev((ih *)_This);
 		return _This;
 	}
 

@@ -68,12 +68,11 @@ internal partial class Module1
     [DllImport(E, EntryPoint = "lf_vector_copy")] internal static extern unsafe void CopyVector(ct* pDst, ct* pSrc);
 
     // The set of image ids: iterator steps, node release.
-    [DllImport(E, EntryPoint = "lf_tree_next")] internal static extern unsafe void cnj(ih* pIt);
-    [DllImport(E, EntryPoint = "lf_tree_prev")] internal static extern unsafe void cnu(ih* pIt);
-    [DllImport(E, EntryPoint = "lf_tree_free_node")] internal static extern unsafe void deq(_Alloc* pAl, ie._Node* pNode, ulong uCount);
-    [DllImport(E, EntryPoint = "lf_tree_destroy_value")] internal static extern unsafe void det(_Alloc* pAl, EImgID.ID* pVal);
-    [DllImport(E, EntryPoint = "lf_tree_adopt")] internal static extern unsafe void dfc(_Iterator_base0* pIt, hz* pSet);
-    internal static unsafe EImgID.ID* des(ib* pVal) { return (EImgID.ID*)pVal; }
+    [DllImport(E, EntryPoint = "lf_tree_next")] internal static extern unsafe void TreeNext(ih* pIt);
+    [DllImport(E, EntryPoint = "lf_tree_prev")] internal static extern unsafe void TreePrev(ih* pIt);
+    [DllImport(E, EntryPoint = "lf_tree_free_node")] internal static extern unsafe void TreeFreeNode(_Alloc* pAl, ie._Node* pNode, ulong uCount);
+    [DllImport(E, EntryPoint = "lf_tree_destroy_value")] internal static extern unsafe void TreeDestroyValue(_Alloc* pAl, EImgID.ID* pVal);
+    [DllImport(E, EntryPoint = "lf_tree_adopt")] internal static extern unsafe void TreeAdopt(_Iterator_base0* pIt, hz* pSet);
 
     // Projection: virtual depth and the transforms between millimetres and the spaces.
     [DllImport(E, EntryPoint = "lf_vd_from_relative")] internal static extern unsafe float VirtualDepthFromRelative(hh* e, float fRelativeDepth, ESpace.ID eSpace);
